@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class AwardManager : MonoBehaviour
+{
+	/// <summary>
+	/// Grants one reward. The meaning of value01 and value02 depends on type. An unknown type
+	/// grants nothing.
+	/// </summary>
+	public static void Apply(int type, int value01, int value02)
+	{
+		Debug.Log("award " + type + " " + value01 + " " + value02);
+		switch (type)
+		{
+			case (int)EAwardType.EAT_Money:
+				MyInfo.gUserInfo.AddMoney(value01);
+				break;
+			case (int)EAwardType.EAT_Item:
+				{
+					// Item ids are checked before friend ids. An id matching neither is dropped
+					// without notice.
+					if(ShopInfo.IsItem(value01)==true)
+					{
+						MyInfo.gItemInventory.AddItem(value01,value02);
+					}else if(ShopInfo.IsFriend(value01)==true)
+					{
+						MyInfo.gFriendInventory.AddItem(value01,value02,0,0);
+					}
+				}
+				break;
+			case (int)EAwardType.EAT_Cash:
+				MyInfo.gUserInfo.AddCash(value01);
+				break;
+			case (int)EAwardType.EAT_Exp:
+				// Experience is added raw here. Level changes are not worked out in this method.
+				MyInfo.gUserInfo.mExp = MyInfo.gUserInfo.mExp + value01;
+				break;
+			case (int)EAwardType.EAT_Coin:
+				MyInfo.gUserInfo.AddCoin(value01);
+				break;
+		}
+	}
+}

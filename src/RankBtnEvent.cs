@@ -1,0 +1,18 @@
+using UnityEngine;
+
+[System.Serializable]
+public class RankBtnEvent : MonoBehaviour {
+	// Use this for initialization
+	public virtual void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	public virtual void Update () {
+	
+	}
+
+	public virtual void OnClick() {
+        UIControl.OpenUIScene( EUIState.eUIS_Rank );
+	}
+}

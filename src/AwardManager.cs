@@ -11,10 +11,10 @@ public class AwardManager : MonoBehaviour
 		Debug.Log("award " + type + " " + value01 + " " + value02);
 		switch (type)
 		{
-			case (int)EAwardType.EAT_Money:
+			case (int)EAwardType.eAT_Money:
 				MyInfo.gUserInfo.AddMoney(value01);
 				break;
-			case (int)EAwardType.EAT_Item:
+			case (int)EAwardType.eAT_Item:
 				{
 					// Item ids are checked before friend ids. An id matching neither is dropped
 					// without notice.
@@ -27,14 +27,14 @@ public class AwardManager : MonoBehaviour
 					}
 				}
 				break;
-			case (int)EAwardType.EAT_Cash:
+			case (int)EAwardType.eAT_Cash:
 				MyInfo.gUserInfo.AddCash(value01);
 				break;
-			case (int)EAwardType.EAT_Exp:
+			case (int)EAwardType.eAT_Exp:
 				// Experience is added raw here. Level changes are not worked out in this method.
 				MyInfo.gUserInfo.mExp = MyInfo.gUserInfo.mExp + value01;
 				break;
-			case (int)EAwardType.EAT_Coin:
+			case (int)EAwardType.eAT_Coin:
 				MyInfo.gUserInfo.AddCoin(value01);
 				break;
 		}

@@ -10,7 +10,7 @@ public class BestRecordPanelBoastBtn : MonoBehaviour
 	}
 	
 	public virtual void  OnYes (  )  {
-		if (MyInfo.gPacketProcess.send_CS_R_SEND_MESSAGE(friendRankBar.localUserID, (byte)EKakaoSendMessageType.eKSMT_Boast))
-			MyInfo.gPlatformBridge.ReqKakaoSendMessage(friendRankBar.localPlatformUserID, (int)EKakaoSendMessageType.eKSMT_Boast, MyInfo.gUserInfo.GetRecentRecord(), 0);
+		if (MyInfo.gPacketProcess.send_CS_R_SEND_MESSAGE(friendRankBar.localUserID, (byte)eKakaoSendMessageType.eKSMT_Boast))
+			MyInfo.gPlatformBridge.ReqKakaoSendMessage(friendRankBar.localPlatformUserID, (int)eKakaoSendMessageType.eKSMT_Boast, MyInfo.gUserInfo.GetRecentRecord(), 0);
 	}
 }

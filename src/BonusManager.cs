@@ -10,7 +10,7 @@ public class BonusManager : MonoBehaviour
     public static void UpdateBonusInfo()
     {
         InvenItemInfo mInfo = new InvenItemInfo();
-        int friendType = (int)EFriendType.EFT_None;
+        int friendType = (int)eFriendType.None;
 
         PlayerLevelInfo mPlayerLevelInfo = new PlayerLevelInfo();
 
@@ -37,17 +37,17 @@ public class BonusManager : MonoBehaviour
                 {
                     switch (mInfo.mType)
                     {
-                        case (int)EPlayerType.EPT_MG:	//경험치 10% 획득
+                        case (int)ePlayerType.Normal:	//경험치 10% 획득
                             MyInfo.gBonusInfo.mExpUp = MyInfo.gBonusInfo.mExpUp + GameSceneInfo.BulletInfoTable[cnt].specialAbility;
                             break;
-                        case (int)EPlayerType.EPT_MP:	//없음
+                        case (int)ePlayerType.Rabbit:	//없음
                             break;
-                        case (int)EPlayerType.EPT_DC:	//경험치 20% 획득
+                        case (int)ePlayerType.Elf:	//경험치 20% 획득
                             MyInfo.gBonusInfo.mExpUp = MyInfo.gBonusInfo.mExpUp + GameSceneInfo.BulletInfoTable[cnt].specialAbility;
                             break;
-                        case (int)EPlayerType.EPT_RP:	//없음
+                        case (int)ePlayerType.Witch:	//없음
                             break;
-                        case (int)EPlayerType.EPT_SG:	//스코어 보너스 5%
+                        case (int)ePlayerType.Princess:	//스코어 보너스 5%
                             MyInfo.gBonusInfo.mRecordUp = MyInfo.gBonusInfo.mRecordUp + GameSceneInfo.BulletInfoTable[cnt].specialAbility;
                             break;
                         default:
@@ -58,11 +58,11 @@ public class BonusManager : MonoBehaviour
         }
 
         // mInfo is reused for each slot, and GetInfo overwrites it before it is read.
-        for (int i = 0; i < Define.MAX_EQUIP_FRIEND; i++)
+        for (int i = 0; i < (int)EFriendEquip.eFE_Max; i++)
         {
             friendType = MyInfo.gFriendInventory.mEquipedFriendType[i];
             // Empty slots hold the None value and are skipped.
-            if (friendType != (int)EBossType.EBT_None)
+            if (friendType != (int)eFriendType.None)
             {
                 if (MyInfo.gFriendInventory.GetInfo(friendType, mInfo) == false)
                     continue;
@@ -70,11 +70,11 @@ public class BonusManager : MonoBehaviour
                 // The bonus value is a 1-based level, so a value of 1 reads level[0]. It must be
                 // at least 1 and within the table length.
                 int value01 = mInfo.mBonusAbilityValue;
-                if ((int)EAbilityType.EAT_RecordUp == mInfo.mBonusAbilityType)
-                    MyInfo.gBonusInfo.mRecordUp = MyInfo.gBonusInfo.mRecordUp + GameSceneInfo.FriendAbilityInfoTable[(int)EAbilityType.EAT_RecordUp].level[value01 - 1];
+                if ((int)eFriendAbility.IncScore == mInfo.mBonusAbilityType)
+                    MyInfo.gBonusInfo.mRecordUp = MyInfo.gBonusInfo.mRecordUp + GameSceneInfo.FriendAbilityInfoTable[(int)eFriendAbility.IncScore].level[value01 - 1];
 
-                if ((int)EAbilityType.EAT_ExpUp == mInfo.mBonusAbilityType)
-                    MyInfo.gBonusInfo.mExpUp = MyInfo.gBonusInfo.mExpUp + GameSceneInfo.FriendAbilityInfoTable[(int)EAbilityType.EAT_RecordUp].level[value01 - 1];
+                if ((int)eFriendAbility.IncExp == mInfo.mBonusAbilityType)
+                    MyInfo.gBonusInfo.mExpUp = MyInfo.gBonusInfo.mExpUp + GameSceneInfo.FriendAbilityInfoTable[(int)eFriendAbility.IncScore].level[value01 - 1];
             }
         }
 

@@ -207,7 +207,7 @@ public class BossWorm : MonoBehaviour
 		for(int i = 0; i< tempTableLen; i++)
 		{
 			// 보스가 Worm일 경우, 가지고 있는 보스의 레벨
-			if((int)eBossInfoType.Worm == GameSceneInfo.BossLevelInfoTable[i].type && Level == GameSceneInfo.BossLevelInfoTable[i].level)
+			if((int)eBossType.Worm == GameSceneInfo.BossLevelInfoTable[i].type && Level == GameSceneInfo.BossLevelInfoTable[i].level)
 			{
 				findIndex = i;
 				break;

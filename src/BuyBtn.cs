@@ -119,7 +119,7 @@ public class BuyBtn : MonoBehaviour {
 						UIControl.OnLinkCash();
 				} else {
 		    		packetProcess.send_CS_R_BUY_ITEM(ShopInfo.shopCharList[index].mType,
-		                             			(byte)EBuyCategory.eBC_BUY,
+		                             			(byte)EItemValueType.eIVT_Level,
 		    						 			1,
 		    						 			ShopInfo.shopCharList[index].mWeaponPrice[level].mPriceCash,
 		                             			ShopInfo.shopCharList[index].mWeaponPrice[level].mPriceMoney,
@@ -163,7 +163,7 @@ public class BuyBtn : MonoBehaviour {
 			
 			if (MyInfo.gUseNetwork) {
 				packetProcess.send_CS_R_BUY_ITEM(ShopInfo.shopItemList[index].mType,
-									 			(byte)EBuyCategory.eBC_CASHBUY,
+									 			(byte)EItemValueType.eIVT_Cnt,
 									 			ShopInfo.shopItemList[index].mCnt,
 									 			ShopInfo.shopItemList[index].mPriceCash,
                              					ShopInfo.shopItemList[index].mPriceMoney,

@@ -104,12 +104,12 @@ public class CardPanelCardBtn : MonoBehaviour
 	/// </summary>
 	public virtual bool SetInfo (EventAwardInfo eventAwardInfo)
 	{
-		if(eventAwardInfo.mType == (int)eAwardType.EAT_Money)
+		if(eventAwardInfo.mType == (int)EAwardType.eAT_Money)
 		{
 			awardImg.GetComponent<UISprite>().spriteName = "MoneyPurchseIconImg3";
 			awardDescLbl.text = eventAwardInfo.mParam01.ToString("+ #0");
 		}
-		else if(eventAwardInfo.mType == (int)eAwardType.EAT_ItemInven)
+		else if(eventAwardInfo.mType == (int)EAwardType.eAT_Item)
 		{
 			ScriptItemInfo itemInfo = new ScriptItemInfo();
 			if(ShopInfo.GetScriptItemInfo(eventAwardInfo.mParam01, itemInfo))

@@ -37,7 +37,7 @@ public class CashPurchasePanelBuyBtn : MonoBehaviour
 	public virtual void  OnYes (  )  {
 		if(MyInfo.gUseIAP)
 		{
-			packetProcess.send_CS_R_BUY_ITEM(0, (byte)EMoneyType.eMT_Cash, (int)ShopInfo.shopCashPriceList[priceIndex].GetCnt(), 0, 0, ShopInfo.shopCashPriceList[priceIndex].GetPrice(), 0);
+			packetProcess.send_CS_R_BUY_ITEM(0, (byte)EItemValueType.eIVT_Cash, (int)ShopInfo.shopCashPriceList[priceIndex].GetCnt(), 0, 0, ShopInfo.shopCashPriceList[priceIndex].GetPrice(), 0);
 		}
 		else
 			MyInfo.gUserInfo.AddCash((int)ShopInfo.shopCashPriceList[priceIndex].GetCnt());

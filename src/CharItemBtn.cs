@@ -76,7 +76,7 @@ public class CharItemBtn : MonoBehaviour
         false == MyInfo.gbInitWithoutNetwork)
             return;
 
-        if (UIControl.DoSkip((int)EUIPanel.eUIP_CharShopPanel))
+        if (UIControl.DoSkip((int)EUIPanel.eUIP_CharShop))
             return;
 
         if (false == Define.IsUpdateTime(0.05f, localUpdateTime))

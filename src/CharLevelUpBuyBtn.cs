@@ -60,7 +60,7 @@ public class CharLevelUpBuyBtn : MonoBehaviour
 		ShopInfo.GetScriptCharInfo(ShopInfo.shopCharList[index].mType, tempCharInfo);
 		
 		if (MyInfo.gUseNetwork)
-			MyInfo.gPacketProcess.send_CS_R_BUY_ITEM(ShopInfo.shopCharList[index].mType, (byte)ELocalItemType.eLIT_Weapon, 1, cashPrice, moneyPrice, 0, 0);
+			MyInfo.gPacketProcess.send_CS_R_BUY_ITEM(ShopInfo.shopCharList[index].mType, (byte)EItemValueType.eIVT_Cnt, 1, cashPrice, moneyPrice, 0, 0);
 		else
 		{
 			if (ECharLevelUpBuyBtnType.eCLUB_Cash == btnType)

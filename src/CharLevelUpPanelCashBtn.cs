@@ -17,7 +17,7 @@ public class CharLevelUpPanelCashBtn : MonoBehaviour {
 		//팝업이 하나만 오픈되니, 처리하자.
 		var missionDetailPanel = GameObject.Find("MissionDetailPanel");
 		missionDetailPanel.SendMessage("InitPopupPanel", EUIPanel.eUIP_BLANK, SendMessageOptions.RequireReceiver );		
-		missionDetailPanel.SendMessage("InitPopupPanel", EUIPanel.eUIP_MissionDetail, SendMessageOptions.RequireReceiver );	
+		missionDetailPanel.SendMessage("InitPopupPanel", EUIPanel.eUIP_MissionDetailPanel, SendMessageOptions.RequireReceiver );	
 			
 		MyInfo.gCharInventory.AddBonusAbilityValue( charLevelUpPanel.charType, 1 );
 		UIControl.OnPacketEvent( "OnUpdateBonusAbility" );

@@ -75,7 +75,7 @@ public class CharLevelUpPanelLevelUpBtn : MonoBehaviour {
 		
 			var missionDetailPanel = GameObject.Find("MissionDetailPanel");
 			missionDetailPanel.SendMessage("InitPopupPanel", EUIPanel.eUIP_BLANK, SendMessageOptions.RequireReceiver );		
-			missionDetailPanel.SendMessage("InitPopupPanel", EUIPanel.eUIP_MissionDetail, SendMessageOptions.RequireReceiver );	
+			missionDetailPanel.SendMessage("InitPopupPanel", EUIPanel.eUIP_MissionDetailPanel, SendMessageOptions.RequireReceiver );	
 			
 			MyInfo.gCharInventory.AddItem(ShopInfo.shopCharList[ index ].mType, 1, 0, 0 );
 				

@@ -7,7 +7,7 @@ public class CharShopPanel : MonoBehaviour
 {
     public AudioClip audioClip;
 
-	[HideInInspector] public ICallable fpPurchaseAfterEquip;
+	[HideInInspector] public Action<int> fpPurchaseAfterEquip;
 	
     /// <summary>
     /// Refreshes all cards, then selects the button for the equipped type, which also writes the

@@ -27,7 +27,7 @@ public class CoinPurchasePanelBuyBtn : MonoBehaviour {
 
 	public virtual void OnYes() {
 		if( MyInfo.gUseNetwork ) {
-			packetProcess.send_CS_R_BUY_ITEM( 0, (byte)GOODS_TYPE.GT.COIN, (int)ShopInfo.shopCoinPriceList[priceIndex].GetCnt(), ShopInfo.shopCoinPriceList[priceIndex].GetPrice(),0,0,0 );
+			packetProcess.send_CS_R_BUY_ITEM( 0, (byte)EItemValueType.eIVT_Coin, (int)ShopInfo.shopCoinPriceList[priceIndex].GetCnt(), ShopInfo.shopCoinPriceList[priceIndex].GetPrice(),0,0,0 );
 		}
 		else if( MyInfo.gUserInfo.SubtractCash( ShopInfo.shopCoinPriceList[priceIndex].GetPrice() ) ) {
 			MyInfo.gUserInfo.AddCoin( (int)ShopInfo.shopCoinPriceList[priceIndex].GetCnt() );
@@ -41,7 +41,7 @@ public class CoinPurchasePanelBuyBtn : MonoBehaviour {
 		// The popup refresh runs even when the offline cash charge fails.
 		var missionDetailPanel = GameObject.Find("MissionDetailPanel");
 		missionDetailPanel.SendMessage("InitPopupPanel", EUIPanel.eUIP_BLANK, SendMessageOptions.RequireReceiver );		
-		missionDetailPanel.SendMessage("InitPopupPanel", EUIPanel.eUIP_MissionDetail, SendMessageOptions.RequireReceiver );	
+		missionDetailPanel.SendMessage("InitPopupPanel", EUIPanel.eUIP_MissionDetailPanel, SendMessageOptions.RequireReceiver );	
 		}	
 
 	public virtual void OnLinkYes() {

@@ -1082,5 +1082,10 @@ using System.Collections.Generic;
             return _value;
         }
 
+        public static void LOG(string msg)
+        {
+            Debug.Log(msg);
+        }
+
 
     }

@@ -445,13 +445,13 @@ public class EnemyEgg : MonoBehaviour
         else
         {
             temp = GetDropJewelType();
-            if (temp == (int)eJewelType.Ruby)
+            if (temp == (int)eDropItemType.JewelRuby)
                 item = (GameObject)Instantiate(itemJewelRuby, transform.position, Quaternion.identity);
-            else if (temp == (int)eJewelType.Emerald)
+            else if (temp == (int)eDropItemType.JewelEmerald)
                 item = (GameObject)Instantiate(itemJewelEmerald, transform.position, Quaternion.identity);
-            else if (temp == (int)eJewelType.Sapphire)
+            else if (temp == (int)eDropItemType.JewelSapphire)
                 item = (GameObject)Instantiate(itemJewelSapphire, transform.position, Quaternion.identity);
-            else if (temp == (int)eJewelType.Diamond)
+            else if (temp == (int)eDropItemType.JewelDiamond)
                 item = (GameObject)Instantiate(itemJewelDiamond, transform.position, Quaternion.identity);
 
             item.SendMessage("AllowMove", false);
@@ -465,22 +465,22 @@ public class EnemyEgg : MonoBehaviour
         //35 이하는 루비
         if (level <= GameInfo.spawnJewelLv)
         {
-            return (int)eJewelType.Ruby;
+            return (int)eDropItemType.JewelRuby;
         }
         //36은 에메랄드
         else if (level > (GameInfo.spawnJewelLv) && level <= (GameInfo.spawnJewelLv + 1))
         {
-            return (int)eJewelType.Emerald;
+            return (int)eDropItemType.JewelEmerald;
         }
         //37은 사파이어
         else if (level > (GameInfo.spawnJewelLv + 1) && level <= (GameInfo.spawnJewelLv + 2))
         {
-            return (int)eJewelType.Sapphire;
+            return (int)eDropItemType.JewelSapphire;
         }
         //나머지는 다이아
         else
         {
-            return (int)eJewelType.Diamond;
+            return (int)eDropItemType.JewelDiamond;
         }
 
     }

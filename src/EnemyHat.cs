@@ -549,19 +549,19 @@ public class EnemyHat : MonoBehaviour {
 		{
 			int jewelRate = GetDropJewelType();
 			
-			if(jewelRate == (int)eJEWELTYPE.RUBY)
+			if(jewelRate == (int)eDropItemType.JewelRuby)
 			{				
 				temp = (GameObject)Instantiate(itemJewelRuby, this.transform.position, Quaternion.identity);
 			}
-			else if(jewelRate == (int)eJEWELTYPE.EMERALD)
+			else if(jewelRate == (int)eDropItemType.JewelEmerald)
 			{
 				temp = (GameObject)Instantiate(itemJewelEmerald, this.transform.position, Quaternion.identity);
 			}
-			else if(jewelRate == (int)eJEWELTYPE.SAPPHIRE)
+			else if(jewelRate == (int)eDropItemType.JewelSapphire)
 			{
 				temp = (GameObject)Instantiate(itemJewelSapphire, this.transform.position, Quaternion.identity);
 			}
-			else if(jewelRate == (int)eJEWELTYPE.DIAMOND)
+			else if(jewelRate == (int)eDropItemType.JewelDiamond)
 			{
 				temp = (GameObject)Instantiate(itemJewelDiamond, this.transform.position, Quaternion.identity);
 			}
@@ -574,13 +574,13 @@ public class EnemyHat : MonoBehaviour {
 	{
 		// Levels up to 45 drop ruby, 46 emerald, 47 sapphire and anything higher diamond.
 		if(level <= 45)
-			return (int)eJEWELTYPE.RUBY;
+			return (int)eDropItemType.JewelRuby;
 		else if(level <= (45+1) )
-			return (int)eJEWELTYPE.EMERALD;
+			return (int)eDropItemType.JewelEmerald;
 		else if(level <= (45+2) )
-			return (int)eJEWELTYPE.SAPPHIRE;
+			return (int)eDropItemType.JewelSapphire;
 		else 
-			return (int)eJEWELTYPE.DIAMOND;
+			return (int)eDropItemType.JewelDiamond;
 	}
 	
 	//몬스터가 총알에 맞았을 때 사운드 재생

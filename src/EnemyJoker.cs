@@ -295,7 +295,7 @@ public class EnemyJoker : MonoBehaviour
 
 							Instantiate(effectChange, other.transform.position, Quaternion.identity);
 							AddGameScore(Point);
-							SpawnItemInChange(int.Parse(bul.shotDamage));
+							SpawnItemInChange((int)bul.shotDamage);
 							PlayDeadSound();
 							Destroy(gameObject);
 						}
@@ -532,13 +532,13 @@ public class EnemyJoker : MonoBehaviour
 		else
 		{
 			int tempType = GetDropJewelType();
-			if(tempType == JewelType.Ruby)
+			if(tempType == (int)eDropItemType.JewelRuby)
 				tempObj = (GameObject)Instantiate(itemJewelRuby, transform.position, Quaternion.identity);
-			else if(tempType == JewelType.Emerald)
+			else if(tempType == (int)eDropItemType.JewelEmerald)
 				tempObj = (GameObject)Instantiate(itemJewelEmerald, transform.position, Quaternion.identity);
-			else if(tempType == JewelType.Sapphire)
+			else if(tempType == (int)eDropItemType.JewelSapphire)
 				tempObj = (GameObject)Instantiate(itemJewelSapphire, transform.position, Quaternion.identity);
-			else if(tempType == JewelType.Diamond)
+			else if(tempType == (int)eDropItemType.JewelDiamond)
 				tempObj = (GameObject)Instantiate(itemJewelDiamond, transform.position, Quaternion.identity);
 
 			tempObj.SendMessage("AllowMove", false);
@@ -552,13 +552,13 @@ public class EnemyJoker : MonoBehaviour
 	public virtual int GetDropJewelType()
 	{
 		if(level <= 50)
-			return JewelType.Ruby;
+			return (int)eDropItemType.JewelRuby;
 		else if(level <= 51)
-			return JewelType.Emerald;
+			return (int)eDropItemType.JewelEmerald;
 		else if(level <= 52)
-			return JewelType.Sapphire;
+			return (int)eDropItemType.JewelSapphire;
 		else
-			return JewelType.Diamond;
+			return (int)eDropItemType.JewelDiamond;
 	}
 
 	public virtual void PlayBulletHitSound()

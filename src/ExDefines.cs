@@ -275,6 +275,7 @@ public enum eFriendBulletType
 [Serializable]
 public enum eFriendType
 {
+    None            = 0,            // an empty slot or no pet (FriendInventory stores 0).
     RushFarmer      = 0x010001,     // 농부.
     RushPlumber     = 0x010002,     // 배관공.
     RushLion        = 0x010003,     // 사자.
@@ -441,6 +442,7 @@ public enum ePlayerIndicator
 [Serializable]
 public enum ePlayerType
 {
+    None                = 0,            // no character (an unset script or shop entry).
     Normal              = 0x01,         // 일반.
     Rabbit              = 0x02,         // 토끼.
     Elf                 = 0x03,         // 요정.
@@ -559,6 +561,10 @@ public enum eTutorialState
     Friend,         // 친구 목록 설명.
     Finish,         // 완료.
     Fail,           // 실패.
+
+    // A step of the home tutorial (GotoTutorial), not of this one: the cash popup was opened,
+    // between 46 (ClosePopupBtn) and 50 (CashPurchasePanelBuyBtn).
+    eES_BUY_CURRENCY_END = 48,
 }
 
 [Serializable]

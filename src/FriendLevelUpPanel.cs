@@ -86,7 +86,7 @@ public class FriendLevelUpPanel : MonoBehaviour {
 	public virtual void SetInfo (int index) {
 		shopItemIndex = index;
 		
-		ShopWeaponInfo tmpFriendInfo = ShopInfo.shopFriendList[index];
+		ShopFriendPriceInfo tmpFriendInfo = ShopInfo.shopFriendList[index];
 		friendType = tmpFriendInfo.mType;
 	}
 	 

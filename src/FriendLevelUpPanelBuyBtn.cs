@@ -66,7 +66,7 @@ public class FriendLevelUpPanelBuyBtn : MonoBehaviour {
 
 		if (MyInfo.gUseNetwork)
 		{
-			MyInfo.gPacketProcess.send_CS_R_BUY_ITEM(ShopInfo.shopFriendList[index].mType, (byte)(eBuyItemType.eBIT_FRIEND), 1, useCashValue, useMoneyValue, 0, 0);
+			MyInfo.gPacketProcess.send_CS_R_BUY_ITEM(ShopInfo.shopFriendList[index].mType, (byte)(EItemValueType.eIVT_Cnt), 1, useCashValue, useMoneyValue, 0, 0);
 		}
 		else
 		{

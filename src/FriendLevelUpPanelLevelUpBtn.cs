@@ -63,7 +63,7 @@ public class FriendLevelUpPanelLevelUpBtn : MonoBehaviour {
 	
 			if (MyInfo.gUseNetwork)
 			{
-				MyInfo.gPacketProcess.send_CS_R_BUY_ITEM(ShopInfo.shopFriendList[index].mType, (byte)(eBuyItemType.eBIT_FRIEND_LEVEL_UP), 1
+				MyInfo.gPacketProcess.send_CS_R_BUY_ITEM(ShopInfo.shopFriendList[index].mType, (byte)(EItemValueType.eIVT_Level), 1
 														, ShopInfo.shopFriendList[index].mWeaponPrice[itemPriceIndex].mPriceCash
 														, ShopInfo.shopFriendList[index].mWeaponPrice[itemPriceIndex].mPriceMoney, 0, 0);
 			}

@@ -8,7 +8,7 @@ public class FriendShopPanel : MonoBehaviour
 	public FriendShopInforPanel inforPanel;
 	public AudioClip audioClip;
 	[HideInInspector]
-	public ICallable fpPurchaseAfterEquip;
+	public Action<int> fpPurchaseAfterEquip;
 	
 	public virtual void OnFadeIn() { UpdateInfo(); }
 	

@@ -65,9 +65,9 @@ public class FriendShopPanelSelectBtn : MonoBehaviour
 			int selectedEquipSlotIndex = StatePanelFriendBtn.selectedSlotIndex;
 			
 			if (0 == selectedEquipSlotIndex)
-				MyInfo.gPacketProcess.send_CS_R_EQUIP_ITEM(MyInfo.gFriendInventory.mEquipedFriendType[selectedEquipSlotIndex], (byte)EEquipPosition.eEP_F_0);
+				MyInfo.gPacketProcess.send_CS_R_EQUIP_ITEM(MyInfo.gFriendInventory.mEquipedFriendType[selectedEquipSlotIndex], (byte)eEquipSlotIndex.eESI_Friend01);
 			else if (1 == selectedEquipSlotIndex)
-				MyInfo.gPacketProcess.send_CS_R_EQUIP_ITEM(MyInfo.gFriendInventory.mEquipedFriendType[selectedEquipSlotIndex], (byte)EEquipPosition.eEP_F_1);
+				MyInfo.gPacketProcess.send_CS_R_EQUIP_ITEM(MyInfo.gFriendInventory.mEquipedFriendType[selectedEquipSlotIndex], (byte)eEquipSlotIndex.eESI_Friend02);
 			
 			equipPacketSendTime = 0;
 	    }

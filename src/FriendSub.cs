@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class FriendSub : MonoBehaviour {
-	public eFriendType	FriendType = eFriendType.Rabbit;
+	public eFriendType	FriendType = eFriendType.None;
 	public int levelIndex = 0;
 	public int tableIndex = 0;
 	

@@ -54,7 +54,7 @@ public class FriendsManager : MonoBehaviour {
 		int maxSlot = MyInfo.gFriendInventory.GetMaxSlot();
 		for(int i = 0 ; i < maxSlot; i++ ) {
 			int friendType = MyInfo.gFriendInventory.GetSlotType(i);
-			if(friendType == (int)eItemListType.None) {
+			if(friendType == (int)eFriendType.None) {
 				continue;
 			}
 
@@ -156,54 +156,54 @@ public class FriendsManager : MonoBehaviour {
 	public virtual GameObject MakeFriendObject(int type , Transform pos) {
 		GameObject friendObj = null;
 		switch(type) {
-			case (int)eItemListType.FriendRushFarmer: {
+			case (int)eFriendType.RushFarmer: {
 				friendObj = (GameObject)Instantiate(rushFarmer, pos.transform.position, pos.transform.rotation);
 				break;
 			}
-			case (int)eItemListType.FriendRushPlumber: {
+			case (int)eFriendType.RushPlumber: {
 				friendObj = (GameObject)Instantiate(rushPlumber, pos.transform.position, pos.transform.rotation);
 				break;
 			}
-			case (int)eItemListType.FriendRushLion: {
+			case (int)eFriendType.RushLion: {
 				friendObj = (GameObject)Instantiate(rushLion, pos.transform.position, pos.transform.rotation);
 				break;
 			}
 		
-			case (int)eItemListType.FriendShotHammer: {
+			case (int)eFriendType.ShotHammer: {
 				friendObj = (GameObject)Instantiate(shotHammer, pos.transform.position, pos.transform.rotation);
 				break;
 			}
-			case (int)eItemListType.FriendShotPineapple: {
+			case (int)eFriendType.ShotPineapple: {
 				friendObj = (GameObject)Instantiate(shotPineapple, pos.transform.position, pos.transform.rotation);
 				break;
 			}
-			case (int)eItemListType.FriendShotCut: {
+			case (int)eFriendType.ShotCut: {
 				friendObj = (GameObject)Instantiate(shotCut, pos.transform.position, pos.transform.rotation);
 				break;
 			}
 		
-			case (int)eItemListType.FriendDefFarmer: {
+			case (int)eFriendType.DefFarmer: {
 				friendObj = (GameObject)Instantiate(defFarmer, pos.transform.position, pos.transform.rotation);
 				break;
 			}
-			case (int)eItemListType.FriendDefMonkey: {
+			case (int)eFriendType.DefMonkey: {
 				friendObj = (GameObject)Instantiate(defMonkey, pos.transform.position, pos.transform.rotation);
 				break;
 			}
-			case (int)eItemListType.FriendDefScarecrow: {
+			case (int)eFriendType.DefScare: {
 				friendObj = (GameObject)Instantiate(defScare, pos.transform.position, pos.transform.rotation);
 				break;
 			}
 			
-			case (int)eItemListType.FriendSubWizard: {
+			case (int)eFriendType.SubWizard: {
 				friendObj = (GameObject)Instantiate(subWizard, pos.transform.position, pos.transform.rotation);
 				break;
 			}
-			case (int)eItemListType.FriendSubMonkey: {
+			case (int)eFriendType.SubMonkey: {
 				friendObj = (GameObject)Instantiate(subMonkey, pos.transform.position, pos.transform.rotation);
 				break;
 			}
-			case (int)eItemListType.FriendSubToto: {
+			case (int)eFriendType.SubToto: {
 				friendObj = (GameObject)Instantiate(subToto, pos.transform.position, pos.transform.rotation);
 				break;
 			}

@@ -3019,8 +3019,6 @@ public class GameManager : MonoBehaviour
 	
 	public void GetUseItemCount()
 	{
-		if( MyInfo.gItemInventory == null ) Debug.LogError( "GameManager::GetUseItemCount - MyInfo.gItemInventory is null" );
-		else
 		{
 			GameSceneInfo.MeteoCount = MyInfo.gItemInventory.GetItemCnt( 196609 );
 			GameSceneInfo.SlowCount = MyInfo.gItemInventory.GetItemCnt( 196610 );
@@ -3129,8 +3127,6 @@ public class GameManager : MonoBehaviour
 	{
 		int targetCount;
 		
-		if( MyInfo.gItemInventory == null ) Debug.LogError( "GameManager::GetUseItemCount - MyInfo.gItemInventory is null" );
-		else
 		{
 			targetCount = 0;
 			GameSceneInfo.passiveRushLion = false;

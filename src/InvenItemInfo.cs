@@ -17,7 +17,7 @@ public class InvenItemInfo
 		mCnt = 0;
 		mEquiped = false;
 
-		mBonusAbilityType = (int)EAbilityType.EAT_NONE;
+		mBonusAbilityType = (int)EBonusAbility.eBA_None;
 		mBonusAbilityValue = 0;
 	}
 
@@ -27,7 +27,7 @@ public class InvenItemInfo
 		mCnt = cnt;
 		mEquiped = equiped;
 
-		mBonusAbilityType = (int)EAbilityType.EAT_NONE;
+		mBonusAbilityType = (int)EBonusAbility.eBA_None;
 		mBonusAbilityValue = 0;
 	}
 

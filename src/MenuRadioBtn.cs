@@ -19,7 +19,7 @@ public class MenuRadioBtn : MonoBehaviour
 
 	virtual public void Update()
 	{
-        if(UIControl.DoSkip((int)EDoSkip.eDS_UI))
+        if(UIControl.DoSkip((int)EUIPanel.eUIP_MenuButton))
             return;
 
 		// Only ever sets the check; unchecking is left to the checkbox group.

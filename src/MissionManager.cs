@@ -78,7 +78,7 @@ public class MissionManager
 		
 		switch(info.mCondition.mType)
 		{
-		case (short)EMissionConditionType.eMC_TopRecord:
+		case (short)EMissionConditionType.eMCT_BestRecord:
 			if(progressInfo.mValue != MyInfo.gUserInfo.GetBestRecord())
 			{
 				progressInfo.mSyncState = EMissionSyncState.eMSS_Update;
@@ -90,7 +90,7 @@ public class MissionManager
 			
 			break;
 
-		case (short)EMissionConditionType.eMC_TopDistance:
+		case (short)EMissionConditionType.eMCT_TotalDistance:
 			if(progressInfo.mValue != MyInfo.gUserInfo.GetBestDistance())
 			{
 				progressInfo.mSyncState = EMissionSyncState.eMSS_Update;
@@ -98,7 +98,7 @@ public class MissionManager
 			progressInfo.mValue = MyInfo.gUserInfo.GetBestDistance();
 			
 			break;
-		case (short)EMissionConditionType.eMC_Distance:
+		case (short)EMissionConditionType.eMCT_RecentRecord:
 			if(progressInfo.mValue != MyInfo.gUpdateGameResultInfo.mRecentRecord)
 			{
 				progressInfo.mSyncState = EMissionSyncState.eMSS_Update;
@@ -108,7 +108,7 @@ public class MissionManager
 			break;
 
 
-		case (short)EMissionConditionType.eMC_Kill:
+		case (short)EMissionConditionType.eMCT_MonsterKillCnt:
 
 			tempValue = MyInfo.gUpdateGameResultInfo.mEnlistedCardKill 
 				+ MyInfo.gUpdateGameResultInfo.mDeathCardKill
@@ -128,7 +128,7 @@ public class MissionManager
 
 			break;
 
-		case (short)EMissionConditionType.eMC_KillBoss:
+		case (short)EMissionConditionType.eMCT_BossKill:
 
 			//1:KillQueen	2:KillRabbit	3:KillKing	4:KillBug
 
@@ -163,7 +163,7 @@ public class MissionManager
 			}
 
 			break;
-		case (short)EMissionConditionType.eMC_PlayCnt:
+		case (short)EMissionConditionType.eMCT_PlayCnt:
 			if(progressInfo.mValue != MyInfo.gUpdateGameResultInfo.mPlayCnt)
 			{
 				progressInfo.mSyncState = EMissionSyncState.eMSS_Update;
@@ -171,7 +171,7 @@ public class MissionManager
 			progressInfo.mValue = progressInfo.mValue + MyInfo.gUpdateGameResultInfo.mPlayCnt;
 			
 			break;
-		case (short)EMissionConditionType.eMC_Puchase:
+		case (short)EMissionConditionType.eMCT_Gold:
 			if(progressInfo.mValue != MyInfo.gUpdateGameResultInfo.mMoney)
 			{
 				progressInfo.mSyncState = EMissionSyncState.eMSS_Update;

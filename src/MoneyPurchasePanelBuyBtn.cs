@@ -53,7 +53,7 @@ public class MoneyPurchasePanelBuyBtn : MonoBehaviour
 		if(MyInfo.gUseNetwork == true)
 		{
 			// Online, the server performs the deduction; no local cash is changed here.
-			packetProcess.send_CS_R_BUY_ITEM(0, (byte)EPurchaseItemType.ePIT_Money, (int)ShopInfo.shopMoneyPriceList[priceIndex].GetCnt(), ShopInfo.shopMoneyPriceList[priceIndex].GetPrice(), 0, 0, 0L);
+			packetProcess.send_CS_R_BUY_ITEM(0, (byte)EItemValueType.eIVT_Money, (int)ShopInfo.shopMoneyPriceList[priceIndex].GetCnt(), ShopInfo.shopMoneyPriceList[priceIndex].GetPrice(), 0, 0, 0L);
 		}
 		else
 		{

@@ -70,12 +70,20 @@ public class NetBridge : MonoBehaviour{
 		}
 	} // end UserMessage
 
+	/// <summary>
+	/// Sends the body to PacketProcess's recv_ handler named after the packet id's PROTOCOL_ID name
+	/// (SendMessage leaves the body off for the handlers that take none); the handler reads the
+	/// reply's own result from the body. A non-zero header error code goes to OnError first.
+	/// </summary>
     public virtual void TCPReceive( int packetType, byte[] packetData, int result, int err_code ){                   
-		MemoryStream ms 		= new MemoryStream( packetData );
-		BinaryReader br 		= new BinaryReader(ms);
-		
-        br.Close();
-        ms.Close();
+		GameObject target		= connectNetwork.m_packetProcessObj;
+		if( 0 != err_code )
+			target.SendMessage("OnError", err_code);
+		string name				= System.Enum.GetName(typeof(PROTOCOL_ID), packetType);
+		if( null != name )
+			target.SendMessage("recv_" + name, packetData);
+		else
+			Debug.LogWarning("NetBridge: unknown packet id " + packetType);
     } // end TCPReceive
     
 	/// <summary>

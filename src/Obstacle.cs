@@ -3,13 +3,13 @@ using UnityEngine;
 [System.Serializable]
 public class Obstacle : MonoBehaviour {
 
-    private const int OBT_NORMAL = 1;
-    private const int OBT_JUMP = 2;
-    private const int OBT_CURVE_LEFT = 3;
-    private const int OBT_CURVE_RIGHT = 4;
-    private const int OBT_CURVE_RANDOM = 6;
-    private const int OBT_BOMB = 7;
-    private const int OBT_TRACK = 8;
+    public const int OBT_NORMAL = 1;
+    public const int OBT_JUMP = 2;
+    public const int OBT_CURVE_LEFT = 3;
+    public const int OBT_CURVE_RIGHT = 4;
+    public const int OBT_CURVE_RANDOM = 6;
+    public const int OBT_BOMB = 7;
+    public const int OBT_TRACK = 8;
 
 public int obstacleType;
     public GameObject indicator;

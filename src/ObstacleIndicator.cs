@@ -107,25 +107,25 @@ public class ObstacleIndicator : MonoBehaviour {
 		}
 
 		switch (obstacleType) {
-		case Obstacle.TYPE_NORMAL:
+		case Obstacle.OBT_NORMAL:
 			UpdateNormal();
 			break;
-		case Obstacle.TYPE_JUMP:
+		case Obstacle.OBT_JUMP:
 			UpdateJump();
 			break;
-		case Obstacle.TYPE_CURVE_LEFT:
+		case Obstacle.OBT_CURVE_LEFT:
 			UpdateCurveLeft();
 			break;
-		case Obstacle.TYPE_CURVE_RIGHT:
+		case Obstacle.OBT_CURVE_RIGHT:
 			UpdateCurveRight();
 			break;
-		case Obstacle.TYPE_CURVE_RANDOM:
+		case Obstacle.OBT_CURVE_RANDOM:
 			UpdateCurveRandom();
 			break;
-			case Obstacle.TYPE_BOMB:
+			case Obstacle.OBT_BOMB:
 			UpdateBomb ();
 			break;
-		case Obstacle.TYPE_TRACK:
+		case Obstacle.OBT_TRACK:
 			UpdateTrack();
 			break;
 		}
@@ -142,49 +142,49 @@ public class ObstacleIndicator : MonoBehaviour {
 		obstacleType = type;
 		InitIndicator();
 		switch (type) {
-		case Obstacle.TYPE_NORMAL:
+		case Obstacle.OBT_NORMAL:
 			indicatorNormal.SetActive(true);
 			indicatorCurveLeft.SetActive(false);
 			indicatorCurveLeft2.SetActive(false);
 			indicatorCurveRight.SetActive(false);
 			indicatorCurveRight2.SetActive(false);
 			break;
-		case Obstacle.TYPE_JUMP:
+		case Obstacle.OBT_JUMP:
 			indicatorNormal.SetActive(true);
 			indicatorCurveLeft.SetActive(false);
 			indicatorCurveLeft2.SetActive(false);
 			indicatorCurveRight.SetActive(false);
 			indicatorCurveRight2.SetActive(false);
 			break;
-		case Obstacle.TYPE_CURVE_LEFT:
+		case Obstacle.OBT_CURVE_LEFT:
 			indicatorNormal.SetActive(false);
 			indicatorCurveLeft.SetActive(true);
 			indicatorCurveLeft2.SetActive(false);
 			indicatorCurveRight.SetActive(false);
 			indicatorCurveRight2.SetActive(false);
 			break;
-		case Obstacle.TYPE_CURVE_RIGHT:
+		case Obstacle.OBT_CURVE_RIGHT:
 			indicatorNormal.SetActive(false);
 			indicatorCurveLeft.SetActive(false);
 			indicatorCurveLeft2.SetActive(false);
 			indicatorCurveRight.SetActive(true);
 			indicatorCurveRight2.SetActive(false);
 			break;
-		case Obstacle.TYPE_CURVE_RANDOM:
+		case Obstacle.OBT_CURVE_RANDOM:
 			indicatorNormal.SetActive(false);
 			indicatorCurveLeft.SetActive(true);
 			indicatorCurveLeft2.SetActive(false);
 			indicatorCurveRight.SetActive(false);
 			indicatorCurveRight2.SetActive(false);
 			break;
-		case Obstacle.TYPE_BOMB:
+		case Obstacle.OBT_BOMB:
 			indicatorNormal.SetActive(true);
 			indicatorCurveLeft.SetActive(false);
 			indicatorCurveLeft2.SetActive(false);
 			indicatorCurveRight.SetActive(false);
 			indicatorCurveRight2.SetActive(false);
 			break;
-		case Obstacle.TYPE_TRACK:
+		case Obstacle.OBT_TRACK:
 			indicatorNormal.SetActive(true);
 			indicatorCurveLeft.SetActive(false);
 			indicatorCurveLeft2.SetActive(false);

@@ -385,9 +385,9 @@ public class PacketProcess : MonoBehaviour
 		if (nResult == 0)
 		{
 			// 구입 품목 타입
-			int nItemType = networkProxy.m_networkManager.reverseByte4ToInt32(data, 4);
+			int nItemType = networkProxy.m_networkManager.reverseByte4ToInt(data, 4);
 			byte type = data[8];
-			int updValue = networkProxy.m_networkManager.reverseByte4ToInt32(data, 9);
+			int updValue = networkProxy.m_networkManager.reverseByte4ToInt(data, 9);
 			if (type == 1 || type == 2)
 			{
 				UpdateItem(nItemType, updValue);
@@ -404,9 +404,9 @@ public class PacketProcess : MonoBehaviour
 				SystemLog.AddLog("靴子购买完毕.");
 			}
 			// 보유 캐쉬
-			MyInfo.gUserInfo.SetCash(networkProxy.m_networkManager.reverseByte4ToInt32(data, 13));
+			MyInfo.gUserInfo.SetCash(networkProxy.m_networkManager.reverseByte4ToInt(data, 13));
 			// 보유 머니
-			MyInfo.gUserInfo.SetMoney(networkProxy.m_networkManager.reverseByte4ToInt32(data, 17));
+			MyInfo.gUserInfo.SetMoney(networkProxy.m_networkManager.reverseByte4ToInt(data, 17));
 		}
 		else
 		{
@@ -950,7 +950,7 @@ public class PacketProcess : MonoBehaviour
 		{
 			int type = PacketDataParser.GetByte();
 			// 초대받은 분들 갯수 업데이트.
-			if ((int)EMsgType.eMsgType_Invite_Friend == type)
+			if ((int)eKakaoSendMessageType.eKSMT_Friend == type)
 			{
 				MyInfo.gUserInfo.mInviteFriendCnt = PacketDataParser.GetInt32();
 				UIControl.OnPacketEvent("OnUpdateInviteFriendCnt");
@@ -1200,7 +1200,7 @@ public class PacketProcess : MonoBehaviour
 			int scriptType = PacketDataParser.GetInt32();
 			// 이벤트 보상 정보
 			int countInfo=0;
-			if( (int)ScriptManager.ScriptType.EventAward == scriptType)
+			if( (int)EScriptType.eET_EventAward == scriptType)
 			{
 				EventAwardInfo info = null;
 				countInfo = PacketDataParser.GetInt16();
@@ -1216,7 +1216,7 @@ public class PacketProcess : MonoBehaviour
 				}
 			}
 			// 출석부 보상 정보
-			else if ((int)ScriptManager.ScriptType.Attendance == scriptType)
+			else if ((int)EScriptType.eET_AttendanceAward == scriptType)
 			{
 				AttendanceAwardInfo info = null;
 				ScriptInfo.gScriptAttendanceAwardInfo.Clear();
@@ -1235,7 +1235,7 @@ public class PacketProcess : MonoBehaviour
 				HomeSceneMain.SetNextLoginState();
 			}
 			// 미션 정보
-			else if ((int)ScriptManager.ScriptType.Mission == scriptType)
+			else if ((int)EScriptType.eET_Mission == scriptType)
 			{
 				MissionInfo missionInfo = null;
 				countInfo = PacketDataParser.GetInt16();

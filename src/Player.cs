@@ -985,10 +985,6 @@ public class Player : MonoBehaviour
 		nowMaxShotTime = 0;
 		maxShotTime = GameSceneInfo.MaxShotTime;
 		
-		if (MyInfo.gItemInventory == null) {
-			Debug.LogError ("Player::InitBullet - MyInfo.gItemInventory is null");
-		}
-
 		// 레벨 가져오기
 		int level = MyInfo.gCharInventory.GetItemCnt ((int)playerType);
 		int maxLevel = 1;

@@ -145,7 +145,7 @@ public class PlayerManager : MonoBehaviour {
 
 	public virtual void GetCharInInven () {
 		int equipedType = (int)GameSceneInfo.PlayerType;
-		if ( MyInfo.gCharInventory != null) {
+		{
 			equipedType = MyInfo.gCharInventory.GetEquipedItem();
 			// An equipped value of 0 means nothing equipped and keeps the current type.
 			if (equipedType != 0)

@@ -14,8 +14,8 @@ public class RankUpPanelBoastBtn : MonoBehaviour
 	{
 		// The platform message is only requested when the game server accepted the send; the
 		// rank-up popup closes either way.
-		if(MyInfo.gPacketProcess.send_CS_R_SEND_MESSAGE(friendRankBar.localUserID, (byte)ESocialMessage.eSM_AccomplishRankMessage))
-			MyInfo.gPlatformBridge.ReqKakaoSendMessage(friendRankBar.localPlatformUserID, System.Convert.ToInt32(ESocialMessage.eSM_AccomplishRankMessage), MyInfo.gUserInfo.GetRecentRecord(), 0);
+		if(MyInfo.gPacketProcess.send_CS_R_SEND_MESSAGE(friendRankBar.localUserID, (byte)eKakaoSendMessageType.eKSMT_Boast))
+			MyInfo.gPlatformBridge.ReqKakaoSendMessage(friendRankBar.localPlatformUserID, System.Convert.ToInt32(eKakaoSendMessageType.eKSMT_Boast), MyInfo.gUserInfo.GetRecentRecord(), 0);
 		
 		UIControl.ClosePopupPanel(EUIPanel.eUIP_RankUp);
 	}

@@ -128,67 +128,67 @@ public class ResultPanel : MonoBehaviour {
 		// at 0, shown as 0%.
 		switch(missionInfo.mCondition.mType)
 		{
-			case (short) eMissionExecutionConditionType.eMECT_BOSS_SUCCESS:
+			case (short) EMissionConditionType.eMCT_BossKill:
 			{
 				temp = PlayerPrefs.GetInt ("mBossSuccessCount");
 			}
 			break;	
-			case (short) eMissionExecutionConditionType.eMECT_DISTANCE_RUN:
+			case (short) EMissionConditionType.eMCT_TotalDistance:
 			{
 				temp = PlayerPrefs.GetInt ("mDistanceCount");
 			}
 			break;	
-			case (short) eMissionExecutionConditionType.eMECT_ITEM_RUNSH:
+			case (short) EMissionConditionType.eMCT_ItemRunsh:
 			{
 				temp = PlayerPrefs.GetInt ("mItemRunsh");
 			}
 			break;	
-			case (short) eMissionExecutionConditionType.eMECT_ITEM_SLOW:
+			case (short) EMissionConditionType.eMCT_ItemSlow:
 			{
 				temp = PlayerPrefs.GetInt ("mItemSlow");
 			}
 			break;	
-			case (short) eMissionExecutionConditionType.eMECT_ITEM_METEO:
+			case (short) EMissionConditionType.eMCT_ItemMeteo:
 			{
 				temp = PlayerPrefs.GetInt ("mItemMeteo");
 			}
 			break;	
-			case (short) eMissionExecutionConditionType.eMECT_ITEM_CHANGE:
+			case (short) EMissionConditionType.eMCT_ItemChange:
 			{
 				temp = PlayerPrefs.GetInt ("mItemChange");
 			}
 			break;	
-			case (short) eMissionExecutionConditionType.eMECT_ITEM_ROBRN:
+			case (short) EMissionConditionType.eMCT_ItemRobrn:
 			{
 				temp = PlayerPrefs.GetInt ("mItemRobrn");
 			}
 			break;	
-			case (short) eMissionExecutionConditionType.eMECT_TOTAL_MONEY:
+			case (short) EMissionConditionType.eMCT_Gold:
 			{
 				temp = PlayerPrefs.GetInt ("mTotalMoney");
 			}
 			break;	
-			case (short) eMissionExecutionConditionType.eMECT_ONE_GAME_PLAY:
+			case (short) EMissionConditionType.eMCT_TotalPlayCnt:
 			{
 				temp = PlayerPrefs.GetInt ("mTotalPlayCnt");
 			}
 			break;	
-			case (short) eMissionExecutionConditionType.eMECT_USE_CASH:
+			case (short) EMissionConditionType.eMCT_Cash:
 			{
 				temp = PlayerPrefs.GetInt ("mUseCash");
 			}
 			break;	
-			case (short) eMissionExecutionConditionType.eMECT_ALICE_ATTACK:
+			case (short) EMissionConditionType.eMCT_AliceNum:
 			{
 				temp = PlayerPrefs.GetInt ("mAliceNum");
 			}
 			break;	
-			case (short) eMissionExecutionConditionType.eMECT_FRIEND_KILL:
+			case (short) EMissionConditionType.eMCT_FriendNum:
 			{
 				temp = PlayerPrefs.GetInt ("mFriendNum");
 			}
 			break;		
-			case (short) eMissionExecutionConditionType.eMECT_TOTAL_SUCCESS:
+			case (short) EMissionConditionType.eMCT_Completed:
 			{
 				temp = PlayerPrefs.GetInt ("mCompleted");
 			}

@@ -147,12 +147,7 @@ public enum EGameInfoType	{
 #endregion START_GAME
 
 #region COIN_SHOP
-public enum EItemShopBtnType	{
-	eISB_None		= 0,
-	eISB_Item,
-	eISB_Weapon,
-	eISB_OpenPopup,
-};
+// EItemShopBtnType: declared in ItemBtnScr.cs, its only user.
 #endregion COIN_SHOP	
 
 #region FRIEND_LEVEL_UP
@@ -175,7 +170,12 @@ public enum EMissionType	{
 	eMT_None		= 0,
 	eMT_Today,
 	eMT_Event,
-	eMT_Normal
+	eMT_Normal,
+
+	// Mission ids, not kinds: CharLevelUpBuyBtn refreshes the two spend-cash missions after a
+	// purchase, as the pet shop does with 15 and 14.
+	eMT_BuyOneWeapon	= 15,
+	eMT_UseOneWeapon	= 14,
 }
 #endregion SPECIAL_MISSION
 
@@ -192,6 +192,9 @@ public enum EItemValueType	{
 #region OPTION_SCREEN
 // 게임옵션
 public enum EUIPanel	{
+	// Not a panel, so it has no slot in gUIPanelInfo; sent to MissionDetailPanel.InitPopupPanel,
+	// where as a mission id it matches none.
+	eUIP_BLANK		= -1,
 	eUIP_None		= 0,
 	eUIP_Title,
 	eUIP_MenuButton,
@@ -231,8 +234,8 @@ public enum EUIPanel	{
 	eUIP_TranRankList,
 	
 	/// <summary>
-	/// eUIP_Cnt equals the number of members above it, eUIP_None included. Keep it last and add new
-	/// panels above it so it stays usable as an array size.
+	/// eUIP_Cnt equals the number of panel ids above it, eUIP_None included and eUIP_BLANK (-1) not.
+	/// Keep it last and add new panels above it so it stays usable as an array size.
 	/// </summary>
 	eUIP_Cnt		
 };
@@ -404,11 +407,7 @@ public enum EHudQuitPanelBtnType	{
 	eHQB_No		
 };
 
-public enum EHudTutorialQuitPanelBtnType	{
-	eTQB_None		= 0,
-	eTQB_Yes		,
-	eTQB_No		
-};
+// EHudTutorialQuitPanelBtnType: declared in TutorialQuiMenuBtn.cs.
 
 /// <summary>
 /// There is no None member, so a default value of 0 means UseBaton.

@@ -42,14 +42,14 @@ public class ScriptCharInfo
 	
 	public ScriptCharInfo()
 	{
-		mType = (int)EPlayerType.EPT_None;
+		mType = (int)ePlayerType.None;
 		mName = System.String.Empty;
 		mDesc = System.String.Empty;
 		mIconSpriteName = System.String.Empty;
 		mBigIconSpriteName = System.String.Empty;
 		mMsg = System.String.Empty;
 		
-		mBonusAbilityType = (int)EAbilityType.EAT_NONE;
+		mBonusAbilityType = (int)EBonusAbility.eBA_None;
 		mBonusAbilityValue = 0;
 
 		// One entry per weapon level. Code that reads by level relies on the array having exactly

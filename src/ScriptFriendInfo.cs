@@ -32,16 +32,15 @@ public class ScriptFriendInfo
 
 	public ScriptFriendInfo()
 	{
-		// The default type is the boss None value, which equipped companion slots also use to mean
-		// empty.
-		mType = (int)EBossType.EBT_None;
+		// The default type is None (0), which equipped companion slots also use to mean empty.
+		mType = (int)eFriendType.None;
 		mName = System.String.Empty;
 		mDesc = System.String.Empty;
 		mIconSpriteName = System.String.Empty;
 		mBigIconSpriteName = System.String.Empty;
 		mMsg = System.String.Empty;
 
-		mBonusAbilityType = (int)EAbilityType.EAT_NONE;
+		mBonusAbilityType = (int)EBonusAbility.eBA_None;
 		mBonusAbilityValue = 0;
 
 		mClass = EFriendClass.eFC_None;

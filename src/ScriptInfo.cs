@@ -46,288 +46,291 @@ public class ScriptInfo : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Appends the built-in missions to gMissionMgr. IDs 1 to 9 are stage missions and IDs 10 to 22
-	/// are daily ones. Each call appends again, so Init is the only caller that keeps the list free
-	/// of duplicates. mAward[1] is set only on missions with a second reward.
+	/// Appends the built-in missions to gMissionMgr. IDs 1 to 9 are the stage missions that the
+	/// board rolls into its three daily slots (eMT_Today, shown as 日常任务) and IDs 10 to 22 the
+	/// achievements (eMT_Event, shown as 成就任务). Each call appends again, so Init is the only
+	/// caller that keeps the list free of duplicates. mAward[1] is set only on missions with a
+	/// second reward.
 	/// </summary>
 	public static void ReadScriptMissionInfo()
 	{
 		// 1 stage
 		MissionInfo tMissInfo = new MissionInfo();
 		tMissInfo.mID = 1;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_STAGE;
+		tMissInfo.mType = (byte)EMissionType.eMT_Today;
 		tMissInfo.mTitle = "朝阳的冲刺";
 		tMissInfo.mDesc = "奔跑500米";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_DISTANCE;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_TotalDistance;
 		tMissInfo.mCondition.mValue = 500;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_MONEY;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Money;
 		tMissInfo.mAward[0].mValue = 1500;
 		gMissionMgr.mMissionList.Add(tMissInfo);
 
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 2;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_STAGE;
+		tMissInfo.mType = (byte)EMissionType.eMT_Today;
 		tMissInfo.mTitle = "飞驰在仙境";
 		tMissInfo.mDesc = "奔跑1000米";
 		tMissInfo.mDescUrl = string.Empty;
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_DISTANCE;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_TotalDistance;
 		tMissInfo.mCondition.mValue = 1000;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_MONEY;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Money;
 		tMissInfo.mAward[0].mValue = 3000;
 		gMissionMgr.mMissionList.Add(tMissInfo);
 
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 3;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_STAGE;
+		tMissInfo.mType = (byte)EMissionType.eMT_Today;
 		tMissInfo.mTitle = "魔王来袭";
 		tMissInfo.mDesc = "击败1名BOSS";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_BOSS_COUNT;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_BossKill;
 		tMissInfo.mCondition.mValue = 1;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_CASH;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Cash;
 		tMissInfo.mAward[0].mValue = 1;
 		gMissionMgr.mMissionList.Add(tMissInfo);
 
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 4;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_STAGE;
+		tMissInfo.mType = (byte)EMissionType.eMT_Today;
 		tMissInfo.mTitle = "双杀魔王";
 		tMissInfo.mDesc = "击败2名BOSS";
 		tMissInfo.mDescUrl = string.Empty;
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_BOSS_COUNT;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_BossKill;
 		tMissInfo.mCondition.mValue = 2;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_CASH;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Cash;
 		tMissInfo.mAward[0].mValue = 2;
 		gMissionMgr.mMissionList.Add(tMissInfo);
 
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 5;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_STAGE;
+		tMissInfo.mType = (byte)EMissionType.eMT_Today;
 		tMissInfo.mTitle = "急速冲锋";
 		tMissInfo.mDesc = "使用道具冲刺两次";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_ROCKET;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_ItemRunsh;
 		tMissInfo.mCondition.mValue = 2;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_MONEY;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Money;
 		tMissInfo.mAward[0].mValue = 500;
-		tMissInfo.mAward[1].mType =  (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType =  (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 1;
 		gMissionMgr.mMissionList.Add(tMissInfo);
 
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 6;
-		tMissInfo.mType =  (byte)KIND_MISSION_TYPE.KIND_MISSION_STAGE;
+		tMissInfo.mType =  (byte)EMissionType.eMT_Today;
 		tMissInfo.mTitle = "幸运之子";
 		tMissInfo.mDesc = "使用道具复活一次";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_REBORN;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_ItemRobrn;
 		tMissInfo.mCondition.mValue = 1;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_MONEY;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Money;
 		tMissInfo.mAward[0].mValue = 1000;
-		tMissInfo.mAward[1].mType = (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType = (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 1;
 		gMissionMgr.mMissionList.Add(tMissInfo);
 
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 7;
-		tMissInfo.mType =  (byte)KIND_MISSION_TYPE.KIND_MISSION_STAGE;
+		tMissInfo.mType =  (byte)EMissionType.eMT_Today;
 		tMissInfo.mTitle = "流星雨之丘";
 		tMissInfo.mDesc = "使用道具流星两次";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_SLOW;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_ItemMeteo;
 		tMissInfo.mCondition.mValue = 2;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_MONEY;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Money;
 		tMissInfo.mAward[0].mValue = 1000;
-		tMissInfo.mAward[1].mType = (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType = (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 1;
 		gMissionMgr.mMissionList.Add(tMissInfo);
 
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 8;
-		tMissInfo.mType =  (byte)KIND_MISSION_TYPE.KIND_MISSION_STAGE;
+		tMissInfo.mType =  (byte)EMissionType.eMT_Today;
 		tMissInfo.mTitle = "神之祝福";
 		tMissInfo.mDesc = "使用道具顶级武器两次";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_FIRE;
+		// The attack item (UseSlow fires MaxShot) counts in mItemSlow.
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_ItemSlow;
 		tMissInfo.mCondition.mValue = 2;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_MONEY;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Money;
 		tMissInfo.mAward[0].mValue = 750;
-		tMissInfo.mAward[1].mType = (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType = (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 1;		
 		gMissionMgr.mMissionList.Add(tMissInfo);
 
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 9;
-		tMissInfo.mType =  (byte)KIND_MISSION_TYPE.KIND_MISSION_STAGE;
+		tMissInfo.mType =  (byte)EMissionType.eMT_Today;
 		tMissInfo.mTitle = "接力赛跑";
 		tMissInfo.mDesc = "使用道具接力一次";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_RELAY;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_ItemChange;
 		tMissInfo.mCondition.mValue = 1;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_MONEY;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Money;
 		tMissInfo.mAward[0].mValue = 1000;
-		tMissInfo.mAward[1].mType = (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType = (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 1;
 		gMissionMgr.mMissionList.Add(tMissInfo);
  
-		// Daily missions start here. ClearMissionPlayerPrefs assumes the last 10 entries of the
+		// Achievements start here. ClearMissionPlayerPrefs assumes the last 10 entries of the
 		// list are the ones without a "Receive" key.
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 10;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_DAIRY;
+		tMissInfo.mType = (byte)EMissionType.eMT_Event;
 		tMissInfo.mTitle = "萝莉养成";
 		tMissInfo.mDesc = "进行10次奔跑 奖励：1钻石 和 1体力";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_PLAY_COUNT;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_TotalPlayCnt;
 		tMissInfo.mCondition.mValue = 10;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_CASH;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Cash;
 		tMissInfo.mAward[0].mValue = 1;
-		tMissInfo.mAward[1].mType = (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType = (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 1;
 		gMissionMgr.mMissionList.Add(tMissInfo);
 
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 11;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_DAIRY;
+		tMissInfo.mType = (byte)EMissionType.eMT_Event;
 		tMissInfo.mTitle = "正在发育";
 		tMissInfo.mDesc = "进行50次奔跑 奖励：2钻石 和 2体力";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_PLAY_COUNT;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_TotalPlayCnt;
 		tMissInfo.mCondition.mValue = 50;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_CASH;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Cash;
 		tMissInfo.mAward[0].mValue = 2;
-		tMissInfo.mAward[1].mType = (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType = (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 2;
 		gMissionMgr.mMissionList.Add(tMissInfo);
  
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 12;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_DAIRY;
+		tMissInfo.mType = (byte)EMissionType.eMT_Event;
 		tMissInfo.mTitle = "黄金时代";
 		tMissInfo.mDesc = "获得50000金币 奖励：2钻石 和 2体力";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_GET_MONEY;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_Gold;
 		tMissInfo.mCondition.mValue = 50000;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_CASH;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Cash;
 		tMissInfo.mAward[0].mValue = 2;
-		tMissInfo.mAward[1].mType = (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType = (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 2;
 		gMissionMgr.mMissionList.Add(tMissInfo);
  
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 13;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_DAIRY;
+		tMissInfo.mType = (byte)EMissionType.eMT_Event;
 		tMissInfo.mTitle = "金币辉煌";
 		tMissInfo.mDesc = "获得100000金币 奖励：5钻石 和 5体力";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_GET_MONEY;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_Gold;
 		tMissInfo.mCondition.mValue = 100000;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_CASH;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Cash;
 		tMissInfo.mAward[0].mValue = 5;
-		tMissInfo.mAward[1].mType = (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType = (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 5;
 		gMissionMgr.mMissionList.Add(tMissInfo);
  
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 14;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_DAIRY;
+		tMissInfo.mType = (byte)EMissionType.eMT_Event;
 		tMissInfo.mTitle = "人鱼之泪";
 		tMissInfo.mDesc = "花掉50钻石 奖励：5钻石 和 体力子";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_USE_CASH_COUNT;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_Cash;
 		tMissInfo.mCondition.mValue = 50;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_CASH;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Cash;
 		tMissInfo.mAward[0].mValue = 5;
-		tMissInfo.mAward[1].mType = (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType = (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 5;
 		gMissionMgr.mMissionList.Add(tMissInfo);
  
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 15;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_DAIRY;
+		tMissInfo.mType = (byte)EMissionType.eMT_Event;
 		tMissInfo.mTitle = "海洋之心";
 		tMissInfo.mDesc = "花掉500钻石 奖励：10钻石 和 10体力";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_USE_CASH_COUNT;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_Cash;
 		tMissInfo.mCondition.mValue = 500;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_CASH;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Cash;
 		tMissInfo.mAward[0].mValue = 10;
-		tMissInfo.mAward[1].mType = (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType = (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 10;
 		gMissionMgr.mMissionList.Add(tMissInfo);
  
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 16;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_DAIRY;
+		tMissInfo.mType = (byte)EMissionType.eMT_Event;
 		tMissInfo.mTitle = "进击的少女";
 		tMissInfo.mDesc = "复活自己10次 奖励：5钻石";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_REBORN;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_ItemRobrn;
 		tMissInfo.mCondition.mValue = 10;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_CASH;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Cash;
 		tMissInfo.mAward[0].mValue = 5;
 		gMissionMgr.mMissionList.Add(tMissInfo);
  
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 17;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_DAIRY;
+		tMissInfo.mType = (byte)EMissionType.eMT_Event;
 		tMissInfo.mTitle = "无敌的少女";
 		tMissInfo.mDesc = "复活自己100次 奖励：10钻石 和 10体力";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_REBORN;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_ItemRobrn;
 		tMissInfo.mCondition.mValue = 100;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_CASH;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Cash;
 		tMissInfo.mAward[0].mValue = 10;
-		tMissInfo.mAward[1].mType = (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType = (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 10;
 		gMissionMgr.mMissionList.Add(tMissInfo);
  
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 18;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_DAIRY;
+		tMissInfo.mType = (byte)EMissionType.eMT_Event;
 		tMissInfo.mTitle = "爱丽丝派对";
 		tMissInfo.mDesc = "拥有爱丽丝3个 奖励：5钻石 和 5体力";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_HAVE_CHARACTER;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_AliceNum;
 		tMissInfo.mCondition.mValue = 3;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_CASH;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Cash;
 		tMissInfo.mAward[0].mValue = 5;
-		tMissInfo.mAward[1].mType = (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType = (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 5;
 		gMissionMgr.mMissionList.Add(tMissInfo);
 
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 19;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_DAIRY;
+		tMissInfo.mType = (byte)EMissionType.eMT_Event;
 		tMissInfo.mTitle = "爱丽丝王国";
 		tMissInfo.mDesc = "拥有爱丽丝5个 奖励：10钻石 和 10体力";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_HAVE_CHARACTER;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_AliceNum;
 		tMissInfo.mCondition.mValue = 5;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_CASH;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Cash;
 		tMissInfo.mAward[0].mValue = 10;
-		tMissInfo.mAward[1].mType = (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType = (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 10;
 		gMissionMgr.mMissionList.Add(tMissInfo);
 
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 20;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_DAIRY;
+		tMissInfo.mType = (byte)EMissionType.eMT_Event;
 		tMissInfo.mTitle = "小伙伴派对";
 		tMissInfo.mDesc = "拥有小伙伴3个 奖励：5钻石 和 5体力";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_HAVE_FRIEND;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_FriendNum;
 		tMissInfo.mCondition.mValue = 3;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_CASH;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Cash;
 		tMissInfo.mAward[0].mValue = 5;
-		tMissInfo.mAward[1].mType = (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType = (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 5;
 		gMissionMgr.mMissionList.Add(tMissInfo);
  
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 21;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_DAIRY;
+		tMissInfo.mType = (byte)EMissionType.eMT_Event;
 		tMissInfo.mTitle = "小伙伴王国";
 		tMissInfo.mDesc = "拥有小伙伴5个 奖励：10钻石 和 10体力";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_HAVE_FRIEND;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_FriendNum;
 		tMissInfo.mCondition.mValue = 5;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_CASH;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Cash;
 		tMissInfo.mAward[0].mValue = 10;
-		tMissInfo.mAward[1].mType = (short)KIND_MISSION_REWARD.KIND_POWER;
+		tMissInfo.mAward[1].mType = (short)EAwardType.eAT_Coin;
 		tMissInfo.mAward[1].mValue = 10;
 		gMissionMgr.mMissionList.Add(tMissInfo);
 
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 22;
-		tMissInfo.mType = (byte)KIND_MISSION_TYPE.KIND_MISSION_DAIRY;
+		tMissInfo.mType = (byte)EMissionType.eMT_Event;
 		tMissInfo.mTitle = "成就全达成";
 		tMissInfo.mDesc = "完成12个成就 奖励：20钻石子";
-		tMissInfo.mCondition.mType = (short)KIND_MISSION_GOAL.KIND_MISSION_COUNT;
+		tMissInfo.mCondition.mType = (short)EMissionConditionType.eMCT_Completed;
 		tMissInfo.mCondition.mValue = 12;
-		tMissInfo.mAward[0].mType = (short)KIND_MISSION_REWARD.KIND_CASH;
+		tMissInfo.mAward[0].mType = (short)EAwardType.eAT_Cash;
 		tMissInfo.mAward[0].mValue = 20;
 		gMissionMgr.mMissionList.Add(tMissInfo);
 	}	
@@ -363,98 +366,98 @@ public class ScriptInfo : MonoBehaviour
 		// 확률 20
 		EventAwardInfo tEvent = new EventAwardInfo(); 
 		tEvent.mRate = 20;		
-		tEvent.mType = (int)KIND_EVENT_REWARD.KIND_MONEY;
+		tEvent.mType = (int)EAwardType.eAT_Money;
 		tEvent.mParam01 = 50;			
 		gScriptEventAwardInfo.Add(tEvent);
 
 		// 확률 20
 		tEvent = new EventAwardInfo(); 
 		tEvent.mRate = 20;
-		tEvent.mType = (int)KIND_EVENT_REWARD.KIND_MONEY;
+		tEvent.mType = (int)EAwardType.eAT_Money;
 		tEvent.mParam01 = 100;
 		gScriptEventAwardInfo.Add(tEvent);
 				
 		// 확률 10
 		tEvent = new EventAwardInfo();
 		tEvent.mRate = 10;
-		tEvent.mType = (int)KIND_EVENT_REWARD.KIND_MONEY;
+		tEvent.mType = (int)EAwardType.eAT_Money;
 		tEvent.mParam01 = 150;
 		gScriptEventAwardInfo.Add(tEvent);
 				 
 		// 확률 5 	
 		tEvent = new EventAwardInfo();
 		tEvent.mRate = 5;
-		tEvent.mType = (int)KIND_EVENT_REWARD.KIND_MONEY;
+		tEvent.mType = (int)EAwardType.eAT_Money;
 		tEvent.mParam01 = 300;
 		gScriptEventAwardInfo.Add(tEvent);
 				
 		// 확률 5 	
 		tEvent = new EventAwardInfo();
 		tEvent.mRate = 5;
-		tEvent.mType = (int)KIND_EVENT_REWARD.KIND_MONEY;
+		tEvent.mType = (int)EAwardType.eAT_Money;
 		tEvent.mParam01 = 500;
 		gScriptEventAwardInfo.Add(tEvent);
 				
 		// 확률 5
 		tEvent = new EventAwardInfo();
 		tEvent.mRate = 5;
-		tEvent.mType = (int)KIND_EVENT_REWARD.KIND_MONEY;
+		tEvent.mType = (int)EAwardType.eAT_Money;
 		tEvent.mParam01 = 800;
 		gScriptEventAwardInfo.Add(tEvent);
 		
 		// 확률 5 	
 		tEvent = new EventAwardInfo();
 		tEvent.mRate = 5;
-		tEvent.mType = (int)KIND_EVENT_REWARD.KIND_MONEY;
+		tEvent.mType = (int)EAwardType.eAT_Money;
 		tEvent.mParam01 = 1000;
 		gScriptEventAwardInfo.Add(tEvent);
 				
 		// 확률 5
 		tEvent = new EventAwardInfo();
 		tEvent.mRate = 5;
-		tEvent.mType = (int)KIND_EVENT_REWARD.KIND_ITEM;
+		tEvent.mType = (int)EAwardType.eAT_Item;
 		tEvent.mParam01 = (int)KIND_ITEM.KIND_MAGIC_CUP;
 		gScriptEventAwardInfo.Add(tEvent);
 		
 		// 확률 5
 		tEvent = new EventAwardInfo();
 		tEvent.mRate = 5;
-		tEvent.mType = (int)KIND_EVENT_REWARD.KIND_ITEM;
+		tEvent.mType = (int)EAwardType.eAT_Item;
 		tEvent.mParam01 = (int)KIND_ITEM.KIND_BICYCLE;
 		gScriptEventAwardInfo.Add(tEvent);
 		
 		// 확률 6
 		tEvent = new EventAwardInfo();
 		tEvent.mRate = 6;
-		tEvent.mType = (int)KIND_EVENT_REWARD.KIND_ITEM;
+		tEvent.mType = (int)EAwardType.eAT_Item;
 		tEvent.mParam01 = (int)KIND_ITEM.KIND_CROSS_BOW;
 		gScriptEventAwardInfo.Add(tEvent);
 				
 		// 확률 6
 		tEvent = new EventAwardInfo();
 		tEvent.mRate = 6;
-		tEvent.mType = (int)KIND_EVENT_REWARD.KIND_ITEM;
+		tEvent.mType = (int)EAwardType.eAT_Item;
 		tEvent.mParam01 = (int)KIND_ITEM.KIND_NYANCHESB;
 		gScriptEventAwardInfo.Add(tEvent);
 		
 		// 확률 6
 		tEvent = new EventAwardInfo();
 		tEvent.mRate = 6;
-		tEvent.mType = (int)KIND_EVENT_REWARD.KIND_ITEM;
+		tEvent.mType = (int)EAwardType.eAT_Item;
 		tEvent.mParam01 = (int)KIND_ITEM.KIND_GOLDEN_KEY;
 		gScriptEventAwardInfo.Add(tEvent);
 		
 		// 확률 1
 		tEvent = new EventAwardInfo();
 		tEvent.mRate = 1;
-		tEvent.mType = (int)KIND_EVENT_REWARD.KIND_ITEM;
+		tEvent.mType = (int)EAwardType.eAT_Item;
 		tEvent.mParam01 = (int)KIND_ITEM.KIND_MAGIC_BROOM;
 		gScriptEventAwardInfo.Add(tEvent);		
 
 		// 확률 1
 		tEvent = new EventAwardInfo();
 		tEvent.mRate = 1;
-		tEvent.mType = (int)KIND_EVENT_REWARD.KIND_ITEM;
+		tEvent.mType = (int)EAwardType.eAT_Item;
 		tEvent.mParam01 = (int)KIND_ITEM.KIND_CUBE;
 		gScriptEventAwardInfo.Add(tEvent);		
 		
@@ -741,40 +744,40 @@ public class ScriptInfo : MonoBehaviour
 		
 		switch(type)
 		{
-		case (int)KIND_BONUS_ABILITY.KIND_MONEY :			
+		case (int)eFriendAbility.DropRateCoin :			
 			return GetFriendBonusAbilityToString(type)+ _value.ToString(" #0") +"%";						
-		case (int)KIND_BONUS_ABILITY.KIND_ITEM :						
+		case (int)eFriendAbility.DropRateItem :						
 			return GetFriendBonusAbilityToString(type)+ _value.ToString(" #0") +"%";						
-		case (int)KIND_BONUS_ABILITY.KIND_DISTANCE :						
+		case (int)eFriendAbility.ExtDistanceBoss :						
 			return GetFriendBonusAbilityToString(type) + _value.ToString(" #0") +"%";			
-		case (int)KIND_BONUS_ABILITY.KIND_EVENT_DIST :								
+		case (int)eFriendAbility.ExtDistanceBonusEvent :								
 			return GetFriendBonusAbilityToString(type) + _value.ToString(" #0") +"%";						
-		case (int)KIND_BONUS_ABILITY.KIND_MAGNET_TIME :										
+		case (int)eFriendAbility.ExtTimeMagnet :										
 			return GetFriendBonusAbilityToString(type) + _value.ToString(" #0") +"%";						
-		case (int)KIND_BONUS_ABILITY.KIND_DAMAGE_TIME :												
+		case (int)eFriendAbility.ExtTimePanel :												
 			return GetFriendBonusAbilityToString(type) + _value.ToString(" #0") +"%";						
-		case (int)KIND_BONUS_ABILITY.KIND_DISTANCE_ROCKET :														
+		case (int)eFriendAbility.ExtDistanceRush :														
 			return GetFriendBonusAbilityToString(type) + _value.ToString(" #0") +"%";						
-		case (int)KIND_BONUS_ABILITY.KIND_OBS_SCORE :																
+		case (int)eFriendAbility.IncObstacleScore :																
 			return GetFriendBonusAbilityToString(type) + _value.ToString(" #0") +"%";						
-		case (int)KIND_BONUS_ABILITY.KIND_JOIN_BONUS :																		
+		case (int)eFriendAbility.IncComboScore :																		
 			return GetFriendBonusAbilityToString(type) + _value.ToString(" #0") +"%";						
-		case (int)KIND_BONUS_ABILITY.KIND_JOIN_BONUS_2 :																				
+		case (int)eFriendAbility.IncCloseComboDistance :																				
 			return GetFriendBonusAbilityToString(type) + _value.ToString(" #0") +"%";						
-		case (int)KIND_BONUS_ABILITY.KIND_GEM_FREQ :																						
+		case (int)eFriendAbility.WaveMakeJewel :																						
 			return GetFriendBonusAbilityToString(type) + _value.ToString(" #0") +"%";						
-		case (int)KIND_BONUS_ABILITY.KIND_BOX_FREQ :																								
+		case (int)eFriendAbility.WaveMakeBonusBox :																								
 			return GetFriendBonusAbilityToString(type) + _value.ToString(" #0") +"%";						
-		case (int)KIND_BONUS_ABILITY.KIND_SCORE_K :																										
+		case (int)eFriendAbility.IncScore :																										
 			return GetFriendBonusAbilityToString(type) + _value.ToString(" #0") +"%";						
-		case (int)KIND_BONUS_ABILITY.KIND_ADD_EXP :																												
+		case (int)eFriendAbility.IncExp :																												
 			return GetFriendBonusAbilityToString(type) + _value.ToString(" #0") +"%";						
 		// The shield bonus is shown without a number.
-		case (int)KIND_BONUS_ABILITY.KIND_PROTECT_SHIELD :									
+		case (int)eFriendAbility.Shield :									
 			return GetFriendBonusAbilityToString(type);
-		case (int)KIND_BONUS_ABILITY.KIND_SCALE_DOWN :																														
+		case (int)eFriendAbility.ObstacleScaleDown :																														
 			return GetFriendBonusAbilityToString(type) + _value.ToString(" #0") +"%";						
-		case (int)KIND_BONUS_ABILITY.KIND_SPEED :																																
+		case (int)eFriendAbility.DecSpeedInc :																																
 			return GetFriendBonusAbilityToString(type) + _value.ToString(" #0") +"%";						
 		}
 		return "没有奖励";

@@ -20,7 +20,7 @@ public struct ShopCharPriceInfo
 	/// </summary>
 	public void Init()
 	{
-		mType = (int)EPlayerType.EPT_None;
+		mType = (int)ePlayerType.None;
 		mWeaponPrice = new WeaponPrice[Define.MAX_WEAPON_LEVEL];
 		for (int i = 0; i < Define.MAX_WEAPON_LEVEL; i++)
 			mWeaponPrice[i] = new WeaponPrice();

@@ -17,7 +17,7 @@ public struct ShopFriendPriceInfo
 	
 	public void Init()
 	{
-		mType = (int)EFriendType.EFT_None;
+		mType = (int)eFriendType.None;
 		// Without this call mWeaponPrice stays null, because struct fields default to null.
 		mWeaponPrice = new WeaponPrice[Define.MAX_FRIEND_LEVEL];
 		for (int i = 0; i < Define.MAX_FRIEND_LEVEL; i++)

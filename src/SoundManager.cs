@@ -11,9 +11,6 @@ public class SoundManager : MonoBehaviour {
 	public AudioSource[] playBGM;
 
 	public virtual void Awake () {
-		if ((typeof(MyInfo)==null) || (MyInfo.gGameOptionInfo == null))
-			Debug.LogError("SoundManager::Awake - MyInfo or gGameOptionInfo is null");
-
 		PlaySoundRandomBGM();
 	}
 

@@ -74,19 +74,19 @@ public class StatePanelCharBtn : MonoBehaviour
 		
 		switch( charType) 
 		{
-			case (int)eCharType.One:  
+			case (int)ePlayerType.Normal:  
 				charObj[0].SetActive(true);
 				break;
-			case (int)eCharType.Two:
+			case (int)ePlayerType.Rabbit:
 				charObj[1].SetActive(true);
 				break;
-			case (int)eCharType.Three:
+			case (int)ePlayerType.Elf:
 				charObj[2].SetActive(true);
 				break;
-			case (int)eCharType.Four:
+			case (int)ePlayerType.Witch:
 				charObj[3].SetActive(true);  
 				break;
-			case (int)eCharType.Five:
+			case (int)ePlayerType.Princess:
 				charObj[4].SetActive(true);
 				break;
 		}

@@ -255,9 +255,9 @@ public class StatePanelFriendBtn : MonoBehaviour
 			{
 				// Only slots 0 and 1 map to an equipment part; other indexes never send.
 				if( equipIndex == 0)
-					packetProcess.send_CS_R_EQUIP_ITEM(	MyInfo.gFriendInventory.mEquipedFriendType[ equipIndex], (int)eItemPart.Friend_1);  
+					packetProcess.send_CS_R_EQUIP_ITEM(	MyInfo.gFriendInventory.mEquipedFriendType[ equipIndex], (int)eEquipSlotIndex.eESI_Friend01);  
 				else if( 1 == equipIndex)
-					packetProcess.send_CS_R_EQUIP_ITEM( MyInfo.gFriendInventory.mEquipedFriendType[ equipIndex], (int)eItemPart.Friend_2);  
+					packetProcess.send_CS_R_EQUIP_ITEM( MyInfo.gFriendInventory.mEquipedFriendType[ equipIndex], (int)eEquipSlotIndex.eESI_Friend02);  
 				
 				equipPacketSendTime	= 0;
 			}	

@@ -48,7 +48,7 @@ public class SubTransactionInfoPanel : MonoBehaviour
     {
         if(!HomeSceneMain.DoUpdate())
             return;
-        if(UIControl.DoSkip((int)EDoSkip.eDS_Item))
+        if(UIControl.DoSkip((int)EUIPanel.eUIP_TranDepoPanel))
             return;
 
         for(int i=0;i<msgItemList.Count;++i)

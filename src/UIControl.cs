@@ -13,8 +13,11 @@ public class UIControl : MonoBehaviour {
 	public static UIState UIScript;
 	
 	private sealed class DefaultOkCallable : Boo.Lang.ICallable {
+		private readonly System.Action action = PopupDlg.OnDefaultOk;
+		public DefaultOkCallable() {}
+		public DefaultOkCallable(System.Action action) { this.action = action; }
 		public object Call(object[] args) {
-			PopupDlg.OnDefaultOk();
+			action();
 			return null;
 		}
 	}
@@ -75,6 +78,16 @@ public class UIControl : MonoBehaviour {
 		return true;
 	}
 	
+	// Callers hand methods or (o,p) lambdas; both are wrapped as the callables the popup keeps.
+	public static bool OpenPopupPanel(EUIPanel panelID, string msg, EPopupDlgBtnType btnType
+			, System.Action yesFunction, System.Action noFunction) {
+		return OpenPopupPanel(panelID, msg, btnType, new DefaultOkCallable(yesFunction), new DefaultOkCallable(noFunction));
+	}
+	public static bool OpenPopupPanel(EUIPanel panelID, string msg, EPopupDlgBtnType btnType
+			, System.Action<object, object> yesFunction, System.Action<object, object> noFunction) {
+		return OpenPopupPanel(panelID, msg, btnType, () => yesFunction(null, null), () => noFunction(null, null));
+	}
+	
 	public static bool OpenPopupPanel(EUIPanel panelID, string msg, EPopupDlgBtnType btnType
 			, Boo.Lang.ICallable yesFunction, Boo.Lang.ICallable noFunction) {
 		if( UIScript.gUIPanelInfo[(int)panelID].mState.Equals(EUIPanelState.eUIPS_Popup) )
@@ -103,8 +116,8 @@ public class UIControl : MonoBehaviour {
 	}
 	
 	public static void CloseAllPopupPanel() {
-		// Panel ids run 0 to eUIP_MAX - 1 and index gUIPanelInfo directly.
-		for(int i = 0 ;i < (int)EUIPanel.eUIP_MAX ;++i) {
+		// Panel ids run 0 to eUIP_Cnt - 1 and index gUIPanelInfo directly.
+		for(int i = 0 ;i < (int)EUIPanel.eUIP_Cnt ;++i) {
 			if(UIScript.gUIPanelInfo[i].mState.Equals(EUIPanelState.eUIPS_Popup))
 				UIScript.ExecuteUICmd((EUIPanel)i ,EUIPanelCmd.eUIPC_ClosePopup);
 		}
@@ -165,7 +178,7 @@ public class UIControl : MonoBehaviour {
 	
 	public static void OnPacketEvent(string eventString) {
 		GameObject go;
-		for(int i = 0 ;i < (int)EUIPanel.eUIP_MAX ;++i) {
+		for(int i = 0 ;i < (int)EUIPanel.eUIP_Cnt ;++i) {
 			// Only panels that are On or Popup get the message, and panels lacking a handler are
 			// skipped silently.
 			if(UIScript.gUIPanelInfo[i].mState.Equals(EUIPanelState.eUIPS_On) || UIScript.gUIPanelInfo[i].mState.Equals(EUIPanelState.eUIPS_Popup)) {
@@ -178,7 +191,7 @@ public class UIControl : MonoBehaviour {
 	
 	public static void OnPacketEvent(string eventString, object param) {
 		GameObject go;
-		for(int i = 0 ;i < (int)EUIPanel.eUIP_MAX ;++i) {
+		for(int i = 0 ;i < (int)EUIPanel.eUIP_Cnt ;++i) {
 			if(UIScript.gUIPanelInfo[i].mState.Equals(EUIPanelState.eUIPS_On) || UIScript.gUIPanelInfo[i].mState.Equals(EUIPanelState.eUIPS_Popup)) {
 		 		go = UIScript.GetPanelIDToPanelObj(i);
 				if( null != go )

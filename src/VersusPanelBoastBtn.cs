@@ -11,7 +11,7 @@ public class VersusPanelBoastBtn : MonoBehaviour
 	public void OnYes()
 	{
 		// The platform message goes out only if the server accepted the send.
-		if(MyInfo.gPacketProcess.send_CS_R_SEND_MESSAGE(MyInfo.gVersusFriendInfo.mUserID, (byte)ESocialMessage.eSM_AccomplishRankMessage))
-			MyInfo.gPlatformBridge.ReqKakaoSendMessage(MyInfo.gVersusFriendInfo.mPlatformUserID, System.Convert.ToInt32(ESocialMessage.eSM_AccomplishRankMessage), MyInfo.gUserInfo.GetRecentRecord(), 0);
+		if(MyInfo.gPacketProcess.send_CS_R_SEND_MESSAGE(MyInfo.gVersusFriendInfo.mUserID, (byte)eKakaoSendMessageType.eKSMT_Boast))
+			MyInfo.gPlatformBridge.ReqKakaoSendMessage(MyInfo.gVersusFriendInfo.mPlatformUserID, System.Convert.ToInt32(eKakaoSendMessageType.eKSMT_Boast), MyInfo.gUserInfo.GetRecentRecord(), 0);
 	}
 }

@@ -1,0 +1,266 @@
+// The command interpreter of the start (host/Program.cs); the tests drive the game with the same
+// commands. It only delivers input, runs frames and reads what the objects show.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+public class HostConsole
+{
+	public const float Frame = 1f / 30f;
+	public const string Help =
+@"frames N            run N frames of 1/30 s
+wait SECONDS        run frames for that long
+click PATH          tap the object at PATH (OnPress true/false, OnClick), then one frame
+key NAME            a key (KeyCode name, e.g. Escape; back = Escape) down for one frame
+touch X Y           a tap at screen point X Y (touch and mouse button 0), down one frame, up the next
+drag X1 Y1 X2 Y2 [N]  touch down at 1, moved to 2 over N frames (default 10), up
+mouse X Y [down|up] move the mouse, optionally pressing or releasing button 0, then one frame
+show [PATH]         the visible UI (UI state and open panels), or the active objects under PATH
+scene               the loaded level
+log on|off          print Debug.Log lines (errors are always printed)
+quit                end (objects destroyed, progress saved)
+help                this list
+";
+
+	public bool Quit;
+	public bool LogOn;
+	readonly StringBuilder mOut = new StringBuilder();
+
+	/// <summary>Sets the data folder and the scene builder, and loads the first scene.</summary>
+	public HostConsole(string dataFolder)
+	{
+		EngineHost.SetDataFolder(dataFolder);
+		EngineHost.SceneBuilder = Scenes.Build;
+		EngineHost.LogWriter = new Sink(this);
+		EngineHost.LoadLevel(Scenes.First);
+	}
+
+	/// <summary>What was printed since the last call (the log sink and command output).</summary>
+	public string TakeOutput()
+	{
+		string s = mOut.ToString();
+		mOut.Clear();
+		return s;
+	}
+
+	/// <summary>Runs one command line and returns what it printed.</summary>
+	public string Run(string line)
+	{
+		string[] a = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		if (a.Length == 0 || a[0].StartsWith("#")) return TakeOutput();
+		try { Command(a[0].ToLowerInvariant(), a); }
+		catch (FormatException) { Print("bad number in: " + line); }
+		catch (IndexOutOfRangeException) { Print("missing argument in: " + line + " (help lists the commands)"); }
+		return TakeOutput();
+	}
+
+	void Command(string cmd, string[] a)
+	{
+		switch (cmd)
+		{
+		case "help": mOut.Append(Help); break;
+		case "frames": Frames(Int(a[1])); break;
+		case "wait": Frames((int)Math.Ceiling(Num(a[1]) / Frame - 1e-3)); break;
+		case "click": Click(string.Join(" ", a, 1, a.Length - 1)); break;
+		case "key": Key(a[1]); break;
+		case "touch": Tap(new Vector2(Num(a[1]), Num(a[2]))); break;
+		case "drag": Drag(new Vector2(Num(a[1]), Num(a[2])), new Vector2(Num(a[3]), Num(a[4])), a.Length > 5 ? Int(a[5]) : 10); break;
+		case "mouse":
+			Vector3 p = new Vector3(Num(a[1]), Num(a[2]), 0f);
+			if (a.Length > 3) Input.SetMouse(0, a[3] == "down", p); else Input.SetMousePosition(p);
+			Frames(1);
+			break;
+		case "show": Show(a.Length > 1 ? string.Join(" ", a, 1, a.Length - 1) : null); break;
+		case "scene": Print(Application.loadedLevelName); break;
+		case "log": LogOn = a.Length > 1 ? a[1] == "on" : !LogOn; Print("log " + (LogOn ? "on" : "off")); break;
+		case "quit": case "exit": Quit = true; break;
+		default: Print("unknown command: " + cmd + " (help lists the commands)"); break;
+		}
+	}
+
+	static int Int(string s) { return int.Parse(s, CultureInfo.InvariantCulture); }
+	static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+	void Print(string s) { mOut.Append(s).Append('\n'); }
+
+	/// <summary>Runs frames; stops when the game asked to quit.</summary>
+	public void Frames(int n)
+	{
+		for (int i = 0; i < n && !Quit; i++)
+		{
+			EngineHost.Step(Frame);
+			if (EngineHost.QuitRequested) { Print("(the game called Application.Quit)"); Quit = true; }
+		}
+	}
+
+	/// <summary>A tap on the object, as NGUI's UI camera delivers it, then one frame. Only an active object whose collider (if it has one) is on can be hit.</summary>
+	public void Click(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		if (go == null) { Print("no active object " + path); return; }
+		Collider c = go.GetComponent<Collider>();
+		if (c != null && !c.enabled) { Print(path + " does not take taps now (its collider is off)"); return; }
+		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Frames(1);
+	}
+
+	public void Key(string name)
+	{
+		KeyCode k;
+		if (name.Equals("back", StringComparison.OrdinalIgnoreCase)) k = KeyCode.Escape;
+		else if (!Enum.TryParse(name, true, out k)) { Print("no key " + name); return; }
+		Input.PressKey(k);
+		Frames(1);
+	}
+
+	void Tap(Vector2 p)
+	{
+		Input.SetTouches(new Touch(0, p, Vector2.zero, TouchPhase.Began));
+		Input.SetMouse(0, true, p);
+		Frames(1);
+		Input.SetTouches(new Touch(0, p, Vector2.zero, TouchPhase.Ended));
+		Input.SetMouse(0, false, p);
+		Frames(1);
+	}
+
+	void Drag(Vector2 from, Vector2 to, int n)
+	{
+		Input.SetTouches(new Touch(0, from, Vector2.zero, TouchPhase.Began));
+		Input.SetMouse(0, true, from);
+		Frames(1);
+		Vector2 last = from;
+		for (int i = 1; i <= n && !Quit; i++)
+		{
+			Vector2 p = from + (to - from) * ((float)i / n);
+			Input.SetTouches(new Touch(0, p, p - last, TouchPhase.Moved));
+			Input.SetMouse(0, true, p);
+			last = p;
+			Frames(1);
+		}
+		Input.SetTouches(new Touch(0, to, Vector2.zero, TouchPhase.Ended));
+		Input.SetMouse(0, false, to);
+		Frames(1);
+	}
+
+	// ------------------------------------------------------------------ show
+	/// <summary>The active objects under PATH; without a path the UI state and the panels that are On or
+	/// Popup, then other windows that are up, or every active object where the scene has no UI state.</summary>
+	public void Show(string path)
+	{
+		if (path != null)
+		{
+			GameObject go = GameObject.Find(path);
+			if (go == null) Print("no active object " + path);
+			else Tree(go.transform, 0, true);
+			return;
+		}
+		UIState ui = UIControl.UIScript;
+		if (ui == null || !ui.gameObject.activeInHierarchy)
+		{
+			foreach (GameObject root in Roots()) if (root.activeInHierarchy) Tree(root.transform, 0, false);
+			return;
+		}
+		Print("state " + ui.g_UIState);
+		HashSet<GameObject> panels = new HashSet<GameObject>();
+		for (int i = 0; i < ui.gUIPanelInfo.Length; i++)
+		{
+			GameObject go = ui.GetPanelIDToPanelObj(i);
+			if (go != null) panels.Add(go);
+			EUIPanelState st = ui.gUIPanelInfo[i].mState;
+			if (go == null || (st != EUIPanelState.eUIPS_On && st != EUIPanelState.eUIPS_Popup)) continue;
+			Print(go.name + (st == EUIPanelState.eUIPS_Popup ? " (popup)" : ""));
+			foreach (Transform c in go.transform) Tree(c, 1, false);
+		}
+		// windows that UIState does not manage (e.g. the mission board, the daily gift)
+		GameObject anchor = GameObject.Find("/Anchor");
+		if (anchor == null) return;
+		foreach (Transform g in anchor.transform)
+			foreach (Transform w in g)
+				if (w.gameObject.activeInHierarchy && !panels.Contains(w.gameObject))
+				{
+					Print(w.name + " (window)");
+					foreach (Transform c in w) Tree(c, 1, false);
+				}
+	}
+
+	static List<GameObject> Roots()
+	{
+		List<GameObject> r = new List<GameObject>();
+		foreach (GameObject go in EngineHost.AllObjects) if (go.transform.parent == null) r.Add(go);
+		return r;
+	}
+
+	/// <summary>Prints an object if it shows something (an enabled label or sprite), takes taps, or has such
+	/// objects below it: indented names, "text", &lt;sprite&gt;, [x]/[ ] for checkboxes, * when tappable.</summary>
+	void Tree(Transform t, int depth, bool all)
+	{
+		StringBuilder sb = new StringBuilder();
+		TreeInto(sb, t, depth, all);
+		mOut.Append(sb);
+	}
+
+	static bool TreeInto(StringBuilder sb, Transform t, int depth, bool all)
+	{
+		GameObject go = t.gameObject;
+		if (!go.activeInHierarchy) return false;
+		string what = Describe(go);
+		StringBuilder below = new StringBuilder();
+		bool any = false;
+		foreach (Transform c in t) any |= TreeInto(below, c, depth + 1, all);
+		if (!all && what.Length == 0 && !any) return false;
+		sb.Append(' ', depth * 2).Append(go.name).Append(what).Append('\n').Append(below);
+		return true;
+	}
+
+	static string Describe(GameObject go)
+	{
+		StringBuilder sb = new StringBuilder();
+		UILabel l = go.GetComponent<UILabel>();
+		if (l != null && l.enabled && l.text.Length > 0) sb.Append(" \"").Append(l.text.Replace("\n", "\\n")).Append('"');
+		UISprite s = go.GetComponent<UISprite>();
+		if (s != null && s.enabled && !string.IsNullOrEmpty(s.spriteName)) sb.Append(" <").Append(s.spriteName).Append('>');
+		UICheckbox cb = go.GetComponent<UICheckbox>();
+		if (cb != null) sb.Append(cb.isChecked ? " [x]" : " [ ]");
+		Collider c = go.GetComponent<Collider>();
+		if (c != null && c.enabled) sb.Append(" *");
+		return sb.ToString();
+	}
+
+	// ------------------------------------------------------------------ end
+	/// <summary>The end of the program, as the engine ends a game: OnApplicationQuit, every object
+	/// destroyed (OnDisable, OnDestroy: FileManager saves there), PlayerPrefs saved.</summary>
+	public void Shutdown()
+	{
+		foreach (GameObject go in Roots()) go.BroadcastMessage("OnApplicationQuit", SendMessageOptions.DontRequireReceiver);
+		foreach (GameObject go in Roots()) UnityEngine.Object.DestroyImmediate(go);
+		PlayerPrefs.Save();
+	}
+
+	/// <summary>Debug output: errors always (first lines), the rest when the log is on.</summary>
+	sealed class Sink : TextWriter
+	{
+		readonly HostConsole mCon;
+		public Sink(HostConsole con) { mCon = con; }
+		public override Encoding Encoding { get { return Encoding.UTF8; } }
+		public override void Write(char value) { mCon.mOut.Append(value); }
+		public override void WriteLine(string s)
+		{
+			if (s == null) return;
+			if (s.StartsWith("[Error] "))
+			{
+				if (!mCon.LogOn)
+				{
+					string[] lines = s.Split('\n');
+					s = lines[0];
+					foreach (string x in lines) if (x.TrimStart().StartsWith("at ")) { s += "\n    " + x.Trim(); break; }
+				}
+				mCon.mOut.Append("! ").Append(s.Substring(8)).Append('\n');
+			}
+			else if (mCon.LogOn) mCon.mOut.Append(s).Append('\n');
+		}
+	}
+}

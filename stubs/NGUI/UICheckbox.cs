@@ -1,0 +1,64 @@
+// Stand-in for NGUI 2.x's UICheckbox, written for this project to run headless.
+// A click flips it. When its state changes after Start (and once at Start, with startsChecked), it
+// shows or hides checkSprite, sends `functionName` ("OnActivate") with the new state to
+// eventReceiver (this object when unset) and calls onStateChange. Checkboxes that share a
+// radioButtonRoot form a group: checking one unchecks the others, and one cannot be unchecked by
+// itself unless optionCanBeNone.
+using UnityEngine;
+
+public class UICheckbox : MonoBehaviour
+{
+	public delegate void OnStateChange(bool state);
+
+	public UISprite checkSprite;
+	public bool startsChecked = true;
+	public Transform radioButtonRoot;
+	public bool optionCanBeNone = false;
+	public GameObject eventReceiver;
+	public string functionName = "OnActivate";
+	public OnStateChange onStateChange;
+
+	bool mChecked = true;
+	bool mStarted = false;
+
+	public bool isChecked
+	{
+		get { return mChecked; }
+		set { if (radioButtonRoot == null || value || optionCanBeNone || !mStarted) Set(value); }
+	}
+
+	void Start()
+	{
+		if (eventReceiver == null) eventReceiver = gameObject;
+		mChecked = !startsChecked;
+		mStarted = true;
+		Set(startsChecked);
+	}
+
+	void OnClick()
+	{
+		if (enabled) isChecked = !isChecked;
+	}
+
+	void Set(bool state)
+	{
+		if (!mStarted)
+		{
+			mChecked = state;
+			startsChecked = state;
+			if (checkSprite != null) checkSprite.alpha = state ? 1f : 0f;
+			return;
+		}
+		if (mChecked == state) return;
+		if (state && radioButtonRoot != null)
+		{
+			foreach (UICheckbox cb in radioButtonRoot.GetComponentsInChildren<UICheckbox>(true))
+				if (cb != this && cb.radioButtonRoot == radioButtonRoot) cb.Set(false);
+		}
+		mChecked = state;
+		if (checkSprite != null) checkSprite.alpha = state ? 1f : 0f;
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+			eventReceiver.SendMessage(functionName, mChecked, SendMessageOptions.DontRequireReceiver);
+		if (onStateChange != null) onStateChange(mChecked);
+	}
+}

@@ -164,7 +164,7 @@ help                this list
 			foreach (GameObject root in Roots()) if (root.activeInHierarchy) Tree(root.transform, 0, false);
 			return;
 		}
-		Print("state " + ui.g_UIState);
+		Print("state " + ui.g_UIState + ", login " + HomeSceneMain.loginState);
 		HashSet<GameObject> panels = new HashSet<GameObject>();
 		for (int i = 0; i < ui.gUIPanelInfo.Length; i++)
 		{
@@ -182,8 +182,9 @@ help                this list
 			foreach (Transform w in g)
 				if (w.gameObject.activeInHierarchy && !panels.Contains(w.gameObject))
 				{
-					Print(w.name + " (window)");
-					foreach (Transform c in w) Tree(c, 1, false);
+					StringBuilder sb = new StringBuilder();
+					foreach (Transform c in w) TreeInto(sb, c, 1, false);
+					if (sb.Length > 0 || Describe(w.gameObject).Length > 0) mOut.Append(w.name).Append(Describe(w.gameObject)).Append(" (window)\n").Append(sb);
 				}
 	}
 

@@ -27,9 +27,10 @@ public class TablesTest
     [Fact]
     public void EveryTableLoadsThroughTheGameAndMatchesItsFile()
     {
-        GameSceneInfo.isScriptLoad = false;
-        new GameObject("LoadScript").AddComponent<LoadScript>();
-        if (ShopInfo.gScriptpPlayerLevelTable.Count == 0) ShopInfo.InitShopInfo();
+        EngineHost.Reset();
+        TestHost.ResetStatics();
+        new GameObject("LoadScript").AddComponent<LoadScript>();   // Awake loads the 14 tables
+        ShopInfo.InitShopInfo();
 
         string[] errors = EngineHost.Errors.ToArray();
         Assert.DoesNotContain(errors, e => e.Contains("CSV Load Error") || e.Contains("ReadFileCSV Error"));

@@ -14,6 +14,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+#pragma warning disable SYSLIB0050 // NotSerialized: the field flag that [NonSerialized] sets
+
 public static class Blank
 {
 	static readonly Assembly sGame = typeof(MyInfo).Assembly;
@@ -33,7 +35,7 @@ public static class Blank
 			for (Type t = mb.GetType(); t != null && t.Assembly == sGame; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
+					if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0 || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true))) continue;
 					object v = f.GetValue(mb);
 					if (v != null && !(v is UnityEngine.Object && (UnityEngine.Object)v == null)) continue;
 					object nv = Make(go, f);

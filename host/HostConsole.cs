@@ -13,7 +13,8 @@ public class HostConsole
 	public const string Help =
 @"frames N            run N frames of 1/30 s
 wait SECONDS        run frames for that long
-click PATH          tap the object at PATH (OnPress true/false, OnClick), then one frame
+click PATH          tap the object at PATH, a name or a path A/B/C as GameObject.Find takes it
+                    (OnPress true, OnPress false, OnClick, as NGUI's UI camera), then one frame
 key NAME            a key (KeyCode name, e.g. Escape; back = Escape) down for one frame
 touch X Y           a tap at screen point X Y (touch and mouse button 0), down one frame, up the next
 drag X1 Y1 X2 Y2 [N]  touch down at 1, moved to 2 over N frames (default 10), up
@@ -21,12 +22,13 @@ mouse X Y [down|up] move the mouse, optionally pressing or releasing button 0, t
 show [PATH]         the visible UI (UI state and open panels), or the active objects under PATH
 scene               the loaded level
 log on|off          print Debug.Log lines (errors are always printed)
-quit                end (objects destroyed, progress saved)
+quit                end (OnApplicationQuit, objects destroyed: progress saved)
 help                this list
 ";
 
 	public bool Quit;
 	public bool LogOn;
+	bool mDown;
 	readonly StringBuilder mOut = new StringBuilder();
 
 	/// <summary>Sets the data folder and the scene builder, and loads the first scene.</summary>
@@ -76,7 +78,7 @@ help                this list
 		case "show": Show(a.Length > 1 ? string.Join(" ", a, 1, a.Length - 1) : null); break;
 		case "scene": Print(Application.loadedLevelName); break;
 		case "log": LogOn = a.Length > 1 ? a[1] == "on" : !LogOn; Print("log " + (LogOn ? "on" : "off")); break;
-		case "quit": case "exit": Quit = true; break;
+		case "quit": case "exit": Shutdown(); break;
 		default: Print("unknown command: " + cmd + " (help lists the commands)"); break;
 		}
 	}
@@ -91,15 +93,15 @@ help                this list
 		for (int i = 0; i < n && !Quit; i++)
 		{
 			EngineHost.Step(Frame);
-			if (EngineHost.QuitRequested) { Print("(the game called Application.Quit)"); Quit = true; }
+			if (EngineHost.QuitRequested) { Print("(the game called Application.Quit)"); Shutdown(); }
 		}
 	}
 
 	/// <summary>A tap on the object, as NGUI's UI camera delivers it, then one frame. Only an active object whose collider (if it has one) is on can be hit.</summary>
 	public void Click(string path)
 	{
-		GameObject go = GameObject.Find(path);
-		if (go == null) { Print("no active object " + path); return; }
+		GameObject go = path.Length == 0 ? null : GameObject.Find(path);
+		if (go == null) { Print(path.Length == 0 ? "click what? (a name or a path A/B/C)" : "no active object " + path); return; }
 		Collider c = go.GetComponent<Collider>();
 		if (c != null && !c.enabled) { Print(path + " does not take taps now (its collider is off)"); return; }
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
@@ -161,30 +163,35 @@ help                this list
 		UIState ui = UIControl.UIScript;
 		if (ui == null || !ui.gameObject.activeInHierarchy)
 		{
-			foreach (GameObject root in Roots()) if (root.activeInHierarchy) Tree(root.transform, 0, false);
+			int before = mOut.Length;
+			List<string> names = new List<string>();
+			foreach (GameObject root in Roots())
+				if (root.activeInHierarchy) { Tree(root.transform, 0, false); names.Add(root.name); }
+			if (mOut.Length == before) Print("(no labels or sprites) objects: " + string.Join(", ", names));
 			return;
 		}
 		Print("state " + ui.g_UIState + ", login " + HomeSceneMain.loginState);
-		HashSet<GameObject> panels = new HashSet<GameObject>();
+		HashSet<GameObject> shown = new HashSet<GameObject>();
 		for (int i = 0; i < ui.gUIPanelInfo.Length; i++)
 		{
 			GameObject go = ui.GetPanelIDToPanelObj(i);
-			if (go != null) panels.Add(go);
 			EUIPanelState st = ui.gUIPanelInfo[i].mState;
 			if (go == null || (st != EUIPanelState.eUIPS_On && st != EUIPanelState.eUIPS_Popup)) continue;
+			shown.Add(go);
 			Print(go.name + (st == EUIPanelState.eUIPS_Popup ? " (popup)" : ""));
 			foreach (Transform c in go.transform) Tree(c, 1, false);
 		}
-		// windows that UIState does not manage (e.g. the mission board, the daily gift)
+		// active windows without a PanelInfo, whose showing UIState does not track (the mission board,
+		// the daily gift)
 		GameObject anchor = GameObject.Find("/Anchor");
 		if (anchor == null) return;
 		foreach (Transform g in anchor.transform)
 			foreach (Transform w in g)
-				if (w.gameObject.activeInHierarchy && !panels.Contains(w.gameObject))
+				if (w.gameObject.activeInHierarchy && w.GetComponent<PanelInfo>() == null && !shown.Contains(w.gameObject))
 				{
-					StringBuilder sb = new StringBuilder();
-					foreach (Transform c in w) TreeInto(sb, c, 1, false);
-					if (sb.Length > 0 || Describe(w.gameObject).Length > 0) mOut.Append(w.name).Append(Describe(w.gameObject)).Append(" (window)\n").Append(sb);
+					bool leaf;
+					string block = Node(w, 0, false, out leaf);
+					if (block.Length > 0) mOut.Append(block.Insert(block.IndexOf('\n'), " (window)"));
 				}
 	}
 
@@ -196,25 +203,40 @@ help                this list
 	}
 
 	/// <summary>Prints an object if it shows something (an enabled label or sprite), takes taps, or has such
-	/// objects below it: indented names, "text", &lt;sprite&gt;, [x]/[ ] for checkboxes, * when tappable.</summary>
+	/// objects below it (ALL: every active object): indented names, "text", &lt;sprite&gt;, [x]/[ ] for
+	/// checkboxes, * when tappable; children with nothing below them follow on their parent's line after |.
+	/// Objects slid out of view are left out, unless ALL.</summary>
 	void Tree(Transform t, int depth, bool all)
 	{
-		StringBuilder sb = new StringBuilder();
-		TreeInto(sb, t, depth, all);
-		mOut.Append(sb);
+		bool leaf;
+		mOut.Append(Node(t, depth, all, out leaf));
 	}
 
-	static bool TreeInto(StringBuilder sb, Transform t, int depth, bool all)
+	static string Node(Transform t, int depth, bool all, out bool leaf)
 	{
+		leaf = true;
 		GameObject go = t.gameObject;
-		if (!go.activeInHierarchy) return false;
-		string what = Describe(go);
+		if (!go.activeInHierarchy || (!all && OffScreen(go))) return "";
+		StringBuilder line = new StringBuilder().Append(' ', depth * 2).Append(go.name).Append(Describe(go));
 		StringBuilder below = new StringBuilder();
-		bool any = false;
-		foreach (Transform c in t) any |= TreeInto(below, c, depth + 1, all);
-		if (!all && what.Length == 0 && !any) return false;
-		sb.Append(' ', depth * 2).Append(go.name).Append(what).Append('\n').Append(below);
-		return true;
+		foreach (Transform c in t)
+		{
+			bool cleaf;
+			string block = Node(c, depth + 1, all, out cleaf);
+			if (block.Length == 0) continue;
+			leaf = false;
+			if (cleaf && !all) line.Append(" |").Append(block.Substring(depth * 2 + 1).TrimEnd('\n'));
+			else below.Append(block);
+		}
+		if (!all && leaf && Describe(go).Length == 0) return "";
+		return line.Append('\n').Append(below).ToString();
+	}
+
+	/// <summary>Slid out: at the start of its slide-in tween (a button that slides in with its panel).</summary>
+	static bool OffScreen(GameObject go)
+	{
+		TweenPosition tp = go.GetComponent<TweenPosition>();
+		return tp != null && tp.from != tp.to && go.transform.localPosition == tp.from;
 	}
 
 	static string Describe(GameObject go)
@@ -236,6 +258,8 @@ help                this list
 	/// destroyed (OnDisable, OnDestroy: FileManager saves there), PlayerPrefs saved.</summary>
 	public void Shutdown()
 	{
+		if (mDown) return;
+		mDown = Quit = true;
 		foreach (GameObject go in Roots()) go.BroadcastMessage("OnApplicationQuit", SendMessageOptions.DontRequireReceiver);
 		foreach (GameObject go in Roots()) UnityEngine.Object.DestroyImmediate(go);
 		PlayerPrefs.Save();

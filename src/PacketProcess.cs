@@ -188,14 +188,15 @@ public class PacketProcess : MonoBehaviour
 	} 
 	/// <summary>
 	/// Profile values come from PlayerPrefs rather than the reply; each default is what a new
-	/// install starts with, e.g. 3 coins and level 1.
+	/// install starts with, e.g. 5 coins (Define.MAX_DEFAULT_COIN, as in UserInfo.Init) and
+	/// level 1.
 	/// </summary>
 	public virtual void recv_CS_R_USERINFO()
 	{
 		MyInfo.gUserInfo.mUserID = 0;
 		MyInfo.gUserInfo.SetCash(PlayerPrefs.GetInt("mCash", 0));
 		MyInfo.gUserInfo.SetMoney(PlayerPrefs.GetInt("mMoney", 0));
-		MyInfo.gUserInfo.SetCoin(PlayerPrefs.GetInt("mCoin", 3));
+		MyInfo.gUserInfo.SetCoin(PlayerPrefs.GetInt("mCoin", 5));
 		// If the key is absent, the current time is used, so the coin refresh clock starts at
 		// first load.
 		MyInfo.gUserInfo.mCoinLastRefreshTime = DateTime.Parse(PlayerPrefs.GetString("mCoinLastRefreshTime", DateTime.Now.ToString())); 

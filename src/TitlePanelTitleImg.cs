@@ -69,6 +69,9 @@ public class TitlePanelTitleImg : MonoBehaviour
 	{
 		MyInfo.gUserInfo.AddCash(10);
 		MyInfo.gUserInfo.AddMoney(6000);
+		// Saved too: on the title tap the offline login reloads the profile from PlayerPrefs next.
+		PlayerPrefs.SetInt("mCash", MyInfo.gUserInfo.GetCash());
+		PlayerPrefs.SetInt("mMoney", MyInfo.gUserInfo.GetMoney());
 		
 		TransactionInfo.AddTransactionInfo(30, 6000);
 		TransactionInfo.AddTransactionInfo(31, 10);

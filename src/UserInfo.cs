@@ -159,20 +159,20 @@ using UnityEngine;
 			{	// 로그인을 하지 않았다면 바로 PlayerPrefs.GetInt로부터 정보를 읽어들인다.
 				// 로그인을 하지 않고도 게임 기록은 초최고기록까지 기록 되어 있어야 한다.
 				mUserID = 0;
-				// The stored PlayerPrefs value goes straight into the encoded field, so it must
-				// already be in encoded form for GetCash to return the right balance.
-				mCash = PlayerPrefs.GetInt("mCash", 0);								//계정 정보가 없어서 키:mCash
-				mMoney = PlayerPrefs.GetInt("mMoney", 0);							//계정 정보가 없어서 키:mMoney
-				mCoin = PlayerPrefs.GetInt("mCoin", 5);							//계정 정보가 없어서 키:mCoin
+				// PlayerPrefs holds plain values (the labels and the result save them so); the fields
+				// hold them encoded.
+				mCash = Define.EncryptInt(PlayerPrefs.GetInt("mCash", 0));								//계정 정보가 없어서 키:mCash
+				mMoney = Define.EncryptInt(PlayerPrefs.GetInt("mMoney", 0));							//계정 정보가 없어서 키:mMoney
+				mCoin = Define.EncryptInt(PlayerPrefs.GetInt("mCoin", 5));							//계정 정보가 없어서 키:mCoin
 				mCoinLastRefreshTime = new System.DateTime(1970, 1, 1, 0, 0, 0, 0); //마지막 코인 갱신시간 (UTC 기준), 서버관련이라 사용하지 않음
 
 				mNickname = "测试号";
 				mPlatformNickname = "Android";
 				mProfileImageUrl = "http://profiles.example/user5.png";
 				
-				// Level is read the same way and decoded by GetLevel. The default of 1 is used
+				// Level is encoded the same way and decoded by GetLevel. The default of 1 is used
 				// only when the key is missing.
-				mLevel = PlayerPrefs.GetInt("mLevel", 1);						//유저 레벨
+				mLevel = Define.EncryptInt(PlayerPrefs.GetInt("mLevel", 1));						//유저 레벨
 				mExp = PlayerPrefs.GetInt("mExp", 0); // 유저 경험치
 
 				mTicket = PlayerPrefs.GetInt("mTicket", 0);					//티켓 레벨

@@ -2,12 +2,12 @@
 // builders do not wire. For every public (or [SerializeField]) field of the project's components:
 //   - as the engine's serializer leaves them: a null string is "", a null array empty, a null List new,
 //     a null [Serializable] class of the game a new instance (e.g. LocalTime);
-//   - art and widgets left unassigned get blank placeholders: a GameObject, an engine or NGUI component
-//     (UILabel, UISprite, UITexture, UIGrid, AudioSource, Animation...) on a blank child named after
-//     the field, or a blank Texture2D/AudioClip/Material/AnimationClip.
-// Not filled: [HideInInspector] object references (the code sets those), references to the project's
-// own components (the builders wire those), and the home tutorial guide ("toturial"/"tutorial" fields:
-// its script is missing, and the code tests those fields for null).
+//   - art and widgets left unassigned get blank placeholders: an engine or NGUI component (UILabel,
+//     UISprite, UITexture, UIFilledSprite, UIGrid, AudioSource, Animation...) on a blank child named
+//     after the field, or a blank Texture2D/AudioClip/Material/AnimationClip.
+// Not filled: GameObject and Transform references and the project's own components (links to other
+// objects of the scene: the builders wire those, and the code tests some for null, e.g. "toturial"),
+// and [HideInInspector] object fields (the code sets those).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -53,11 +53,7 @@ public static class Blank
 		if (!typeof(UnityEngine.Object).IsAssignableFrom(t))
 			return t.IsClass && !t.IsAbstract && t.Assembly == sGame && t.IsDefined(typeof(SerializableAttribute), false)
 				&& t.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(t) : null;
-		if (f.IsDefined(typeof(HideInInspector), true) || t.Assembly == sGame) return null;
-		string n = f.Name.ToLowerInvariant();
-		if (n.Contains("toturial") || n.Contains("tutorial")) return null;
-		if (t == typeof(GameObject)) return Child(go, f.Name).gameObject;
-		if (t == typeof(Transform)) return Child(go, f.Name);
+		if (f.IsDefined(typeof(HideInInspector), true) || t.Assembly == sGame || t == typeof(GameObject) || t == typeof(Transform)) return null;
 		if (typeof(Component).IsAssignableFrom(t))
 			return t.IsAbstract ? null : Child(go, f.Name).gameObject.AddComponent(t);
 		if (t.IsAbstract || t.GetConstructor(Type.EmptyTypes) == null) return null;

@@ -1,7 +1,8 @@
 // "HomeScene": the login sequence (HomeSceneMain), the UI state machine (UIControl/UIState) and its
 // panels at the paths of UIState.cs (Anchor/NormalWindows, Anchor/MenuWindows, Anchor/Popup), one
-// method per panel. Panels that are not built yet get blank objects (Blank.cs), so opening them does
-// nothing visible.
+// method per panel. The panels of later issues are blank placeholders (BlankPanels), so opening them
+// shows nothing.
+using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes
@@ -24,6 +25,7 @@ public static partial class Scenes
 		ui.popupBackPanelObj = Obj(Popup + "/PopupBackPanel", typeof(UISprite));
 		ui.popupBackPanelObj.transform.localPosition = new Vector3(0, 0, 250);
 		DailyGiftPanel();
+		BlankPanels(ui);
 
 		main.initializeMsgPanel = Get<InitializeMsgPanel>(Normal + "/InitializeMsgPanel");
 		main.initializeMsgPanel.msgLabel = Label(Normal + "/InitializeMsgPanel/MsgLbl", "", true);
@@ -101,15 +103,21 @@ public static partial class Scenes
 		ch.charObj = new GameObject[5];
 		for (int i = 0; i < 5; i++) ch.charObj[i] = Obj(p + "/CharBtn/Char" + (i + 1));
 		ch.selectBtn = Button(p + "/CharBtn/SelectBtn", typeof(StatePanelCharSelectBtn));
+		ch.selectBtn.GetComponent<StatePanelCharSelectBtn>().openPanelObj = Obj(UIState.CharShopPanelName);
 		GameObject[] friends = new GameObject[2];
 		for (int i = 0; i < 2; i++)
 		{
 			string f = p + "/FriendBtn" + i;
 			friends[i] = Button(f, typeof(StatePanelFriendBtn));
-			Tween(friends[i], null, null);
+			SlideIn(friends[i]);
 			StatePanelFriendBtn fb = friends[i].GetComponent<StatePanelFriendBtn>();
 			fb.equipIndex = i;
-			Button(f + "/SelectBtn", typeof(StatePanelSelectBtn)).GetComponent<StatePanelSelectBtn>().statePanelFriendBtn = fb;
+			fb.openPanelObj = Obj(UIState.FriendShopPanelName);
+			fb.equipedfriendObj = Obj(f + "/Friend");
+			fb.arrowIconObj = Obj(f + "/ArrowIcon", typeof(UISprite));
+			StatePanelSelectBtn sb = Button(f + "/SelectBtn", typeof(StatePanelSelectBtn)).GetComponent<StatePanelSelectBtn>();
+			sb.statePanelFriendBtn = fb;
+			sb.openPanelObj = fb.openPanelObj;
 		}
 		// ItemBtn2..9 hold the shop items 11..18 (the saved ItemCnt11..18); PacketProcess finds ItemBtn9/CountLbl.
 		GameObject[] items = new GameObject[8];
@@ -117,9 +125,12 @@ public static partial class Scenes
 		{
 			string b = p + "/ItemBtn" + (i + 2);
 			items[i] = Button(b, typeof(StatePanelItemBtn));
-			Tween(items[i], null, null);
+			SlideIn(items[i]);
 			StatePanelItemBtn ib = items[i].GetComponent<StatePanelItemBtn>();
 			ib.shopItemIndex = 11 + i;
+			ib.showPanelObject = Obj(UIState.ItemShopPanelName);
+			ib.exclamationImgObj = Obj(b + "/Exclamation", typeof(UISprite));
+			ib.exclamationImgObj.GetComponent<UISprite>().spriteName = "Exclamation";
 			ib.statePanelItemBtnCountLbl = Get<StatePanelItemBtnCountLbl>(b + "/CountLbl");
 			Label(b + "/CountLbl", "", true);
 		}
@@ -128,6 +139,16 @@ public static partial class Scenes
 		ms.notifyMsgToChildrenObj = friends;
 		ms.itemBtnObjList = items;
 		return go;
+	}
+
+	/// <summary>A button that MyStatePanel slides in and out (each play turns back): out of view below
+	/// at first.</summary>
+	static void SlideIn(GameObject go)
+	{
+		Tween(go, null, null).playDirection = AnimationOrTween.Direction.Toggle;
+		TweenPosition tp = go.GetComponent<TweenPosition>();
+		tp.from = new Vector3(0, -400, 0);
+		go.transform.localPosition = tp.from;
 	}
 
 	/// <summary>The friends' ranking (offline: the player's row only); rows come from a prefab.</summary>
@@ -173,7 +194,7 @@ public static partial class Scenes
 	static GameObject InforMsgPanel()
 	{
 		string p = Popup + "/InforMsgPanel";
-		GameObject go = Panel(Popup, "InforMsgPanel", EUIPanel.eUIP_InforMsg, typeof(InforMsgPanel));
+		GameObject go = PopupPanel("InforMsgPanel", typeof(InforMsgPanel));
 		InforMsgPanel ip = go.GetComponent<InforMsgPanel>();
 		ip.inforMsgObj = Label(p + "/MsgLbl").gameObject;
 		ip.yesBtnObj = MsgButton(p + "/YesBtn", EPopupDlgBtnValue.ePBV_Yes, go);
@@ -189,6 +210,22 @@ public static partial class Scenes
 		b.parentGameObj = panel;
 		Label(path + "/Label");
 		return b.gameObject;
+	}
+
+	/// <summary>The panels of later issues: a blank object for each UIState panel field still unset, at
+	/// UIState's path for it where it names one (e.g. CharShopPanelName), else under Anchor/Popup.</summary>
+	static void BlankPanels(UIState ui)
+	{
+		foreach (FieldInfo f in typeof(UIState).GetFields())
+		{
+			if (f.FieldType != typeof(GameObject) || f.GetValue(ui) != null || f.Name == "toturial") continue;
+			string name = f.Name;
+			foreach (string end in new[] { "GameObject", "GameObj", "Obj" })
+				if (name.EndsWith(end)) { name = name.Substring(0, name.Length - end.Length); break; }
+			name = char.ToUpperInvariant(name[0]) + name.Substring(1);
+			FieldInfo known = typeof(UIState).GetField(name + "Name");
+			f.SetValue(ui, Obj(known != null ? (string)known.GetValue(null) : Popup + "/" + name));
+		}
 	}
 
 	/// <summary>The daily gift window, found by name by HomeSceneMain; hidden until a gift is shown.</summary>

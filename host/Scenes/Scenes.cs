@@ -83,12 +83,25 @@ public static partial class Scenes
 		return bt;
 	}
 
-	/// <summary>A UIState panel: PanelInfo with its ID and the in/out tween that ends in OnAnimationEnd.</summary>
+	/// <summary>A UIState window: PanelInfo with its ID (it hides the window until opened) and the in/out
+	/// tween that ends in OnAnimationEnd.</summary>
 	static GameObject Panel(string parentPath, string name, EUIPanel id, params Type[] components)
 	{
 		GameObject go = Obj(parentPath + "/" + name, components);
 		go.AddComponent<PanelInfo>().panelID = id;
 		Tween(go, go, "OnAnimationEnd").playDirection = AnimationOrTween.Direction.Toggle;
+		return go;
+	}
+
+	/// <summary>A UIState popup (Anchor/Popup): no PanelInfo, it stays active (it takes SetMsg and the
+	/// like before it opens) and waits out of view at the start of its slide-in tween; UIState moves it
+	/// back there when it closes.</summary>
+	static GameObject PopupPanel(string name, params Type[] components)
+	{
+		GameObject go = Obj("Anchor/Popup/" + name, components);
+		Tween(go, null, null);
+		go.GetComponent<TweenPosition>().from = new Vector3(0, 800, 0);
+		go.transform.localPosition = new Vector3(0, 800, 0);
 		return go;
 	}
 

@@ -42,19 +42,11 @@ namespace UnityEngine
         }
 
         // ---------------------------------------------------------------- lifecycle
-        struct Key : IEquatable<Key>
-        {
-            public readonly Type T; public readonly string N;
-            public Key(Type t, string n) { T = t; N = n; }
-            public bool Equals(Key o) { return o.T == T && o.N == N; }
-            public override bool Equals(object o) { return o is Key && Equals((Key)o); }
-            public override int GetHashCode() { return T.GetHashCode() * 31 + N.GetHashCode(); }
-        }
-        static readonly Dictionary<Key, MethodInfo> s_lifecycle = new Dictionary<Key, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> s_lifecycle = new Dictionary<(Type, string), MethodInfo>();
 
         internal static MethodInfo Lifecycle(Type type, string name)
         {
-            Key k = new Key(type, name);
+            var k = (type, name);
             MethodInfo mi;
             if (s_lifecycle.TryGetValue(k, out mi)) return mi;
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
@@ -392,20 +384,12 @@ namespace UnityEngine
     // ==================================================================== messages
     static class Messages
     {
-        struct Key : IEquatable<Key>
-        {
-            public readonly Type T; public readonly string N;
-            public Key(Type t, string n) { T = t; N = n; }
-            public bool Equals(Key o) { return o.T == T && o.N == N; }
-            public override bool Equals(object o) { return o is Key && Equals((Key)o); }
-            public override int GetHashCode() { return T.GetHashCode() * 31 + N.GetHashCode(); }
-        }
-        static readonly Dictionary<Key, MethodInfo[]> s_cache = new Dictionary<Key, MethodInfo[]>();
+        static readonly Dictionary<(Type, string), MethodInfo[]> s_cache = new Dictionary<(Type, string), MethodInfo[]>();
 
         /// <summary>Methods of that name taking 0 or 1 parameter, most derived first, overridden ones left out.</summary>
         static MethodInfo[] Candidates(Type type, string name)
         {
-            Key k = new Key(type, name);
+            var k = (type, name);
             MethodInfo[] r;
             if (s_cache.TryGetValue(k, out r)) return r;
             List<MethodInfo> list = new List<MethodInfo>();

@@ -14,13 +14,15 @@ public class HostConsole
 @"frames N            run N frames of 1/30 s
 wait SECONDS        run frames for that long
 click PATH          tap the object at PATH, a name or a path A/B/C as GameObject.Find takes it
-                    (OnPress true, OnPress false, OnClick, as NGUI's UI camera), then one frame
+                    (OnPress true, OnPress false, OnClick, as NGUI's UI camera), then one frame;
+                    PATH#N: the Nth (from 1) active object there, in show's order (rows of a prefab)
 key NAME            a key (KeyCode name, e.g. Escape; back = Escape) down for one frame
 touch X Y           a tap at screen point X Y (touch and mouse button 0), down one frame, up the next
 drag X1 Y1 X2 Y2 [N]  touch down at 1, moved to 2 over N frames (default 10), up
 mouse X Y [down|up] move the mouse, optionally pressing or releasing button 0, then one frame
 show [PATH]         the visible UI (UI state and open panels), or the active objects under PATH
-scene               the loaded level
+scene [NAME]        the loaded level; with NAME, load that level first, as the editor plays a scene (the
+                    Tutorial: the game places no bar that opens it, MissionPanel.AddStaticItem has no caller)
 log on|off          print Debug.Log lines (errors are always printed)
 quit                end (OnApplicationQuit, objects destroyed: progress saved)
 help                this list
@@ -76,7 +78,10 @@ help                this list
 			Frames(1);
 			break;
 		case "show": Show(a.Length > 1 ? string.Join(" ", a, 1, a.Length - 1) : null); break;
-		case "scene": Print(Application.loadedLevelName); break;
+		case "scene":
+			if (a.Length > 1) { Application.LoadLevel(a[1]); Frames(1); }
+			Print(Application.loadedLevelName);
+			break;
 		case "log": LogOn = a.Length > 1 ? a[1] == "on" : !LogOn; Print("log " + (LogOn ? "on" : "off")); break;
 		case "quit": case "exit": Shutdown(); break;
 		default: Print("unknown command: " + cmd + " (help lists the commands)"); break;
@@ -100,7 +105,7 @@ help                this list
 	/// <summary>A tap on the object, as NGUI's UI camera delivers it, then one frame. Only an active object whose collider (if it has one) is on can be hit.</summary>
 	public void Click(string path)
 	{
-		GameObject go = path.Length == 0 ? null : GameObject.Find(path);
+		GameObject go = path.Length == 0 ? null : Find(path);
 		if (go == null) { Print(path.Length == 0 ? "click what? (a name or a path A/B/C)" : "no active object " + path); return; }
 		Collider c = go.GetComponent<Collider>();
 		if (c != null && !c.enabled) { Print(path + " does not take taps now (its collider is off)"); return; }
@@ -155,7 +160,7 @@ help                this list
 	{
 		if (path != null)
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = Find(path);
 			if (go == null) Print("no active object " + path);
 			else Tree(go.transform, 0, true);
 			return;
@@ -193,6 +198,27 @@ help                this list
 					string block = Node(w, 0, false, out leaf);
 					if (block.Length > 0) mOut.Append(block.Insert(block.IndexOf('\n'), " (window)"));
 				}
+	}
+
+	/// <summary>GameObject.Find; PATH#N the Nth active object at PATH in hierarchy order.</summary>
+	static GameObject Find(string path)
+	{
+		int cut = path.LastIndexOf('#'), n;
+		if (cut < 0 || !int.TryParse(path.Substring(cut + 1), out n)) return GameObject.Find(path);
+		string[] parts = path.Substring(0, cut).Trim('/').Split('/');
+		List<GameObject> found = new List<GameObject>();
+		foreach (GameObject root in Roots()) Match(root.transform, parts, found);
+		return n >= 1 && n <= found.Count ? found[n - 1] : null;
+	}
+
+	static void Match(Transform t, string[] parts, List<GameObject> found)
+	{
+		if (!t.gameObject.activeInHierarchy) return;
+		Transform p = t;
+		int i = parts.Length - 1;
+		while (i >= 0 && p != null && p.name == parts[i]) { p = p.parent; i--; }
+		if (i < 0) found.Add(t.gameObject);
+		foreach (Transform c in t) Match(c, parts, found);
 	}
 
 	static List<GameObject> Roots()

@@ -142,6 +142,7 @@ public class BuyBtn : MonoBehaviour {
 					missionDetailPanel.SendMessage("InitPopupPanel", eUIPopupList.eUIPOPUP_ConfirmWeaponLevelUp);
 					
 					MyInfo.gCharInventory.AddItem(ShopInfo.shopCharList[index].mType, 1, 0, 0);
+					PlayerPrefs.SetInt("PlayerLevel" + index, PlayerPrefs.GetInt("PlayerLevel" + index) + 1);
 					UIControl.OnPacketEvent("OnCharLevelUp");
 				}
 			}

@@ -75,8 +75,8 @@ public class CardPanelCardBtn : MonoBehaviour
 			awardPanel.coinLbl.text = "金币不足，请购买后再来！";
 			UIControl.OnLinkMoney();
 			UIControl.OpenUIScene(EUIState.eUIS_Rank);
-			// The price label is restored at once, so the shortage message is overwritten in the
-			// same frame.
+			// The shortage message stays a second, then the price label is restored.
+			yield return new WaitForSeconds(1);
 			awardPanel.coinLbl.text = "本次翻牌" + awardPanel.price + "金币";
 		}
 	}

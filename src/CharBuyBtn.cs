@@ -162,6 +162,7 @@ public class CharBuyBtn : MonoBehaviour
 
             MyInfo.gCharInventory.AddItem(ShopInfo.shopCharList[index].mType, 1,
                                                 charInfo.mBonusAbilityType, charInfo.mBonusAbilityValue);
+            PlayerPrefs.SetInt("PlayerLevel" + index, PlayerPrefs.GetInt("PlayerLevel" + index) + 1);
             UIControl.OnPacketEvent("OnAddChar", ShopInfo.shopCharList[index].mType);
         }
     }

@@ -64,6 +64,7 @@ public class CharItemBtn : MonoBehaviour
         selectedImg.enabled = false;
         selectedBtnObj.SetActive(false);
         selectBtnObj.SetActive(true);
+        SetItemInfo();
     }
 
     /// <summary>
@@ -195,7 +196,7 @@ public class CharItemBtn : MonoBehaviour
         if (havingItem)
             bonusAbilityLbl.text = ScriptInfo.GetCharBonusAbilityToShortString(itemInfo.mType, itemInfo.mCnt);
         else
-            bonusAbilityLbl.text = ScriptInfo.GetCharBonusAbilityToShortString(itemInfo.mType, 1);
+            bonusAbilityLbl.text = ScriptInfo.GetCharBonusAbilityToShortString(type, 1);
 
         bool openMissionState = false;
 

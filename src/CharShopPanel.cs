@@ -43,8 +43,7 @@ public class CharShopPanel : MonoBehaviour
     }
 
 	/// <summary>
-	/// The after-purchase callback fires once and is then cleared. Equipping uses the static
-	/// selected index, not the type passed in.
+	/// The after-purchase callback fires once and is then cleared; the bought character is equipped.
 	/// </summary>
 	public void OnAddChar(int type)
 	{
@@ -59,8 +58,8 @@ public class CharShopPanel : MonoBehaviour
 
         NGUITools.PlaySound(audioClip);
         BonusManager.UpdateBonusInfo();
-		Debug.LogError("TQR Char Equip Here! Index:" + ShopInfo.shopCharList[CharItemBtn.selectedShopItemIndex].mType);
-        EquipChar(ShopInfo.shopCharList[CharItemBtn.selectedShopItemIndex].mType);
+		Debug.LogError("TQR Char Equip Here! Index:" + type);
+        EquipChar(type);
 	}
 	
     public void EquipChar(int type)
@@ -70,6 +69,7 @@ public class CharShopPanel : MonoBehaviour
 
         if (MyInfo.gCharInventory.EquipItem(type))
         {
+            PlayerPrefs.SetInt("EquipedCharType", type);
             ScriptCharInfo charInfo = new ScriptCharInfo();
             if (ShopInfo.GetScriptCharInfo(type, charInfo))
                 SystemLog.AddLog(charInfo.mMsg);

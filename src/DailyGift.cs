@@ -191,9 +191,7 @@ public class DailyGift : MonoBehaviour
 		{
 			case 1:
 				gift = "第1天登陆，获得礼物6000金币\n和宝石10颗！";
-            // The stored money increment differs from the 6000 in the message and the transaction
-            // record; keep all three in mind when changing amounts.
-            PlayerPrefs.SetInt("mMoney" , PlayerPrefs.GetInt("mMoney", 0) + 500);
+            PlayerPrefs.SetInt("mMoney" , PlayerPrefs.GetInt("mMoney", 0) + 6000);
             PlayerPrefs.SetInt("mCash" , PlayerPrefs.GetInt("mCash", 0) + 10);
             TransactionInfo.AddTransactionInfo(30, 6000);
             TransactionInfo.AddTransactionInfo(31, 10);
@@ -247,6 +245,7 @@ public class DailyGift : MonoBehaviour
         if(PlayerPrefs.GetInt("MonthyCard", 0) > 0)
         { 
             PlayerPrefs.SetInt("MonthyCard" , PlayerPrefs.GetInt("MonthyCard") - 1);
+            PlayerPrefs.SetInt("mMoney" , PlayerPrefs.GetInt("mMoney", 0) + 10000);
             gift = gift  + "\n月卡10000金已到账，剩余" +PlayerPrefs.GetInt("MonthyCard")+"天";
         }
         

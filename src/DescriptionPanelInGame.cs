@@ -53,11 +53,12 @@ public class DescriptionPanelInGame  : MonoBehaviour {
 				else
 				{
 					// The line finishes one tick after its last character, and only then is
-					// GameManager.MessageFinish set.
+					// MessageFinish set, for GameManager and for TutorialManager (the Tutorial
+					// scene's HUD holds this panel too).
 					if(lineCount >= strLine.Length)
 					{
 						isFinish = true;
-						GameManager.MessageFinish = true;
+						GameManager.MessageFinish = TutorialManager.MessageFinish = true;
 					}
 				}
 			}
@@ -76,9 +77,9 @@ public class DescriptionPanelInGame  : MonoBehaviour {
 		lineCount = 0;
 		nowTime = 0;
 		isFinish = false;
-		// GameManager waits on this flag until the line has typed out completely or is forced
-		// full.
-		GameManager.MessageFinish = false;
+		// GameManager (TutorialManager in the Tutorial scene) waits on this flag until the line
+		// has typed out completely or is forced full.
+		GameManager.MessageFinish = TutorialManager.MessageFinish = false;
 	}
 	
 	public virtual void  ClearText (){
@@ -88,7 +89,7 @@ public class DescriptionPanelInGame  : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Puts out the whole line at once and releases GameManager.MessageFinish.
+	/// Puts out the whole line at once and releases MessageFinish.
 	/// </summary>
 	public virtual void  SetDescriptionTextFull (){
 		if(strLine.Length <= 0){
@@ -96,7 +97,7 @@ public class DescriptionPanelInGame  : MonoBehaviour {
 		}
 		lineLbl.text = strLine;
 		isFinish = true;
-		GameManager.MessageFinish = true;
+		GameManager.MessageFinish = TutorialManager.MessageFinish = true;
 	}
 	
 	public virtual void  SetTextPanel ( bool flag  ){

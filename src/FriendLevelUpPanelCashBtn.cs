@@ -47,8 +47,7 @@ public class FriendLevelUpPanelCashBtn : MonoBehaviour {
 		}
 		else
 		{
-			// Offline only the unit price is charged, not the scaled price the panel shows.
-			MyInfo.gUserInfo.SubtractCash(Define.PRICE_FRIEND_BONUSABILITY_UP_CASH);
+			MyInfo.gUserInfo.SubtractCash(Define.PRICE_FRIEND_BONUSABILITY_UP_CASH*tmpInvenItemInfo.mBonusAbilityValue);
 			MyInfo.gFriendInventory.AddBonusAbilityValue(friendLevelUpPanel.friendType, 1);
 			
 			// 펫 보옵 강화시 미션 갱신

@@ -142,6 +142,7 @@ public class FriendShopBuyBtn : MonoBehaviour
 			else MyInfo.gUserInfo.SubtractMoney(priceMoney);
 			MyInfo.gFriendInventory.AddItem(ShopInfo.shopFriendList[index].mType, 1, scriptInfo.mBonusAbilityType,
 				scriptInfo.mBonusAbilityValue);
+			PlayerPrefs.SetInt("PetLevel" + index, PlayerPrefs.GetInt("PetLevel" + index) + 1);
 			
 			// Equips into the given slot only on request; OnYes always passes false.
 			if( equip ) MyInfo.gFriendInventory.EquipItem(equipSlotIndex, ShopInfo.shopFriendList[index].mType);

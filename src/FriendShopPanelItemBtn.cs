@@ -70,6 +70,7 @@ public class FriendShopPanelItemBtn : MonoBehaviour
 		selectBtnObj.SetActive(true);
 		
 		/* 강제로 클릭 상태를 만들어줌 */ Click();
+		SetItemInfo();
 	}
 	
 	public	void UpdateBonusAbility()

@@ -127,7 +127,9 @@ public class GamePanelItemBtn  : MonoBehaviour {
 		if(btnType.Equals(EHudGamePanelItemBtnType.eHGBT_Left))
 		{
 			// チュートリアルなら流星使用処理
-			if(MyInfo.gUserInfo.mTutorial){
+			// (the run's own tutorial; in the Tutorial scene the GameManager-tagged TutorialManager
+			// takes UseMeteo, whatever mTutorial says)
+			if(MyInfo.gUserInfo.mTutorial && !TutorialManager.IsTutorial){
 				gameManager.SendMessage("UseMeteoInTutorial");	
 			}else{
 				gameManager.SendMessage("UseMeteo");	// 流星使用処理.	

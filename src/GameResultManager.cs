@@ -336,6 +336,8 @@ public class GameResultManager : MonoBehaviour
 			// threshold 500, current 450, run 80 gives 50, not 80.
 			MyInfo.gUpdateGameResultInfo.mExp = playerLevelInfo.mExp - MyInfo.gUserInfo.mExp;
 			
+			// The awards are the new level's, as the level-up panel shows them.
+			ShopInfo.GetScriptPlayerLevelInfo(MyInfo.gUpdateGameResultInfo.mLevel, playerLevelInfo);
 			MyInfo.gUpdateGameResultInfo.mCash = MyInfo.gUpdateGameResultInfo.mCash + playerLevelInfo.mAwardCash;
 			
 			MyInfo.gUpdateGameResultInfo.mMoney = MyInfo.gUpdateGameResultInfo.mMoney + playerLevelInfo.mAwardMoney;
@@ -394,17 +396,16 @@ public class GameResultManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Without network the result exists only in memory; the flag marks a save waiting for the
-	/// server reply.
+	/// send_CS_R_END_GAME saves the profile to PlayerPrefs (what offline mode loads); the flag marks
+	/// a save waiting for the server reply.
 	/// </summary>
 	public static void SaveGameResult ()
 	{
 		if (MyInfo.gUseNetwork)
 		{
 			MyInfo.gbSaveGameResult = true;
-			
-			MyInfo.gPacketProcess.send_CS_R_END_GAME();
 		}
+		MyInfo.gPacketProcess.send_CS_R_END_GAME();
 	}
 
 	[NonSerialized]

@@ -70,9 +70,9 @@ public class InviteEventPanel : MonoBehaviour {
 
 			awardPanel.SetInfo(awardInfo);
 			
+			// AwardPanel.SetInfo itself grants an item (and money, below); cash and a companion are
+			// granted by RewardManager.Apply, always 1 of them.
 			UIControl.OpenPopupPanelNew (EUIPanel.eUIP_AwardPanel);
-			// The popup is set up and opened before the reward is applied; the amount is always 1.
-			RewardManager.Apply(awardInfo.mType, awardInfo.mParam01, 1);
 		}
 		else if( 5 == MyInfo.gUserInfo.mInviteFriendCnt )
 		{
@@ -82,7 +82,6 @@ public class InviteEventPanel : MonoBehaviour {
 			awardPanel.SetInfo(awardInfo);
 			
 			UIControl.OpenPopupPanelNew (EUIPanel.eUIP_AwardPanel);
-			RewardManager.Apply(awardInfo.mType, awardInfo.mParam01, 1);
 		}
 		else if( 10 == MyInfo.gUserInfo.mInviteFriendCnt )
 		{

@@ -39,6 +39,7 @@ public class MenuButtonPanelCoinLbl : MonoBehaviour
         {
             timeLbl.enabled = false;
             
+            MyInfo.gUserInfo.mCoinLastRefreshTime = DateTime.Now;
             PlayerPrefs.SetString("mCoinLastRefreshTime",DateTime.Now.ToString());
         }
         else

@@ -39,10 +39,20 @@ public class MyInfo : MonoBehaviour
 	[System.NonSerialized]
 	public static bool			gbPopupLock = false;
 	
+	/// <summary>
+	/// The game server: GAME_SERVER=IP[:PORT] from the environment, else this machine; port 10001 (the
+	/// game server stand-in, stubs/Server); the device build's address is not used here.
+	/// </summary>
 	[System.NonSerialized]
-	public static string		gLoginServerIP = "203.0.113.10"; 
+	public static string		gLoginServerIP = ServerSetting()[0]; 
 	[System.NonSerialized]
-	public static int			gLoginServerPort = 10001;
+	public static int			gLoginServerPort = int.Parse(ServerSetting()[1]);
+
+	static string[] ServerSetting()
+	{
+		string s = System.Environment.GetEnvironmentVariable("GAME_SERVER");
+		return ((string.IsNullOrEmpty(s) ? "127.0.0.1" : s) + ":10001").Split(':');
+	}
 
 	[System.NonSerialized]
 	public static bool			gbShowStipulation = true;

@@ -242,7 +242,9 @@ public class NetworkProxy : MonoBehaviour
 			}
 			return;
 		}
-		conn.mStream = conn.mClient.GetStream();
+		// Closed by Disconnect or a new Connect while connecting: it ends quietly.
+		try { conn.mStream = conn.mClient.GetStream(); }
+		catch (ObjectDisposedException) { return; }
 		conn.mConnected = true;
 		Enqueue(conn, "OnConnect", null, null);
 		

@@ -30,8 +30,8 @@ public class PacketDataParser : MonoBehaviour {
     } // end GetByte
 
 	/// <summary>
-	/// size is in bytes, so size/2 UTF-16 chars are decoded; the rest of the char array stays zero.
-	/// A first char of zero yields an empty string.
+	/// size is in bytes: a field of size/2 UTF-16 chars, padded with NULs; the string ends at the
+	/// first NUL.
 	/// </summary>
 	public static string GetUnicodeString( int size ) {
 		curPos      = nextPos;
@@ -39,7 +39,7 @@ public class PacketDataParser : MonoBehaviour {
 
         char[] data = new char[size];
         Encoding.Unicode.GetDecoder().GetChars( mData, curPos, size, data, 0 );
-		return (((short)data[0]) != 0) ? new string( data ) : string.Empty;
+		return new string( data ).Split( '\0' )[0];
 	} // end GetUnicodeString
     
     public static short GetInt16() {

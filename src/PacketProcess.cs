@@ -46,7 +46,7 @@ public class PacketProcess : MonoBehaviour
 			// The copy is one byte longer than size, so the queued buffer ends in a zero byte;
 			// only size bytes are sent on flush.
 			info.mData = new byte[size+1];
-			Buffer.BlockCopy(data, 0, info.mData, 0, size);
+			if (0 < size) Buffer.BlockCopy(data, 0, info.mData, 0, size); // an empty body comes as null
 			packetQueue.Add(info);
 			break;
 		}
@@ -59,13 +59,14 @@ public class PacketProcess : MonoBehaviour
 		while(0 < packetQueue.Count)
 		{
 			// Packets are resent oldest first; a failed send stops the flush so later packets
-			// never overtake an earlier one.
-			if (SendPacket(packetQueue[0].mProtocolID, packetQueue[0].mData, packetQueue[0].mSize))
+			// never overtake an earlier one, and the packet stays at the head (not queued again).
+			if (networkProxy.SendPacket(packetQueue[0].mProtocolID, packetQueue[0].mData, packetQueue[0].mSize))
 			{
 				packetQueue.RemoveAt(0);
 			}
 			else
 			{
+				OnReconnect();
 				break;
 			}
 		}
@@ -556,8 +557,7 @@ public class PacketProcess : MonoBehaviour
 			PlayerPrefs.SetInt("mTotalMoney", MyInfo.gUserInfo.mTotalMoney);
 			PlayerPrefs.SetInt("mCoin", MyInfo.gUserInfo.GetCoin());
 			PlayerPrefs.SetInt("mLevel", MyInfo.gUserInfo.GetLevel());
-			// Experience is always saved as 0, not the current value.
-			PlayerPrefs.SetInt("mExp", 0);
+			PlayerPrefs.SetInt("mExp", MyInfo.gUserInfo.mExp);
 			PlayerPrefs.SetInt("mTicket", MyInfo.gUpdateGameResultInfo.mTicket);
 			PlayerPrefs.SetInt("mTicketExp", MyInfo.gUpdateGameResultInfo.mTicketExp);
 			PlayerPrefs.SetInt("mBestRecord", MyInfo.gUserInfo.GetBestRecord());
@@ -616,8 +616,19 @@ public class PacketProcess : MonoBehaviour
 				ShowPresent();
 			if(PlayerPrefs.GetInt ("IsLoginKT", 0) ==1 && aGameObj != null)
 				aGameObj.SendMessage("ReportScore", MyInfo.gUserInfo.GetBestRecord(), SendMessageOptions.DontRequireReceiver);				
+			// Online the run's gains go to the server too; its reply (recv_CS_R_END_GAME) sets the totals.
+			if (!MyInfo.gUseNetwork) return true;	// offline: saved above, nothing to send
+			PacketGenerator.Init();
+			PacketGenerator.SetInt32(MyInfo.gUpdateGameResultInfo.mCash);
+			PacketGenerator.SetInt32(MyInfo.gUpdateGameResultInfo.mMoney);
+			PacketGenerator.SetInt32(MyInfo.gUpdateGameResultInfo.mCoin);
+			PacketGenerator.SetInt16(MyInfo.gUpdateGameResultInfo.mLevel);
+			PacketGenerator.SetInt32(MyInfo.gUpdateGameResultInfo.mExp);
+			PacketGenerator.SetInt32(MyInfo.gUpdateGameResultInfo.mRecentRecord);
+			PacketGenerator.SetInt32(MyInfo.gUpdateGameResultInfo.mDistance);
+			return SendPacket(7, PacketGenerator.mData, PacketGenerator.GetSize());
 		}
-		// Always returns true; nothing is sent to the server here.
+		// A tutorial run saves and sends nothing.
 		return true;
 	}
 	public virtual void ShowPresent()
@@ -625,8 +636,9 @@ public class PacketProcess : MonoBehaviour
 		
 		PlayerPrefs.SetInt("FirstPresentShow",0);
 		UIControl.OpenPopupPanelPresent(EUIPanel.eUIP_AwardPanel);
-		UILabel _label = (UILabel) GameObject.Find("ItemBtn9/CountLbl").GetComponent(typeof(UILabel));
-		if(_label != null)	 _label.color = new Color(1,0,0);
+		// Find misses the label while its panel is closed (the result screen opens before MyStatePanel).
+		GameObject _labelObj = GameObject.Find("ItemBtn9/CountLbl");
+		if(_labelObj != null)	 ((UILabel)_labelObj.GetComponent(typeof(UILabel))).color = new Color(1,0,0);
 	}
 	/**
 	 * SC_R_END_GAME.<br>
@@ -1591,8 +1603,7 @@ public class PacketProcess : MonoBehaviour
 	 */
 	public virtual bool send_CS_R_GET_WEEKRECORD()
 	{
-		// The popup lock is set but nothing is sent, and false is returned.
-		MyInfo.gbPopupLock = true;
+		// Nothing is sent (so no reply would clear a popup lock), and false is returned.
 		return false;
 	}
 	public virtual void recv_CS_R_GET_WEEKRECORD(byte[] data)

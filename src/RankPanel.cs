@@ -198,8 +198,9 @@ public class RankPanel : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// With the network on, the list is reset to the player plus friends with zero scores, which
-	/// RequestRankInfo fills in later; it is drawn here only when there are no friends.
+	/// With the network on, the list is reset to the player plus friends with zero scores, and
+	/// RequestRankInfo asks the server for their scores (its reply draws the list); it is drawn here
+	/// only when there are no friends.
 	/// </summary>
 	public void InitRankInfo()
 	{
@@ -228,6 +229,10 @@ public class RankPanel : MonoBehaviour {
 			if( 0 == MyInfo.gKakaoAppFriendList.Count )
 			{
 				OnUpdateRankList();
+			}
+			else
+			{
+				RequestRankInfo();
 			}
 		}
 		else if( MyInfo.gUseKakao )

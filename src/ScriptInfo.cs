@@ -33,8 +33,7 @@ public class ScriptInfo : MonoBehaviour
 			if(gbInitScriptInfo)
 				return;
 
-			// Missions must load before anything that relies on gMissionMgr.mMissionList.Count,
-			// such as ClearMissionPlayerPrefs.
+			// Missions must load before anything that relies on gMissionMgr.mMissionList.Count.
 			ReadScriptMissionInfo();
 
 			ReadScriptEventAwardInfo();
@@ -167,8 +166,7 @@ public class ScriptInfo : MonoBehaviour
 		tMissInfo.mAward[1].mValue = 1;
 		gMissionMgr.mMissionList.Add(tMissInfo);
  
-		// Achievements start here. ClearMissionPlayerPrefs assumes the last 10 entries of the
-		// list are the ones without a "Receive" key.
+		// Achievements start here; ClearMissionPlayerPrefs leaves their "Receive" keys.
 		tMissInfo = new MissionInfo();
 		tMissInfo.mID = 10;
 		tMissInfo.mType = (byte)EMissionType.eMT_Event;
@@ -335,8 +333,7 @@ public class ScriptInfo : MonoBehaviour
 		gMissionMgr.mMissionList.Add(tMissInfo);
 	}	
 	/// <summary>
-	/// Resets the saved mission progress to zero. The mission list must already be loaded, or the
-	/// loop below runs zero times.
+	/// Resets the saved mission progress of the day to zero.
 	/// </summary>
 	public static void ClearMissionPlayerPrefs ()
 	{
@@ -347,9 +344,9 @@ public class ScriptInfo : MonoBehaviour
 		PlayerPrefs.SetInt("mItemChange", 0);		
 		PlayerPrefs.SetInt("MissionNumber", 0);
 		
-		// Clears one key per mission except the last 10. With the 22 built-in missions this clears
-		// Receive0 to Receive11.
-		for(int i = 0 ; i<gMissionMgr.mMissionList.Count-10; i++)
+		// Clears the "Receive"+ID keys of the daily missions, ids 1 to 9 (DailyGift calls this
+		// before the list is loaded); achievements are paid once for good.
+		for(int i = 0 ; i<10; i++)
 		{			
 			PlayerPrefs.SetInt("Receive"+i,0);
 		}

@@ -12,9 +12,10 @@ public class ScrollPanel : MonoBehaviour {
 	
 	
 	// Use this for initialization
-	void Start () 
+	void Awake () 
 	{
-		// The list is built in Start, so OnFadeIn before Start would find it null or empty.
+		// Built in Awake: the window's PanelInfo hides it in Start, and OnFadeIn follows its opening
+		// in the same frame.
 		recordList = new List<RecordPanelRecord>();
 		
 		InitInfo();

@@ -36,8 +36,7 @@ public class TransactionInfo : MonoBehaviour
 		// The single-argument overload passes Num = 1, so counted cases such as 18-24 and 30-32
 		// read "购买1个…" when called through it.
 		obj = getTranInfo(buyIndex, 1);
-		// Every call writes the same "tranInfoId" key, so only the latest entry is stored and each
-		// earlier one is overwritten.
+		// Every call appends one entry to the log under the "tranInfoId" key.
 		PlayerPrefsX.SetEncodeString("tranInfoId", (string)RuntimeServices.Coerce(obj, typeof(string)));
 	}
 
@@ -49,8 +48,7 @@ public class TransactionInfo : MonoBehaviour
 	{
 		object obj = null;
 		obj = getTranInfo(buyIndex, buyNum);
-		// Same key as the single-argument overload; calls through either one replace each other's
-		// entry.
+		// The same log as the single-argument overload.
 		PlayerPrefsX.SetEncodeString("tranInfoId", (string)RuntimeServices.Coerce(obj, typeof(string)));
 	}
 

@@ -92,6 +92,7 @@ public class TutorialManager : MonoBehaviour
 		IsTutorial = true;
 		GameSceneInfo.PlaySpeed = JTool.EncryptFloat(GameSceneInfo.PlaySpeedStart);
 		GameSceneInfo.PlayScore = JTool.EncryptInt(0);
+		GameSceneInfo.PlayMoney = JTool.EncryptInt(0);
 		GameSceneInfo.PlayDistance = JTool.EncryptFloat(0);
 		GameSceneInfo.PlayDistanceDelta = (int)JTool.DecryptFloat((int)nulll);
 		prevDistance = 0;

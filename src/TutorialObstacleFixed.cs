@@ -80,11 +80,12 @@ public class TutorialObstacleFixed : MonoBehaviour
             return;
         }
         // While not knocked away, the obstacle advances along z by the decrypted per-frame
-        // distance; reaching or passing the check point counts as one success and removes it.
+        // distance; passing the check point behind the player counts as one success and removes
+        // it.
         if (isOut == false)
         {
             transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + JTool.DecryptFloat(GameSceneInfo.PlayDistanceDelta));
-            if (transform.position.z <= checkPoint.position.z)
+            if (transform.position.z > checkPoint.position.z)
             {
                 tutorialManager.SendMessage("AddSuccessCount", 1);
                 Vector3 pos = transform.position;

@@ -32,9 +32,10 @@ public class TutorialQuiMenuBtn : MonoBehaviour {
 	
 	public void OnClickYes() {
 		
-		// The tutorial flag is cleared before leaving so the home scene starts outside tutorial
-		// mode.
+		// The tutorial and pause flags are cleared before leaving so the home scene starts outside
+		// tutorial mode and the next tutorial (and the run's tutorial pieces) do not stay paused.
 		TutorialManager.IsTutorial = false;
+		TutorialManager.isPause = false;
 		UIControl.StartUIState = EUIState.eUIS_Rank;	// 시작하면 rank가 4:3 씬, 하우스, 대쉬 3:2씬
 		Application.LoadLevel("HomeScene");
 	}

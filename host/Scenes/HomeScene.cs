@@ -25,7 +25,12 @@ public static partial class Scenes
 		ui.popupBackPanelObj = Obj(Popup + "/PopupBackPanel", typeof(UISprite));
 		ui.popupBackPanelObj.transform.localPosition = new Vector3(0, 0, 250);
 		DailyGiftPanel();
+		HomeRun(ui);
+		Misc(ui);
+		Shops(ui);
+		HomeSocial(ui);
 		BlankPanels(ui);
+		HomeTutorial(ui);
 
 		main.initializeMsgPanel = Get<InitializeMsgPanel>(Normal + "/InitializeMsgPanel");
 		main.initializeMsgPanel.msgLabel = Label(Normal + "/InitializeMsgPanel/MsgLbl", "", true);

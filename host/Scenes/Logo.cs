@@ -19,5 +19,11 @@ public static partial class Scenes
 		GameObject snd = Obj("SoundManager", typeof(AudioSource), typeof(SoundManager), typeof(DontDestroyGameObject));
 		snd.tag = "SoundManager";
 		snd.GetComponent<SoundManager>().playBGM = new[] { snd.GetComponent<AudioSource>() };
+
+		// The billing and analytics glue (outside code, stubs/Glue), messaged by name in every scene.
+		Obj("Talkingdata", typeof(Talkingdata), typeof(DontDestroyGameObject));
+		// The social/leaderboard SDK glue and the Java side of AndroidBridge (outside code, stubs/Glue).
+		Obj("KTControl", typeof(KTControl), typeof(DontDestroyGameObject));
+		EngineHost.JavaHandler = AndroidJava.Answer;
 	}
 }

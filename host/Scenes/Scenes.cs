@@ -28,6 +28,8 @@ public static partial class Scenes
 		case First: Logo(); break;
 		case "FlashScene": FlashScene(); break;
 		case "HomeScene": HomeScene(); break;
+		case "PlayStage": PlayStage(); break;
+		case "Tutorial": Tutorial(); break;
 		default: Debug.LogWarning("The host does not build level " + level + " yet: it is empty."); break;
 		}
 		foreach (GameObject go in sMade.Values) Blank.Fill(go);

@@ -21,8 +21,7 @@ touch X Y           a tap at screen point X Y (touch and mouse button 0), down o
 drag X1 Y1 X2 Y2 [N]  touch down at 1, moved to 2 over N frames (default 10), up
 mouse X Y [down|up] move the mouse, optionally pressing or releasing button 0, then one frame
 show [PATH]         the visible UI (UI state and open panels), or the active objects under PATH
-scene [NAME]        the loaded level; with NAME, load that level first, as the editor plays a scene (the
-                    Tutorial: the game places no bar that opens it, MissionPanel.AddStaticItem has no caller)
+scene               the loaded level
 log on|off          print Debug.Log lines (errors are always printed)
 quit                end (OnApplicationQuit, objects destroyed: progress saved)
 help                this list
@@ -78,10 +77,7 @@ help                this list
 			Frames(1);
 			break;
 		case "show": Show(a.Length > 1 ? string.Join(" ", a, 1, a.Length - 1) : null); break;
-		case "scene":
-			if (a.Length > 1) { Application.LoadLevel(a[1]); Frames(1); }
-			Print(Application.loadedLevelName);
-			break;
+		case "scene": Print(Application.loadedLevelName); break;
 		case "log": LogOn = a.Length > 1 ? a[1] == "on" : !LogOn; Print("log " + (LogOn ? "on" : "off")); break;
 		case "quit": case "exit": Shutdown(); break;
 		default: Print("unknown command: " + cmd + " (help lists the commands)"); break;
@@ -98,6 +94,8 @@ help                this list
 		for (int i = 0; i < n && !Quit; i++)
 		{
 			EngineHost.Step(Frame);
+			// Online, the game server's replies take real time: frames keep pace with the clock.
+			if (MyInfo.gUseNetwork) System.Threading.Thread.Sleep((int)(Frame * 1000));
 			if (EngineHost.QuitRequested) { Print("(the game called Application.Quit)"); Shutdown(); }
 		}
 	}

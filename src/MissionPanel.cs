@@ -31,6 +31,7 @@ public class MissionPanel : MonoBehaviour {
 		// reopened board never stacks a second set of cards.
 		Reset();
 		UpdateInfo();
+		AddStaticItem();
 	}
 	
 	/// <summary>
@@ -62,7 +63,6 @@ public class MissionPanel : MonoBehaviour {
 	/// <summary>
 	/// 미션 보드에 미션이 자동으로 추가된다.
 	/// </summary>
-	// 테스트 배치 
 	public virtual void AddStaticItem()
 	{
 		GameObject			itemObj;

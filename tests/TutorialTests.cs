@@ -22,6 +22,15 @@ public class TutorialTests
 		return con;
 	}
 
+	/// <summary>Into the Tutorial scene as a player goes: the mission board's tutorial bar (the one before
+	/// the last), then Yes. Back home the board is opened from the records.</summary>
+	static void EnterTutorial(HostConsole con)
+	{
+		if (!Shown("MissionPanel")) con.Run("click RecordBtn", "wait 1.5", "click MissionBtn", "wait 1.5");
+		int bars = GameObject.Find("MissionPanel/List/Grid").transform.childCount;
+		con.Run("click DetailBtn#" + (bars - 1), "wait 1", "click YesBtn", "frames 2");
+	}
+
 	/// <summary>N lines of the description panel: each typed out, then the touch button goes on.</summary>
 	static void Next(HostConsole con, int n = 1)
 	{
@@ -33,7 +42,8 @@ public class TutorialTests
 	{
 		string data = TestHost.NewDataFolder();
 		HostConsole con = Home(data);
-		Assert.Equal("Tutorial\n", con.Run("scene Tutorial"));
+		EnterTutorial(con);
+		Assert.Equal("Tutorial", Application.loadedLevelName);
 		Next(con, 3);
 		con.Run("touch 600 100", "wait 1");				// one lane to the right
 		Assert.Equal("棒极了.", Line());
@@ -85,7 +95,7 @@ public class TutorialTests
 	public void QuitFromThePauseMenuAndTheNextTutorialRuns()
 	{
 		HostConsole con = Home(TestHost.NewDataFolder());
-		con.Run("scene Tutorial");
+		EnterTutorial(con);
 		Next(con);
 		con.Run("click PauseBtn");
 		Assert.True(Shown("QuitMenuPanel"));
@@ -96,7 +106,8 @@ public class TutorialTests
 		Assert.Equal("HomeScene", Application.loadedLevelName);
 		Assert.Equal(EUIState.eUIS_Rank, UIControl.GetUIState());
 
-		con.Run("scene Tutorial", "wait 3");
+		EnterTutorial(con);
+		con.Run("wait 3");
 		Assert.Equal("欢迎使用爱丽丝奇妙世界游戏。\n开始游戏教程.", Line());
 	}
 

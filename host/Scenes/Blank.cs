@@ -7,7 +7,7 @@
 //     after the field, or a blank Texture2D/AudioClip/Material/AnimationClip.
 // Not filled: GameObject and Transform references and the project's own components (links to other
 // objects of the scene: the builders wire those, and the code tests some for null, e.g. "toturial"),
-// and [HideInInspector] object fields (the code sets those).
+// [HideInInspector] object fields (the code sets those), and the web view (the code adds its own).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -53,7 +53,7 @@ public static class Blank
 		if (!typeof(UnityEngine.Object).IsAssignableFrom(t))
 			return t.IsClass && !t.IsAbstract && t.Assembly == sGame && t.IsDefined(typeof(SerializableAttribute), false)
 				&& t.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(t) : null;
-		if (f.IsDefined(typeof(HideInInspector), true) || t.Assembly == sGame || t == typeof(GameObject) || t == typeof(Transform)) return null;
+		if (f.IsDefined(typeof(HideInInspector), true) || t.Assembly == sGame || t == typeof(GameObject) || t == typeof(Transform) || t == typeof(WebViewObject)) return null;
 		if (typeof(Component).IsAssignableFrom(t))
 			return t.IsAbstract ? null : Child(go, f.Name).gameObject.AddComponent(t);
 		if (t.IsAbstract || t.GetConstructor(Type.EmptyTypes) == null) return null;

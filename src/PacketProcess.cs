@@ -592,6 +592,7 @@ public class PacketProcess : MonoBehaviour
 			PlayerPrefs.SetInt("mTotalCristal", MyInfo.gUserInfo.mTotalCristal);
             PlayerPrefs.SetInt("mVersusFriendCnt", MyInfo.gUserInfo.mVersusFriendCnt);
             PlayerPrefs.SetInt("mFriendWinCnt", MyInfo.gUserInfo.mFriendWinCnt);
+            PlayerPrefs.SetInt("mInviteFriendCnt", MyInfo.gUserInfo.mInviteFriendCnt);
             PlayerPrefs.SetInt("mUseMoney", MyInfo.gUserInfo.mUseMoney);
 			PlayerPrefs.SetInt("mUseCash", MyInfo.gUserInfo.mUseCash);
 			int BSCount = MyInfo.gUpdateGameResultInfo.mBossQueenSuccess + MyInfo.gUpdateGameResultInfo.mBossRabbitSuccess

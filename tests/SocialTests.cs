@@ -103,16 +103,20 @@ public class SocialTests : IDisposable
 	static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
 	static bool Shown(string path) { return GameObject.Find(path) != null; }
 
-	/// <summary>A fresh start past the tutorials to the first screen, the leaderboard holding BOARD
-	/// ("name;picture;score" entries, as the SDK would have fetched them).</summary>
-	HostConsole Home(params string[] board)
+	/// <summary>A data folder of a player past the tutorials (as they leave their flags).</summary>
+	static string Data()
 	{
 		string data = TestHost.NewDataFolder();
 		EngineHost.SetDataFolder(data);
 		PlayerPrefs.SetInt("mTutorial", 0);
 		PlayerPrefs.SetInt("NeedTeach", 3);
 		PlayerPrefs.SetInt("FirstTeach", 2);
-		if (board.Length > 0) PlayerPrefs.SetString("RankList", string.Join("\n", board));
+		return data;
+	}
+
+	/// <summary>A start (offline) to the first screen.</summary>
+	HostConsole First(string data)
+	{
 		mCon = TestHost.Start(data);
 		UnityEngine.Random.seed = 1;
 		mCon.Run("frames 30", "click TitleImg", "frames 10");
@@ -120,17 +124,21 @@ public class SocialTests : IDisposable
 		return mCon;
 	}
 
+	/// <summary>A fresh start to the first screen, the leaderboard holding BOARD ("name;picture;score"
+	/// entries, as the SDK would have fetched them).</summary>
+	HostConsole Home(params string[] board)
+	{
+		string data = Data();
+		if (board.Length > 0) PlayerPrefs.SetString("RankList", string.Join("\n", board));
+		return First(data);
+	}
+
 	/// <summary>The same, online: the server stand-in started, the network button on, the login done.</summary>
 	HostConsole Online()
 	{
 		if (mServer == null) mServer = new StandIn();
 		Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + mServer.Port);
-		string data = TestHost.NewDataFolder();
-		EngineHost.SetDataFolder(data);
-		PlayerPrefs.SetInt("mTutorial", 0);
-		PlayerPrefs.SetInt("NeedTeach", 3);
-		PlayerPrefs.SetInt("FirstTeach", 2);
-		mCon = TestHost.Start(data);
+		mCon = TestHost.Start(Data());
 		UnityEngine.Random.seed = 1;
 		mCon.Run("wait 8", "click NetworkBtn", "click TitleImg");
 		Assert.True(Wait(HomeSceneMain.IsLoginCompleted), "login stopped at " + HomeSceneMain.loginState);
@@ -282,11 +290,14 @@ public class SocialTests : IDisposable
 		mCon.Run("click VersusStartBtn", "wait 4.5");
 		Assert.Equal("PlayStage", Application.loadedLevelName);
 		mCon.Run("frames 2", "click PresentPanelWhileBoos/NoBtn");
+		// the rival's boss comes at its score (30); the run ends with it (shot down or escaped), or
+		// with the player's death (no revive)
 		bool boss = false;
 		for (int i = 0; i < 120 && Application.loadedLevelName == "PlayStage"; i++)
 		{
 			mCon.Run("wait 1");
 			boss |= Shown("VsBoss(Clone)");
+			if (Shown("ReStartPanel")) mCon.Run("click DontUseBtn", "frames 2", "click PresentPanel/NoBtn", "wait 4");
 		}
 		Assert.True(boss);
 		Assert.Equal("HomeScene", Application.loadedLevelName);
@@ -294,5 +305,61 @@ public class SocialTests : IDisposable
 		Assert.Equal(EUIPanelState.eUIPS_Popup, UIControl.GetPanelState((int)EUIPanel.eUIP_VersusPanel));
 		Assert.Equal("Rival", Text("VersusPanel/FriendNameLbl"));
 		Assert.Equal(1, MyInfo.gUserInfo.mVersusFriendCnt);
+	}
+
+	// ------------------------------------------------------------------ rules
+
+	[Fact]
+	public void ReceiveAllTakesEveryGiftAndEachBoot()
+	{
+		Online();
+		using (Other friend = new Other(mServer.Port, Friend)) { friend.SendBoot(0); friend.SendBoot(0); }
+		mCon.Run("click MsgBtn");
+		Assert.True(Wait(() => GameObject.Find("SubMsgDepoPanel").GetComponent<SubMsgDepoPanel>().msgItemList.Count == 2));
+		mCon.Run("wait 1", "click RecvAllBtn");
+		Assert.True(Wait(() => Text("MenuButtonPanel/CoinLbl") == "7"));
+		Assert.False(Shown("MsgItem(Clone)"));
+		Assert.Equal(0, mServer.Player(0).GetProperty("Messages").GetArrayLength());
+	}
+
+	[Fact]
+	public void TheFifthInvitePaysItsMoneyOnce()
+	{
+		string data = Data();
+		PlayerPrefs.SetInt("mInviteFriendCnt", 4);
+		First(data);
+		int money = MyInfo.gUserInfo.GetMoney();
+		mCon.Run("click MsgBtn", "wait 1.5", "click InviteTabBtn", "wait 1.5", "click InviteBtn#2", "wait 1.1", "click InforMsgPanel/YesBtn", "frames 3");
+		Assert.Equal("+ 3000", Text("AwardPanel/awardDescLbl"));
+		Assert.Equal(money + 3000, MyInfo.gUserInfo.GetMoney());
+		Assert.True(Shown("InviteEventPanel/Check2"));
+	}
+
+	[Fact]
+	public void ABootToAFriendWaitsAnHourForTheNext()
+	{
+		mServer = new StandIn();
+		using (Other friend = new Other(mServer.Port, Friend)) friend.Run(5000);
+		Online();
+		RankPanelRankBar row = Rows()[0];
+		// SetInfo hides every row's invite button (the game's choice); the yes to its question:
+		row.inviteBtn.GetComponent<RankPanelRankListInivteBtn>().OnYes();
+		Assert.True(Wait(() => mServer.Player(Friend).GetProperty("Messages").GetArrayLength() == 1));
+		Assert.False(row.inviteBtn.gameObject.activeSelf);
+		mCon.Run("click MsgTimeBtn", "frames 2");
+		Assert.StartsWith("59:5", Text("MsgTimeBtn/TimeLbl"));
+	}
+
+	[Fact]
+	public void TheInviteCountIsKeptWithTheRunsProgress()
+	{
+		string data = Data();
+		First(data);
+		mCon.Run("click MsgBtn", "wait 1.5", "click InviteTabBtn", "wait 1.5", "click InviteBtn#1", "wait 1.1", "click InforMsgPanel/YesBtn", "frames 3");
+		mCon.Run("click StartBtn", "frames 5", "click StartBtn", "wait 4.5", "frames 2", "click PresentPanelWhileBoos/NoBtn", "wait 3", "click PauseBtn", "frames 2", "click QuitBtn", "frames 10");
+		mCon.Run("quit");
+		First(data);
+		Assert.Equal(1, MyInfo.gUserInfo.mTotalPlayCnt);	// the run's progress, saved
+		Assert.Equal(1, MyInfo.gUserInfo.mInviteFriendCnt);
 	}
 }

@@ -6,8 +6,9 @@
 // are already there (other players' scores, as a fetch from the SDK's server would have left them).
 //   IsLogin          the player is signed in to the SDK (a local account): PlayerPrefs "IsLoginKT" = 1
 //   ReportScore(n)   the player's entry keeps the higher of its score and n
-//   RequestRankList  hands the board to the game: ClearRankInfoList, then SetRankListOffline, to each
-//                    OpenKTPlay component in the scene
+//   RequestRankList  hands the board, if there is one, to the game: ClearRankInfoList, then
+//                    SetRankListOffline, to each OpenKTPlay component in the scene (the game's list is
+//                    replaced by the board, online too)
 //   OpenKT           the SDK's community window: there is none here (a log line)
 using System;
 using System.Collections.Generic;
@@ -34,6 +35,7 @@ public class KTControl : MonoBehaviour
 
 	public void RequestRankList()
 	{
+		if (!PlayerPrefs.HasKey("RankList")) return;
 		foreach (MonoBehaviour mb in FindObjectsOfType(typeof(MonoBehaviour)))
 			if (mb.GetType().Name == "OpenKTPlay")
 			{

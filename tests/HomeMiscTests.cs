@@ -139,6 +139,18 @@ public class HomeMiscTests
 	}
 
 	[Fact]
+	public void LogoutGoesBackToTheTitleForANewLogin()
+	{
+		HostConsole con = Home(Today());
+		con.Run("click OptionBtn", "wait 1.5", "click OptionPanel/LogoutBtn", "frames 30");
+		Assert.Equal(EUIState.eUIS_Title, UIControl.GetUIState());
+		Assert.Equal(ELoginState.eLS_TouchWait, HomeSceneMain.loginState);
+		con.Run("click TitleImg", "frames 10");
+		Assert.Equal(ELoginState.eLS_Completed, HomeSceneMain.loginState);
+		Assert.Equal(EUIState.eUIS_Rank, UIControl.GetUIState());
+	}
+
+	[Fact]
 	public void NoticeShowsItsPageInAWebViewUntilClosed()
 	{
 		HostConsole con = Home(Today());

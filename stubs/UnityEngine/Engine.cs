@@ -273,6 +273,9 @@ namespace UnityEngine
             s_inStep = true;
             try
             {
+                // A level asked for between frames (by the host's tap) loads first, as when the UI
+                // camera that delivered the tap runs last in its frame.
+                if (s_pendingLevel != null) LoadLevelNow(s_pendingLevel);
                 s_frame++;
                 Time.Advance(dt);
                 RunStarts();

@@ -138,7 +138,7 @@ public class BossKing : MonoBehaviour {
 				AddGameScore(Point);
 				gameManager.SendMessage("EventMsgSuccess");
 				eventManager.SendMessage("SendEventResult", true);
-				recordManager.SendMessage("BossSuccessQueen");
+				recordManager.SendMessage("BossSuccessKing");
 				// The coroutine waits two seconds before the present panel opens, letting the
 				// death animation run first.
 				yield return new WaitForSeconds(2f);
@@ -240,7 +240,7 @@ public class BossKing : MonoBehaviour {
 				if (!model.animation.IsPlaying("undead") && !eventFinish) {
 					gameManager.SendMessage("EventMsgFail");
 					eventManager.SendMessage("SpawnEffect", transform.position);
-					recordManager.SendMessage("BossFailQueen");
+					recordManager.SendMessage("BossFailKing");
 					eventFinish = true;
 					Destroy(gameObject);
 				}

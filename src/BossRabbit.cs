@@ -349,7 +349,7 @@ public class BossRabbit : MonoBehaviour {
 
 								this.eventManager.SendMessage("SendEventResult", true);
 
-                        		this.recordManager.SendMessage("BossSuccessQueen");
+                        		this.recordManager.SendMessage("BossSuccessRabbit");
 
 
                         		// The present panel opens two seconds after the success messages.
@@ -604,7 +604,7 @@ public class BossRabbit : MonoBehaviour {
 
 
 
-							this.recordManager.SendMessage("BossFailQueen");
+							this.recordManager.SendMessage("BossFailRabbit");
 
 
 

@@ -166,7 +166,7 @@ public class BossWorm : MonoBehaviour
 				eventManager.SendMessage("SendEventResult", true);
 				
 				// 기록
-				recordManager.SendMessage("BossSuccessQueen");
+				recordManager.SendMessage("BossSuccessWorm");
 				// Because OnTriggerEnter returns IEnumerator, Unity runs it as a coroutine, so
 				// this wait delays only the present panel and not the frame.
 				yield return new WaitForSeconds(2.0f);
@@ -326,7 +326,7 @@ public class BossWorm : MonoBehaviour
 					eventManager.SendMessage("SpawnEffect", transform.position);
 					
 					// 기록
-					recordManager.SendMessage("BossFailQueen");
+					recordManager.SendMessage("BossFailWorm");
 					
 					eventFinish = true;
 					

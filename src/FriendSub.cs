@@ -471,9 +471,9 @@ public class FriendSub : MonoBehaviour {
 			// which needs a SetDamage receiver on the bullet.
 			if(FriendType == eFriendType.SubMonkey){
 				bullet.transform.localScale = new Vector3(shotScale, shotScale, shotScale);
-				bullet.SendMessage("SetDamage", shotDamage);
+				bullet.SendMessage("SetDamage", (int)shotDamage);
 			} else if(FriendType == eFriendType.SubWizard) {
-				bullet.SendMessage("SetDamage", shotDamage);
+				bullet.SendMessage("SetDamage", (int)shotDamage);
 			}
 			
 			soundManager.SendMessage("PlaySoundEffect", shotSound);

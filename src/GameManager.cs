@@ -359,7 +359,7 @@ public class GameManager : MonoBehaviour
 	{
 		int cnt = 0;
 		cnt = MyInfo.gItemInventory.GetItemCnt( 196614 );
-		MyInfo.gItemInventory.AddItem( 196614, cnt+num );
+		MyInfo.gItemInventory.AddItem( 196614, num );
 		UseToken();
 		GameObject talkingData = GameObject.Find("Talkingdata");
 		if(num == 1) {

@@ -132,9 +132,9 @@ this.moveSpeedAdd = 25f;
         if(isOut==false) {
             transform.Translate((float)0,(float)0,(JTool.DecryptFloat(GameSceneInfo.PlaySpeed)+moveSpeedAdd)*Time.deltaTime);
             model.transform.Rotate(rotaionSpeeed*Time.deltaTime,(float)0,(float)0);
-            // All checkpoint tests assume the obstacle approaches from higher z toward lower z.
+            // All checkpoint tests assume the obstacle approaches from lower z toward higher z.
             // indicatorCheck makes sure the indicator is removed only once.
-            if(transform.position.z<=delIndiPoint.position.z) {
+            if(transform.position.z>delIndiPoint.position.z) {
                 if(indicatorCheck==false) {
                     indicatorCheck=true;
                     if(indicator!=null)
@@ -143,7 +143,7 @@ this.moveSpeedAdd = 25f;
             }
             // When it passes the player's line, the obstacle is removed with the die effect but
             // gives no score and plays no dead sound.
-            if(transform.position.z<=checkPoint.position.z) {
+            if(transform.position.z>checkPoint.position.z) {
                 Instantiate(effectDie,transform.position,Quaternion.identity);
                 Destroy(gameObject);
             }
@@ -174,14 +174,14 @@ this.moveSpeedAdd = 25f;
             // keeps hopping until it is knocked away or removed.
             if(transform.position.y<=obstacleHeight)
                 jumpPower=startJumpPower;
-            if(transform.position.z<=delIndiPoint.position.z) {
+            if(transform.position.z>delIndiPoint.position.z) {
                 if(indicatorCheck==false) {
                     indicatorCheck=true;
                     if(indicator!=null)
                         Destroy(indicator);
                 }
             }
-            if(transform.position.z<=checkPoint.position.z) {
+            if(transform.position.z>checkPoint.position.z) {
                 Instantiate(effectDie,transform.position,Quaternion.identity);
                 Destroy(gameObject);
             }
@@ -208,21 +208,21 @@ this.moveSpeedAdd = 25f;
                 jumpPower=startJumpPower;
             // In this variant the indicator is first enabled at hiddenPoint and later destroyed at
             // delIndiPoint, so hiddenPoint is expected to be reached first.
-            if(transform.position.z<=hiddenPoint.position.z) {
+            if(transform.position.z>hiddenPoint.position.z) {
                 if(hiddenPointCheck==false) {
                     hiddenPointCheck=true;
                     if(indicator!=null)
                         indicator.SendMessage("EnableIndicator");
                 }
             }
-            if(transform.position.z<=delIndiPoint.position.z) {
+            if(transform.position.z>delIndiPoint.position.z) {
                 if(indicatorCheck==false) {
                     indicatorCheck=true;
                     if(indicator!=null)
                         Destroy(indicator);
                 }
             }
-            if(transform.position.z<=checkPoint.position.z) {
+            if(transform.position.z>checkPoint.position.z) {
                 Instantiate(effectDie,transform.position,Quaternion.identity);
                 Destroy(gameObject);
             }
@@ -244,7 +244,7 @@ this.moveSpeedAdd = 25f;
             model.transform.Rotate(rotaionSpeeed*Time.deltaTime,(float)0,(float)0);
             // The turn happens once. checkPlayer keeps the LookAt from running every frame after
             // curvePoint.
-            if(transform.position.z<=curvePoint.position.z) {
+            if(transform.position.z>curvePoint.position.z) {
                 if(checkPlayer==false) {
                     checkPlayer=true;
                     curveValue=0.11f;
@@ -259,14 +259,14 @@ this.moveSpeedAdd = 25f;
                     model.transform.LookAt(curveTarget);
                 }
             }
-            if(transform.position.z<=delIndiPoint.position.z) {
+            if(transform.position.z>delIndiPoint.position.z) {
                 if(indicatorCheck==false) {
                     indicatorCheck=true;
                     if(indicator!=null)
                         Destroy(indicator);
                 }
             }
-            if(transform.position.z<=checkPoint.position.z) {
+            if(transform.position.z>checkPoint.position.z) {
                 Instantiate(effectDie,transform.position,Quaternion.identity);
                 Destroy(gameObject);
             }
@@ -284,7 +284,7 @@ this.moveSpeedAdd = 25f;
         if(isOut==false) {
             transform.Translate(curveValue,(float)0,(JTool.DecryptFloat(GameSceneInfo.PlaySpeed)+moveSpeedAdd)*Time.deltaTime);
             model.transform.Rotate(rotaionSpeeed*Time.deltaTime,(float)0,(float)0);
-            if(transform.position.z<=curvePoint.position.z) {
+            if(transform.position.z>curvePoint.position.z) {
                 if(checkPlayer==false) {
                     checkPlayer=true;
                     curveValue=-0.11f;
@@ -296,14 +296,14 @@ this.moveSpeedAdd = 25f;
                     model.transform.LookAt(curveTarget);
                 }
             }
-            if(transform.position.z<=delIndiPoint.position.z) {
+            if(transform.position.z>delIndiPoint.position.z) {
                 if(indicatorCheck==false) {
                     indicatorCheck=true;
                     if(indicator!=null)
                         Destroy(indicator);
                 }
             }
-            if(transform.position.z<=checkPoint.position.z) {
+            if(transform.position.z>checkPoint.position.z) {
                 Instantiate(effectDie,transform.position,Quaternion.identity);
                 Destroy(gameObject);
             }
@@ -321,7 +321,7 @@ this.moveSpeedAdd = 25f;
         if(isOut==false) {
             transform.Translate(curveValue,(float)0,(JTool.DecryptFloat(GameSceneInfo.PlaySpeed)+moveSpeedAdd)*Time.deltaTime);
             model.transform.Rotate(rotaionSpeeed*Time.deltaTime,(float)0,(float)0);
-            if(transform.position.z<=curvePoint.position.z) {
+            if(transform.position.z>curvePoint.position.z) {
                 if(checkPlayer==false) {
                     checkPlayer=true;
                     // isRandomLeft must be set through SetRandomLeft before curvePoint is reached.
@@ -340,14 +340,14 @@ this.moveSpeedAdd = 25f;
                     model.transform.LookAt(curveTarget);
                 }
             }
-            if(transform.position.z<=delIndiPoint.position.z) {
+            if(transform.position.z>delIndiPoint.position.z) {
                 if(indicatorCheck==false) {
                     indicatorCheck=true;
                     if(indicator!=null)
                         Destroy(indicator);
                 }
             }
-            if(transform.position.z<=checkPoint.position.z) {
+            if(transform.position.z>checkPoint.position.z) {
                 Instantiate(effectDie,transform.position,Quaternion.identity);
                 Destroy(gameObject);
             }
@@ -371,14 +371,14 @@ this.moveSpeedAdd = 25f;
         if(isOut==false) {
             transform.Translate((float)0,(float)0,(JTool.DecryptFloat(GameSceneInfo.PlaySpeed)+moveSpeedAdd)*Time.deltaTime);
             model.transform.Rotate(rotaionSpeeed*Time.deltaTime,(float)0,(float)0);
-            if(transform.position.z<=delIndiPoint.position.z) {
+            if(transform.position.z>delIndiPoint.position.z) {
                 if(indicatorCheck==false) {
                     indicatorCheck=true;
                     if(indicator!=null)
                         Destroy(indicator);
                 }
             }
-            if(transform.position.z<=checkPoint.position.z) {
+            if(transform.position.z>checkPoint.position.z) {
                 Instantiate(effectDie,transform.position,Quaternion.identity);
                 Destroy(gameObject);
             }
@@ -396,14 +396,14 @@ this.moveSpeedAdd = 25f;
         if(isOut==false) {
             transform.Translate((float)0,(float)0,(JTool.DecryptFloat(GameSceneInfo.PlaySpeed)+moveSpeedAdd)*Time.deltaTime);
             model.transform.Rotate(rotaionSpeeed*Time.deltaTime,(float)0,(float)0);
-            if(transform.position.z<=delIndiPoint.position.z) {
+            if(transform.position.z>delIndiPoint.position.z) {
                 if(indicatorCheck==false) {
                     indicatorCheck=true;
                     if(indicator!=null)
                         Destroy(indicator);
                 }
             }
-            if(transform.position.z<=checkPoint.position.z) {
+            if(transform.position.z>checkPoint.position.z) {
                 Instantiate(effectDie,transform.position,Quaternion.identity);
                 Destroy(gameObject);
             }

@@ -94,8 +94,8 @@ public class ObstacleFixed : MonoBehaviour {
 			pos.z = z;
 			this.transform.position = pos;
 			
-			//Obstacle의 z가 Player의 z보다 작으면 도달한 것이다.
-			if(this.transform.position.z <= checkPoint.position.z){
+			//Obstacle의 z가 Player의 z보다 크면 도달한 것이다.
+			if(this.transform.position.z > checkPoint.position.z){
 				gameManager.SendMessage("AddSuccessCount", 1);
 				Vector3 effectPos = this.transform.position;
 				effectPos.y = 1.0f; //일단 맘대로 더 올린다.(박힐까봐)

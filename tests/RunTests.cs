@@ -1,7 +1,9 @@
-// Issue 7, a run: one test a job (start, play, death to the result, pause → quit), driven with the
-// start's commands (HostConsole), then rule tests for scoring, spawning from the tables and the
-// revive branches. A player past the in-run tutorial, as GameManager saves it at the tutorial's end
-// (mTutorial 0) with the home guide done (NeedTeach 3, FirstTeach 2). Random is seeded per test.
+// Issue 7, a run: one test a job (start, play, death to the result, pause → quit; pets, bosses, the
+// bonus event, items, obstacles), driven with the start's commands (HostConsole), then rule tests for
+// scoring, spawning from the tables, the revive branches, boss records, item boxes and pet magic. A
+// player past the in-run tutorial, as GameManager saves it at the tutorial's end (mTutorial 0) with
+// the home guide done (NeedTeach 3, FirstTeach 2); what a test needs more (pets equipped, items,
+// weapon level) as the shops leave it in PlayerPrefs. Random is seeded per test.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -50,6 +52,20 @@ public class RunTests
 	{
 		for (int i = 0; i < 300 && !Shown("ReStartPanel"); i++) con.Run("wait 1");
 		Assert.True(Shown("ReStartPanel"), "no death in 300 s");
+	}
+
+	/// <summary>Runs frames until COND holds (at most SECONDS of play; with REVIVE a death is
+	/// revived with a token); whether it held.</summary>
+	static bool Until(HostConsole con, Func<bool> cond, float seconds, bool revive = false)
+	{
+		for (int i = 0; i < seconds * 30 && !cond(); i++) con.Run(revive && Shown("ReStartPanel") ? "click UseTokenBtn" : "frames 1");
+		return cond();
+	}
+
+	static T Pet<T>() where T : Component
+	{
+		foreach (GameObject f in GameObject.FindGameObjectsWithTag("Friend")) if (f.GetComponent<T>() != null) return f.GetComponent<T>();
+		return null;
 	}
 
 	[Fact]
@@ -248,5 +264,279 @@ public class RunTests
 		Assert.Equal(0, MyInfo.gItemInventory.GetItemCnt(196614));
 		con.Run("click ShopMsgPanel/NoBtn", "frames 2");
 		Assert.False(Shown("ShopMsgPanel"));
+	}
+
+	// ------------------------------------------------------------------ pets, bosses, bonus, items, obstacles
+	[Fact]
+	public void EquippedPetsRushShootGuardAndGather()
+	{
+		// the farmer (rush) and the hammer (shot), as the pet shop leaves them equipped in slots 1 and 2
+		HostConsole con = Home(TestHost.NewDataFolder(), 7, "PetLevel0=1", "PetLevel3=1", "EquipedFriendType01=65537", "EquipedFriendType02=65540");
+		StartRun(con);
+		FriendRush rush = Pet<FriendRush>();
+		FriendShot shot = Pet<FriendShot>();
+		Assert.Equal(new Vector3(5.5f, 0, 2), rush.transform.position);
+		Assert.Equal(new Vector3(-5.5f, 0, 2), shot.transform.position);
+		Assert.Equal(12f, rush.coolTime);					// friendLevelInfo 10001 level 1
+		Assert.True(Until(con, () => rush.rushType == eRushType.Attack, 20));
+		Assert.True(Until(con, () => rush.isBack, 40));				// a charge ran into an enemy
+		Assert.Equal(0, rush.rushCount);
+		Assert.True(Until(con, () => rush.rushType == eRushType.Wait, 5));
+		Assert.True(Until(con, () => GameObject.FindWithTag("FriendBullet") != null, 20));
+		Assert.Equal(20f, GameObject.FindWithTag("FriendBullet").GetComponent<FriendBullet>().shotDamage);
+		con.Run("quit");
+
+		// the guard and the gatherer (its first call comes once the first boss is down: enemies that
+		// brush it start its 15 s over, and during the boss it waits)
+		con = Home(TestHost.NewDataFolder(), 7, "FirstGame=0", "PlayerLevel0=25", "PetLevel6=1", "PetLevel11=1", "EquipedFriendType01=65543", "EquipedFriendType02=65554");
+		StartRun(con);
+		FriendDef guard = Pet<FriendDef>();
+		FriendSub toto = Pet<FriendSub>();
+		GameObject player = GameObject.FindWithTag("Player");
+		Assert.True(Until(con, () => guard.defType == eDefType.Def, 5));
+		con.Run("frames 10");
+		Assert.InRange(guard.transform.position.z, -2f, -1f);			// just in front of the player
+		Assert.InRange(guard.transform.position.x - player.transform.position.x, -1f, 1f);
+		RecordManager rm = GameObject.Find("RecordManager").GetComponent<RecordManager>();
+		ItemCoin coin = null;
+		Assert.True(Until(con, () => (coin = Array.Find(Array.ConvertAll(GameObject.FindGameObjectsWithTag("Coin"), c => c.GetComponent<ItemCoin>()), c => c.coinState == eItemCoinState.ToFriend)) != null, 90));
+		Assert.Same(toto.gameObject, coin.reachObject);				// called to the gatherer
+		float money = rm.moneyCoin;
+		Assert.True(Until(con, () => coin == null, 5));
+		Assert.True(rm.moneyCoin > money);
+	}
+
+	static GameResultInfo Recent { get { return MyInfo.gRecentGameResultInfo; } }
+
+	[Fact]
+	public void KilledBossesEndTheirEventsInSuccessEachUnderItsOwnRecord()
+	{
+		// a strong weapon (level 25), a shield for the king's charge, tokens
+		string data = TestHost.NewDataFolder();
+		HostConsole con = Home(data, 1, "FirstGame=0", "PlayerLevel0=25", "ItemCnt15=1", "ItemCnt16=5");
+		StartRun(con);
+		Assert.Equal(30, GameSceneInfo.EventCountMax);				// bossInfo row 0: the queen after 30
+		EventManager ev = GameObject.Find("EventManager").GetComponent<EventManager>();
+		Assert.True(Until(con, () => GameObject.Find("BossQueen(Clone)") != null, 60, true));
+		Assert.Equal(2, ev.eventType);
+		Assert.Equal(1500, GameObject.Find("BossQueen(Clone)").GetComponent<BossQueen>().HP);	// bossLevelInfo queen 1
+		float score = GameObject.Find("RecordManager").GetComponent<RecordManager>().pointEnemy;
+		Assert.True(Until(con, () => Shown("MsgPanel/SuccessMsg"), 30, true));
+		Assert.Equal(1, Recent.mBossQueenSuccess);
+		Assert.True(GameObject.Find("RecordManager").GetComponent<RecordManager>().pointEnemy >= score + 1000);	// the queen's points
+		Assert.True(Until(con, () => GameSceneInfo.BossNowIndex == 1, 30, true));	// the event over: the rabbit is next
+		Assert.True(Until(con, () => Recent.mBossRabbitSuccess == 1, 90, true));
+		Assert.True(Until(con, () => Recent.mBossKingSuccess == 1, 90, true));
+		Assert.Equal(1, Recent.mBossQueenSuccess);
+		con.Run("wait 3", "click PauseBtn", "click QuitBtn", "frames 10");
+		CloseOkPopups(con);
+		Assert.Equal(1, PlayerPrefs.GetInt("mBossQueenSuccess"));
+		Assert.Equal(1, PlayerPrefs.GetInt("mBossRabbitSuccess"));
+		Assert.Equal(1, PlayerPrefs.GetInt("mBossKingSuccess"));
+	}
+
+	[Fact]
+	public void BossThatOutlivesItsEventIsAFailure()
+	{
+		HostConsole con = Home(TestHost.NewDataFolder(), 1, "ItemCnt15=1");
+		StartRun(con);
+		Assert.True(Until(con, () => GameObject.Find("BossQueen(Clone)") != null, 60));
+		BossQueen queen = GameObject.Find("BossQueen(Clone)").GetComponent<BossQueen>();
+		Assert.True(Until(con, () => Shown("MsgPanel/FailMsg"), 60));
+		Assert.True(queen.HP > 0);
+		Assert.Equal(1, Recent.mBossQueenFailure);
+		Assert.Equal(0, Recent.mBossQueenSuccess);
+		Assert.True(Until(con, () => GameSceneInfo.BossNowIndex == 1, 10));
+		Assert.Equal(GameSceneInfo.BossInfoTable[1].killCount, GameSceneInfo.EventCountMax);
+		Assert.Equal(0, GameObject.Find("GameManager").GetComponent<GameManager>().eventCount);	// the gauge starts over
+	}
+
+	[Fact]
+	public void EachBossRecordsItsOwnFailure()
+	{
+		HostConsole con = Home(TestHost.NewDataFolder(), 1);
+		StartRun(con);
+		EventManager ev = GameObject.Find("EventManager").GetComponent<EventManager>();
+		string[] bosses = { "BossRabbit", "BossKing", "BossWorm" };
+		for (int i = 0; i < 3; i++)
+		{
+			// the event of boss type i+1 as SelectEvent starts it, then its end before the boss is down
+			ev.SendMessage("InitEventInfo", 3 + i);
+			Assert.True(Until(con, () => GameObject.Find(bosses[i] + "(Clone)") != null, 30));
+			ev.SendMessage("PreFinishEvent");
+			Assert.True(Until(con, () => GameObject.Find(bosses[i] + "(Clone)") == null, 10));
+		}
+		Assert.Equal(new[] { 0, 1, 1, 1 }, new[] { Recent.mBossQueenFailure, Recent.mBossRabbitFailure, Recent.mBossKingFailure, Recent.mBossBugFailure });
+	}
+
+	/// <summary>One frame of play steering toward the nearest box with TAG ahead (a lane tap when it is
+	/// more than a lane away), and reviving with a token on a death.</summary>
+	static void Chase(HostConsole con, string tag = "BonusBox")
+	{
+		if (Shown("ReStartPanel")) { con.Run("click UseTokenBtn"); return; }
+		GameObject me = GameObject.FindWithTag("Player");
+		GameObject box = null;
+		foreach (GameObject b in GameObject.FindGameObjectsWithTag(tag))
+			if (b.transform.position.z > -30 && b.transform.position.z < -1 && (box == null || b.transform.position.z > box.transform.position.z)) box = b;
+		float dx = me != null && box != null ? box.transform.position.x - me.transform.position.x : 0;
+		Player p = me != null ? me.GetComponent<Player>() : null;
+		if (p != null && !p.isLeftMove && !p.isRightMove && Math.Abs(dx) > 1) con.Run(dx > 0 ? "touch 100 100" : "touch 600 100");
+		else con.Run("frames 1");
+	}
+
+	[Fact]
+	public void BonusLettersStartTheBonusEventThatRunsToItsEnd()
+	{
+		// pets whose bonus ability (12: more bonus boxes, value 10 = 20% a wave) drops the letters often
+		HostConsole con = Home(TestHost.NewDataFolder(), 3, "FirstGame=0", "PlayerLevel0=25", "ItemCnt15=1", "ItemCnt16=5",
+			"PetLevel6=1", "PetLevel3=1", "EquipedFriendType01=65543", "EquipedFriendType02=65540",
+			"PetAbilityType6=12", "PetAbilityValue6=10", "PetAbilityType3=12", "PetAbilityValue3=10");
+		StartRun(con);
+		GameManager gm = GameObject.Find("GameManager").GetComponent<GameManager>();
+		for (int i = 0; i < 200 * 30 && !gm.isBonusEvent; i++) Chase(con);
+		Assert.True(gm.isBonusEvent, "no bonus event in 200 s");
+		foreach (string l in new[] { "B", "O", "N", "U", "S" }) Assert.True(Shown("Bonus/" + l + "Front"));	// all five letters
+		Assert.Equal(new bool[5], GameObject.FindWithTag("Player").GetComponent<Player>().bonusCheck);	// taken for the event
+		EventManager ev = GameObject.Find("EventManager").GetComponent<EventManager>();
+		Assert.Equal(0, ev.eventType);							// the first bonus event is the coin rush
+		Assert.Equal(1, Recent.mEventCoinSeekerCnt);
+		Assert.Null(GameObject.FindWithTag("BonusBox"));
+		int boss = GameSceneInfo.BossNowIndex, kills = gm.eventCount;
+		RecordManager rm = GameObject.Find("RecordManager").GetComponent<RecordManager>();
+		float money = rm.moneyCoin;
+		Assert.True(Until(con, () => GameObject.FindWithTag("Coin") != null, 10));	// the rows of coins
+		Assert.True(Until(con, () => !gm.CheckState(GameSceneInfo.GST_EVENT), 60));
+		Assert.True(rm.moneyCoin > money);
+		Assert.False(gm.isBonusEvent);
+		Assert.False(Shown("Bonus/BFront"));						// the letters start over
+		Assert.Equal(boss, GameSceneInfo.BossNowIndex);				// no boss taken off the list
+		Assert.Equal(kills, gm.eventCount);
+	}
+
+	[Fact]
+	public void ItemsAreSpentInTheRunAndAct()
+	{
+		// two meteors, two attack boosts (the slow button), one start dash
+		HostConsole con = Home(TestHost.NewDataFolder(), 2, "ItemCnt11=2", "ItemCnt12=2", "ItemCnt13=1");
+		StartRun(con);
+		GameManager gm = GameObject.Find("GameManager").GetComponent<GameManager>();
+		Player player = GameObject.FindWithTag("Player").GetComponent<Player>();
+		Assert.Equal(0, MyInfo.gItemInventory.GetItemCnt(196611));		// the start dash is spent
+		Assert.True(Until(con, () => gm.CheckState(GameSceneInfo.GST_RUSH), 3));
+		Assert.True(player.isRush);
+		Assert.True(Until(con, () => !gm.CheckState(GameSceneInfo.GST_RUSH), 30));
+
+		Assert.Equal("2", Text("MeteoBtn/CountLbl"));
+		Assert.True(Until(con, () => GameObject.FindGameObjectsWithTag("Enemy").Length >= 3, 20));
+		GameObject[] enemies = Array.FindAll(GameObject.FindGameObjectsWithTag("Enemy"), e => e.transform.position.z > -60);
+		con.Run("click MeteoBtn", "frames 2");
+		Assert.Equal("1", Text("MeteoBtn/CountLbl"));
+		Assert.Equal(1, MyInfo.gItemInventory.GetItemCnt(196609));
+		Assert.NotNull(GameObject.Find("Meteo(Clone)"));
+		con.Run("frames 20");									// its blast grows over the track
+		Assert.All(enemies, e => Assert.True(e == null || e.GetComponent<Enemy>() == null || e.GetComponent<Enemy>().isOut));	// blown away
+
+		Assert.Equal("2", Text("SlowBtn/CountLbl"));
+		con.Run("click SlowBtn", "frames 2");
+		Assert.Equal("1", Text("SlowBtn/CountLbl"));
+		Assert.Equal(1, MyInfo.gItemInventory.GetItemCnt(196610));
+		Assert.True(player.isMaxShot);
+		Assert.Equal(player.maxShotDamage, GameSceneInfo.BulletDamage);
+
+		con.Run("click PauseBtn", "click QuitBtn", "frames 10");
+		CloseOkPopups(con);
+		Assert.Equal(new[] { 1, 1, 0 }, new[] { PlayerPrefs.GetInt("ItemCnt11"), PlayerPrefs.GetInt("ItemCnt12"), PlayerPrefs.GetInt("ItemCnt13") });
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { PlayerPrefs.GetInt("mItemMeteo"), PlayerPrefs.GetInt("mItemSlow"), PlayerPrefs.GetInt("mItemRunsh") });
+	}
+
+	[Fact]
+	public void ItemBoxesGiveRushPanelOrMagnetInTurn()
+	{
+		HostConsole con = Home(TestHost.NewDataFolder(), 2);
+		StartRun(con);
+		GameManager gm = GameObject.Find("GameManager").GetComponent<GameManager>();
+		ItemManager im = GameObject.Find("ItemManager").GetComponent<ItemManager>();
+		Player player = GameObject.FindWithTag("Player").GetComponent<Player>();
+		CoinGather gather = player.coinGather.GetComponent<CoinGather>();
+		// boxes dropped where the player runs, as an enemy's drop would land
+		bool rush = false;
+		for (int i = 0; i < 10 && !gather.isMagnet; i++)
+		{
+			int next = player.itemType;
+			im.SpawnItemBox(player.transform.position + new Vector3(0, 0, -1));
+			con.Run("frames 3");
+			Assert.NotEqual(next, player.itemType);					// a box never gives the same twice
+			rush |= next == 0 && gm.CheckState(GameSceneInfo.GST_RUSH);
+			Until(con, () => !gm.CheckState(GameSceneInfo.GST_RUSH), 20);
+		}
+		Assert.True(rush);
+		Assert.True(gather.isMagnet);
+		Assert.Equal(GameSceneInfo.MagnetSize, gather.gatherSphere.radius);
+	}
+
+	[Fact]
+	public void ReviveForCashBuysTheTokenItUses()
+	{
+		HostConsole con = Home(TestHost.NewDataFolder(), 3, "ItemCnt16=1", "mCash=100");
+		StartRun(con);
+		UntilDeath(con);
+		int cash = MyInfo.gUserInfo.GetCash();
+		con.Run("click UseCashBtn", "wait 8");
+		Assert.Equal(cash - 20, MyInfo.gUserInfo.GetCash());
+		Assert.Equal(1, MyInfo.gItemInventory.GetItemCnt(196614));	// one bought, one used
+		Assert.Equal(ePlayerActionType.Game, GameObject.FindWithTag("Player").GetComponent<Player>().playerActionType);
+	}
+
+	/// <summary>Lane taps until the player is in the lane of X.</summary>
+	static void IntoLane(HostConsole con, Func<float> x)
+	{
+		GameObject player = GameObject.FindWithTag("Player");
+		for (int i = 0; i < 5 && Math.Abs(x() - player.transform.position.x) > 1; i++)
+			con.Run(x() > player.transform.position.x ? "touch 100 100" : "touch 600 100", "frames 10");
+	}
+
+	[Fact]
+	public void ObstacleIsWarnedThenRollsIntoThePlayer()
+	{
+		HostConsole con = Home(TestHost.NewDataFolder(), 1);
+		StartRun(con);
+		ObstacleIndicator warn = null;
+		Assert.True(Until(con, () => (warn = (ObstacleIndicator)GameObject.FindObjectOfType(typeof(ObstacleIndicator))) != null, 30));
+		Assert.True(Until(con, () => Shown("MsgPanel/WarningMsg"), 1));
+		IntoLane(con, () => warn.indicatorNormal.transform.position.x);
+		Obstacle rolling = null;
+		Assert.True(Until(con, () => (rolling = (Obstacle)GameObject.FindObjectOfType(typeof(Obstacle))) != null, 10));	// after the warning
+		Assert.InRange(rolling.transform.position.z, -80f, -60f);
+		Assert.Equal(GameObject.FindWithTag("Player").transform.position.x, rolling.transform.position.x, 0);
+		Assert.True(Until(con, () => Shown("ReStartPanel"), 20));
+		Assert.InRange(rolling.transform.position.z, -2f, 2f);					// it reached the player
+	}
+
+	[Fact]
+	public void FixedObstacleComesDownTheTrackToThePlayer()
+	{
+		HostConsole con = Home(TestHost.NewDataFolder(), 4);
+		StartRun(con);
+		ObstacleFixed standing = null;
+		Assert.True(Until(con, () => (standing = (ObstacleFixed)GameObject.FindObjectOfType(typeof(ObstacleFixed))) != null, 40));
+		Assert.InRange(standing.transform.position.z, -80f, -70f);				// at the lanes' far end
+		IntoLane(con, () => standing.transform.position.x);
+		Assert.True(Until(con, () => Shown("ReStartPanel"), 20));
+		Assert.InRange(standing.transform.position.z, -2f, 2f);
+		Assert.Equal(GameObject.FindWithTag("Player").transform.position.x, standing.transform.position.x, 0);
+	}
+
+	[Fact]
+	public void WizardsMagicCarriesTheTablesChance()
+	{
+		// the wizard's change magic: its bullet's damage is the chance (friendLevelInfo 10010: 20) that
+		// the enemy it turns leaves a coin or a jewel
+		HostConsole con = Home(TestHost.NewDataFolder(), 7, "PetLevel9=1", "EquipedFriendType01=65552");
+		StartRun(con);
+		Assert.True(Until(con, () => GameObject.FindWithTag("FriendBullet") != null, 30));
+		FriendBullet magic = GameObject.FindWithTag("FriendBullet").GetComponent<FriendBullet>();
+		Assert.Equal(eFriendBulletType.Change, magic.friendBulletType);
+		Assert.Equal(20f, magic.shotDamage);
+		Assert.DoesNotContain(EngineHost.Errors, e => e.Contains("SetDamage"));
 	}
 }

@@ -1,11 +1,11 @@
 // "PlayStage": the run. The managers the code finds by name (GameManager, tagged so too; PlayerManager,
 // StageManager, EnemyManager, ObstacleManager, ItemManager, EventManager, FriendsManager,
 // RecordManager), their points, the HUD and the camera, and the prefabs they spawn: built objects
-// carrying the project's components, models and effects blank. One method per part; the tutorial and
-// versus pieces of later issues go in as one more line each in PlayStage().
+// carrying the project's components, models and effects blank. One method per part; the pets are in
+// PlayStagePets.cs; the tutorial and versus pieces of later issues go in as one more line each in PlayStage().
 // The track: the player runs at z 0 between PlayerLeft (x 6.5) and PlayerRight (x -6.5); enemies,
 // obstacles and items come from the five lanes at z -80 (x 4, 2, 0, -2, -4) towards +z, and are gone
-// past CheckPoint (z 10); bullets fly to -z.
+// past CheckPoint (z 10); bullets fly to -z. The pets wait beside the track (x 5.5 and -5.5).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -37,7 +37,7 @@ public static partial class Scenes
 		Friends(gm);
 		PlayerManager(gm);
 		gm.rushWindEffect = Obj("GameManager/RushWindEffect");
-		gm.meteoObject = Prefab("Meteo", typeof(EffectDestroy)).transform;
+		gm.meteoObject = BoomPrefab("Meteo").transform;
 		gm.bonusCheck = new bool[5];
 		Versus(gm);
 		PlayStageTutorial(gm);
@@ -209,6 +209,11 @@ public static partial class Scenes
 		foreach (EnemyModelInfo mi in GameSceneInfo.EnemyModelInfoTable ?? new EnemyModelInfo[0])
 			EngineHost.Prefabs["Enemy/" + mi.name] = Prefab(mi.name.Substring(mi.name.LastIndexOf('/') + 1), typeof(Animation));
 		em.picketSoldier = Enemy("PicketSoldier", typeof(PicketSoldier));
+		// the coins and jewels an enemy drops itself (a pet's change magic)
+		foreach (GameObject e in new[] { em.enemyDefPref, em.enemyKnightPref, em.enemyScythePref, em.enemyEggPref, em.enemyFrogPref, em.enemyHatPref, em.enemyJokerPref })
+			foreach (MonoBehaviour c in e.GetComponents<MonoBehaviour>())
+				foreach (string f in new[] { "itemCoinGold", "itemCoinSilver", "itemCoinBronze", "itemJewelRuby", "itemJewelEmerald", "itemJewelSapphire", "itemJewelDiamond" })
+					if (c.GetType().GetField(f) != null) c.GetType().GetField(f).SetValue(c, typeof(ItemManager).GetField(f).GetValue(items));
 		return em;
 	}
 
@@ -247,6 +252,7 @@ public static partial class Scenes
 			GameObject f = Prefab("ObstacleFixed0" + (i + 1), typeof(SphereCollider), typeof(Rigidbody), typeof(AudioSource), typeof(ObstacleFixed));
 			f.tag = "Obstacle";
 			f.GetComponent<SphereCollider>().isTrigger = true;
+			f.GetComponent<SphereCollider>().radius = 1f;
 			f.GetComponent<Rigidbody>().isKinematic = true;
 			ObstacleFixed of = f.GetComponent<ObstacleFixed>();
 			of.model = Child(f, "Model", typeof(Animation));
@@ -275,6 +281,7 @@ public static partial class Scenes
 			GameObject o = Prefab("Obstacle0" + (i + 1), typeof(SphereCollider), typeof(Rigidbody), typeof(AudioSource), typeof(Obstacle));
 			o.tag = "Obstacle";
 			o.GetComponent<SphereCollider>().isTrigger = true;
+			o.GetComponent<SphereCollider>().radius = oi.obstacleHeight;	// a ball on the track, its centre as high as the indicator spawns it
 			o.GetComponent<Rigidbody>().isKinematic = true;
 			Obstacle ob = o.GetComponent<Obstacle>();
 			ob.model = Child(o, "Model", typeof(Animation)).transform;
@@ -312,6 +319,7 @@ public static partial class Scenes
 		CoinBox cb = box.GetComponent<CoinBox>();
 		cb.model = Child(box, "Model", typeof(Animation));
 		cb.gaugePanel = Gauge(box);
+		cb.gaugePanel.SetActive(true);					// shown from the start: its code only hides it
 		cb.coinGold = ev.itemCoinGold;
 		cb.coinSilver = ev.itemCoinSilver;
 		cb.coinBronze = ev.itemCoinBronze;
@@ -342,7 +350,9 @@ public static partial class Scenes
 		script.GetField("model").SetValue(c, Child(go, "Model", typeof(Animation)));
 		foreach (string f in new[] { "effectHit", "effectDie", "appearEffect" })
 			if (script.GetField(f) != null) Fx(c, f);
-		if (script.GetField("gaugePanel") != null) script.GetField("gaugePanel").SetValue(c, Gauge(go));
+		GameObject gauge = Gauge(go);
+		gauge.SetActive(true);							// shown from the start: the boss's code only hides it
+		script.GetField("gaugePanel").SetValue(c, gauge);
 		foreach (string f in new[] { "coinGold", "coinSilver", "coinBronze" })
 			if (script.GetField(f) != null) script.GetField(f).SetValue(c, typeof(EventManager).GetField("itemC" + f.Substring(1)).GetValue(ev));
 		return go;
@@ -352,9 +362,10 @@ public static partial class Scenes
 	{
 		FriendsManager fm = Get<FriendsManager>("FriendsManager");
 		fm.gameManager = gm;
-		fm.points = new[] { At("FriendsManager/Slot1", 2.5f, 0, 2), At("FriendsManager/Slot2", -2.5f, 0, 2) };
+		fm.points = new[] { At("FriendsManager/Slot1", 5.5f, 0, 2), At("FriendsManager/Slot2", -5.5f, 0, 2) };
 		for (int i = 0; i < 5; i++) At("FriendsManager/rushPoint0" + (i + 1), sLanes[i], 0, -20);
 		At("FriendsManager/rushEnd", 0, 0, -90);
+		Pets(fm);
 	}
 
 	// ------------------------------------------------------------------ the player
@@ -423,7 +434,7 @@ public static partial class Scenes
 		p.bonusCheck = new bool[5];
 		p.Fang_A = Child(go, "Fang_A").transform;
 		p.rushEffect = Child(go, "RushEffect").transform;
-		p.Boom = Prefab("Boom", typeof(EffectDestroy)).transform;
+		p.Boom = BoomPrefab("Boom").transform;
 		p.shieldEffect = Child(go, "ShieldEffect");
 		p.playerIndicator = indicator;
 		GameObject panel = Prefab("Panel", typeof(Panel));

@@ -82,8 +82,7 @@ public class HomeMiscTests
 		// The draw opens once the tutorial is done (issue 9's): its flags as it leaves them.
 		string data = Today();
 		PlayerPrefs.SetInt("mMoney", 6000);
-		PlayerPrefs.SetInt("FirstTeach", 2);
-		PlayerPrefs.SetInt("NeedTeach", 3);
+		TestHost.PastTutorials();
 		HostConsole con = Home(data);
 		con.Run("click TicketBtn", "wait 1.5", "click EventPanel/AwardBtn", "wait 1.5");
 		Assert.Equal("本次翻牌1000金币", Text("CardPanel/CoinLbl"));
@@ -195,8 +194,7 @@ public class HomeMiscTests
 		string data = Today();
 		PlayerPrefs.SetInt("mCoin", 5);
 		PlayerPrefs.SetString("mCoinLastRefreshTime", DateTime.Now.AddHours(-1).ToString());
-		PlayerPrefs.SetInt("FirstTeach", 2);
-		PlayerPrefs.SetInt("NeedTeach", 3);
+		TestHost.PastTutorials();
 		HostConsole con = Home(data);
 		con.Run("click StartBtn", "frames 5", "click StartBtn", "frames 3");
 		Assert.Equal(EUIState.eUIS_GameLoading, UIControl.GetUIState());
@@ -260,8 +258,7 @@ public class HomeMiscTests
 	{
 		string data = Today();
 		PlayerPrefs.SetInt("mMoney", 500);
-		PlayerPrefs.SetInt("FirstTeach", 2);
-		PlayerPrefs.SetInt("NeedTeach", 3);
+		TestHost.PastTutorials();
 		HostConsole con = Home(data);
 		con.Run("click TicketBtn", "wait 1.5", "click EventPanel/AwardBtn", "wait 1.5", "click CardPanel/Card1");
 		Assert.Equal("金币不足，请购买后再来！", Text("CardPanel/CoinLbl"));

@@ -94,7 +94,7 @@ public class OnlineTests : IDisposable
 	}
 
 	/// <summary>Runs frames, giving the network wall-clock time, until the condition holds.</summary>
-	static bool Wait(Func<bool> done, double seconds = 10)
+	internal static bool Wait(Func<bool> done, double seconds = 10)
 	{
 		Stopwatch sw = Stopwatch.StartNew();
 		while (!done())

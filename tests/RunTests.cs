@@ -28,9 +28,7 @@ public class RunTests
 	static HostConsole Home(string data, int seed, params string[] prefs)
 	{
 		EngineHost.SetDataFolder(data);
-		PlayerPrefs.SetInt("mTutorial", 0);
-		PlayerPrefs.SetInt("NeedTeach", 3);
-		PlayerPrefs.SetInt("FirstTeach", 2);
+		TestHost.PastTutorials();
 		foreach (string p in prefs) PlayerPrefs.SetInt(p.Split('=')[0], int.Parse(p.Split('=')[1]));
 		HostConsole con = TestHost.Start(data);
 		UnityEngine.Random.seed = seed;

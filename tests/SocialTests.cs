@@ -87,19 +87,6 @@ public class SocialTests : IDisposable
 		Environment.SetEnvironmentVariable("GAME_SERVER", null);
 	}
 
-	/// <summary>Runs frames, giving the network wall-clock time, until the condition holds.</summary>
-	static bool Wait(Func<bool> done, double seconds = 10)
-	{
-		System.Diagnostics.Stopwatch sw = System.Diagnostics.Stopwatch.StartNew();
-		while (!done())
-		{
-			if (sw.Elapsed.TotalSeconds > seconds) return false;
-			EngineHost.Step(HostConsole.Frame);
-			System.Threading.Thread.Sleep(2);
-		}
-		return true;
-	}
-
 	static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
 	static bool Shown(string path) { return GameObject.Find(path) != null; }
 
@@ -108,9 +95,7 @@ public class SocialTests : IDisposable
 	{
 		string data = TestHost.NewDataFolder();
 		EngineHost.SetDataFolder(data);
-		PlayerPrefs.SetInt("mTutorial", 0);
-		PlayerPrefs.SetInt("NeedTeach", 3);
-		PlayerPrefs.SetInt("FirstTeach", 2);
+		TestHost.PastTutorials();
 		return data;
 	}
 
@@ -141,8 +126,8 @@ public class SocialTests : IDisposable
 		mCon = TestHost.Start(Data());
 		UnityEngine.Random.seed = 1;
 		mCon.Run("wait 8", "click NetworkBtn", "click TitleImg");
-		Assert.True(Wait(HomeSceneMain.IsLoginCompleted), "login stopped at " + HomeSceneMain.loginState);
-		Assert.True(Wait(() => 0 == MyInfo.gPacketProcess.GetRequestCnt()));
+		Assert.True(OnlineTests.Wait(HomeSceneMain.IsLoginCompleted), "login stopped at " + HomeSceneMain.loginState);
+		Assert.True(OnlineTests.Wait(() => 0 == MyInfo.gPacketProcess.GetRequestCnt()));
 		mCon.Run("frames 5");
 		if (Shown("RollBookPanel/CloseBtn")) mCon.Run("wait 1", "click RollBookPanel/CloseBtn", "frames 2");
 		return mCon;
@@ -225,11 +210,11 @@ public class SocialTests : IDisposable
 		using (Other friend = new Other(mServer.Port, Friend)) friend.SendBoot(0);
 		Assert.Equal("5", Text("MenuButtonPanel/CoinLbl"));
 		mCon.Run("click MsgBtn");
-		Assert.True(Wait(() => Shown("SubMsgDepoPanel/List/Grid/MsgItem(Clone)")));
+		Assert.True(OnlineTests.Wait(() => Shown("SubMsgDepoPanel/List/Grid/MsgItem(Clone)")));
 		mCon.Run("wait 1");
 		Assert.Equal("unknown您已经送出了靴子.", Text("MsgItem(Clone)/MsgLbl"));
 		mCon.Run("click MsgItem(Clone)/RecvBtn");
-		Assert.True(Wait(() => Text("MenuButtonPanel/CoinLbl") == "6"));
+		Assert.True(OnlineTests.Wait(() => Text("MenuButtonPanel/CoinLbl") == "6"));
 		Assert.False(Shown("MsgItem(Clone)"));
 		Assert.Equal(6, mServer.Player(0).GetProperty("Coin").GetInt32());
 		Assert.Equal(0, mServer.Player(0).GetProperty("Messages").GetArrayLength());
@@ -261,7 +246,7 @@ public class SocialTests : IDisposable
 		RankPanelBlockBtn block = Rows()[0].blockBtn;	// the friend's row (the player's own hides it)
 		Assert.True(block.onBtn.isChecked && !block.offBtn.isChecked);
 		mCon.Run("click BlockBtn");
-		Assert.True(Wait(() => mServer.Player(0).GetProperty("MsgBlocked").GetBoolean()));
+		Assert.True(OnlineTests.Wait(() => mServer.Player(0).GetProperty("MsgBlocked").GetBoolean()));
 		Assert.True(!block.onBtn.isChecked && block.offBtn.isChecked);
 	}
 
@@ -270,11 +255,11 @@ public class SocialTests : IDisposable
 	{
 		Online();
 		mCon.Run("click StartBtn", "frames 5", "click StartBtn");
-		Assert.True(Wait(() => Application.loadedLevelName == "PlayStage"));
+		Assert.True(OnlineTests.Wait(() => Application.loadedLevelName == "PlayStage"));
 		mCon.Run("frames 2", "click PresentPanelWhileBoos/NoBtn", "wait 5", "click PauseBtn", "frames 2", "click QuitBtn");
-		Assert.True(Wait(() => UIControl.GetPanelState((int)EUIPanel.eUIP_BestRecord) == EUIPanelState.eUIPS_Popup));
+		Assert.True(OnlineTests.Wait(() => UIControl.GetPanelState((int)EUIPanel.eUIP_BestRecord) == EUIPanelState.eUIPS_Popup));
 		mCon.Run("wait 1.1", "click BestRecordPanel/BoastBtn", "wait 1.1", "click InforMsgPanel/YesBtn");
-		Assert.True(Wait(() => mServer.Player(0).GetProperty("BoastCnt").GetInt32() == 1));
+		Assert.True(OnlineTests.Wait(() => mServer.Player(0).GetProperty("BoastCnt").GetInt32() == 1));
 	}
 
 	[Fact]
@@ -315,9 +300,9 @@ public class SocialTests : IDisposable
 		Online();
 		using (Other friend = new Other(mServer.Port, Friend)) { friend.SendBoot(0); friend.SendBoot(0); }
 		mCon.Run("click MsgBtn");
-		Assert.True(Wait(() => GameObject.Find("SubMsgDepoPanel").GetComponent<SubMsgDepoPanel>().msgItemList.Count == 2));
+		Assert.True(OnlineTests.Wait(() => GameObject.Find("SubMsgDepoPanel").GetComponent<SubMsgDepoPanel>().msgItemList.Count == 2));
 		mCon.Run("wait 1", "click RecvAllBtn");
-		Assert.True(Wait(() => Text("MenuButtonPanel/CoinLbl") == "7"));
+		Assert.True(OnlineTests.Wait(() => Text("MenuButtonPanel/CoinLbl") == "7"));
 		Assert.False(Shown("MsgItem(Clone)"));
 		Assert.Equal(0, mServer.Player(0).GetProperty("Messages").GetArrayLength());
 	}
@@ -344,7 +329,7 @@ public class SocialTests : IDisposable
 		RankPanelRankBar row = Rows()[0];
 		// SetInfo hides every row's invite button (the game's choice); the yes to its question:
 		row.inviteBtn.GetComponent<RankPanelRankListInivteBtn>().OnYes();
-		Assert.True(Wait(() => mServer.Player(Friend).GetProperty("Messages").GetArrayLength() == 1));
+		Assert.True(OnlineTests.Wait(() => mServer.Player(Friend).GetProperty("Messages").GetArrayLength() == 1));
 		Assert.False(row.inviteBtn.gameObject.activeSelf);
 		mCon.Run("click MsgTimeBtn", "frames 2");
 		Assert.StartsWith("59:5", Text("MsgTimeBtn/TimeLbl"));

@@ -41,6 +41,14 @@ public static class TestHost
 			}
 	}
 
+	/// <summary>Saves the flags of a player past both tutorials (the run's and the home guide's), as they leave them.</summary>
+	public static void PastTutorials()
+	{
+		PlayerPrefs.SetInt("mTutorial", 0);
+		PlayerPrefs.SetInt("NeedTeach", 3);
+		PlayerPrefs.SetInt("FirstTeach", 2);
+	}
+
 	/// <summary>Starts the game as `dotnet run --project host -- --data DIR` does: the first scene is built.</summary>
 	public static HostConsole Start(string dataFolder)
 	{

@@ -369,11 +369,9 @@ public static partial class Scenes
 	}
 
 	// ------------------------------------------------------------------ the player
-	static void PlayerManager(GameManager gm)
+	/// <summary>The marks over the player while an item acts (rush, magnet, panel, lion rush, change).</summary>
+	static GameObject PlayerIndicator()
 	{
-		PlayerManager pm = Get<PlayerManager>("PlayerManager");
-		pm.changePos = At("PlayerManager/ChangePos", 0, 0, 15);
-		GameObject[] bullets = { Bullet("BulletNormal"), Bullet("BulletRabbit"), Bullet("BulletElf"), Bullet("BulletWitch"), Bullet("BulletPrincess") };
 		GameObject indicator = Prefab("PlayerIndicator", typeof(PlayerIndicator));
 		PlayerIndicator pi = indicator.GetComponent<PlayerIndicator>();
 		pi.piRush = Child(indicator, "Rush");
@@ -381,6 +379,15 @@ public static partial class Scenes
 		pi.piPanel = Child(indicator, "Panel");
 		pi.piRushLion = Child(indicator, "RushLion");
 		pi.piChange = Child(indicator, "Change");
+		return indicator;
+	}
+
+	static void PlayerManager(GameManager gm)
+	{
+		PlayerManager pm = Get<PlayerManager>("PlayerManager");
+		pm.changePos = At("PlayerManager/ChangePos", 0, 0, 15);
+		GameObject[] bullets = { Bullet("BulletNormal"), Bullet("BulletRabbit"), Bullet("BulletElf"), Bullet("BulletWitch"), Bullet("BulletPrincess") };
+		GameObject indicator = PlayerIndicator();
 		pm.dorothyNormal = Dorothy("DorothyNormal", ePlayerType.Normal, bullets, indicator);
 		pm.dorothyRabbit = Dorothy("DorothyRabbit", ePlayerType.Rabbit, bullets, indicator);
 		pm.dorothyElf = Dorothy("DorothyElf", ePlayerType.Elf, bullets, indicator);

@@ -54,13 +54,7 @@ public static partial class Scenes
 		p.rushEffect.gameObject.SetActive(false);
 		p.Fang_A = Obj("TutorialPlayer/Fang_A").transform;
 		p.Boom = BoomPrefab("Boom").transform;
-		GameObject indicator = Prefab("PlayerIndicator", typeof(PlayerIndicator));
-		PlayerIndicator pi = indicator.GetComponent<PlayerIndicator>();
-		pi.piRush = Child(indicator, "Rush");
-		pi.piMagnet = Child(indicator, "Magnet");
-		pi.piPanel = Child(indicator, "Panel");
-		pi.piRushLion = Child(indicator, "RushLion");
-		pi.piChange = Child(indicator, "Change");
+		GameObject indicator = PlayerIndicator();
 		p.playerIndicator = indicator;
 		p.bulletTypes = new[] { Bullet("BulletNormal") };
 		p.bulletObject = new GameObject[3];

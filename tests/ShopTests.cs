@@ -37,6 +37,17 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void StateButtonOpensTheCharacterShopOnlyOncePurchasesAreOpen()
+	{
+		HostConsole con = Home(TestHost.NewDataFolder());
+		con.Run("click MyStatePanel/CharBtn/SelectBtn", "frames 40");
+		Assert.Equal(EUIState.eUIS_Rank, UIControl.GetUIState());
+		PlayerPrefs.SetInt("CanPurchase", 1);
+		con.Run("click MyStatePanel/CharBtn/SelectBtn", "frames 40");
+		Assert.Equal(EUIState.eUIS_CharShop, UIControl.GetUIState());
+	}
+
+	[Fact]
 	public void CharacterIsBoughtLevelledAndEquippedAndKept()
 	{
 		string data = TestHost.NewDataFolder();

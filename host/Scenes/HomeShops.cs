@@ -38,7 +38,7 @@ public static partial class Scenes
 	static GameObject CharShopPanel()
 	{
 		string p = UIState.CharShopPanelName;
-		GameObject go = Panel(Menu, "CharShopPanel", EUIPanel.eUIP_CharShop, typeof(CharShopPanel));
+		GameObject go = Window(Menu, "CharShopPanel", typeof(CharShopPanel));
 		CharShopPanelItemList list = Get<CharShopPanelItemList>(p + "/ItemList");
 		list.uiGrid = Get<UIGrid>(p + "/ItemList/Grid");
 		list.statePanelCharBtn = Get<StatePanelCharBtn>(MyStatePanelPath + "/CharBtn");
@@ -121,7 +121,7 @@ public static partial class Scenes
 	static GameObject FriendShopPanel()
 	{
 		string p = UIState.FriendShopPanelName;
-		GameObject go = Panel(Menu, "FriendShopPanel", EUIPanel.eUIP_FriendShop, typeof(FriendShopPanel));
+		GameObject go = Window(Menu, "FriendShopPanel", typeof(FriendShopPanel));
 		FriendShopPanelItemList list = Get<FriendShopPanelItemList>(p + "/ItemList");
 		list.uiGrid = Get<UIGrid>(p + "/ItemList/Grid");
 		list.itemPfbObj = FriendItemPrefab();

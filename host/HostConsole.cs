@@ -190,12 +190,19 @@ help                this list
 		if (anchor == null) return;
 		foreach (Transform g in anchor.transform)
 			foreach (Transform w in g)
-				if (w.gameObject.activeInHierarchy && w.GetComponent<PanelInfo>() == null && !shown.Contains(w.gameObject))
+				if (w.gameObject.activeInHierarchy && w.GetComponent<PanelInfo>() == null && !shown.Contains(w.gameObject) && !OutOfView(w))
 				{
 					bool leaf;
 					string block = Node(w, 0, false, out leaf);
 					if (block.Length > 0) mOut.Append(block.Insert(block.IndexOf('\n'), " (window)"));
 				}
+	}
+
+	/// <summary>A closed window waits at its slide-in tween's start.</summary>
+	static bool OutOfView(Transform w)
+	{
+		TweenPosition tp = w.GetComponent<TweenPosition>();
+		return tp != null && w.localPosition == tp.from && tp.from != tp.to;
 	}
 
 	/// <summary>GameObject.Find; PATH#N the Nth active object at PATH in hierarchy order.</summary>

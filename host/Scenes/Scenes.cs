@@ -89,17 +89,19 @@ public static partial class Scenes
 	/// tween that ends in OnAnimationEnd.</summary>
 	static GameObject Panel(string parentPath, string name, EUIPanel id, params Type[] components)
 	{
-		GameObject go = Window(parentPath, name, components);
+		GameObject go = Obj(parentPath + "/" + name, components);
 		go.AddComponent<PanelInfo>().panelID = id;
+		Tween(go, go, "OnAnimationEnd").playDirection = AnimationOrTween.Direction.Toggle;
 		return go;
 	}
 
-	/// <summary>A UIState window with no PanelInfo: it stays active when closed, out of view, so that
-	/// buttons of other screens can message it (the shops' OpenPanel).</summary>
+	/// <summary>A UIState window with no PanelInfo: it stays active when closed, out of view (its tween
+	/// slides it in and back), so that buttons of other screens can message it (the shops' OpenPanel).</summary>
 	static GameObject Window(string parentPath, string name, params Type[] components)
 	{
 		GameObject go = Obj(parentPath + "/" + name, components);
 		Tween(go, go, "OnAnimationEnd").playDirection = AnimationOrTween.Direction.Toggle;
+		go.GetComponent<TweenPosition>().from = go.transform.localPosition = new Vector3(0, 800, 0);
 		return go;
 	}
 

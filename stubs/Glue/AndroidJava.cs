@@ -1,4 +1,4 @@
-// Stand-in for the Java side of the game's Android plugin (com.galmezo.dorothy.AndroidBridge), which
+// Stand-in for the Java side of the game's Android plugin (the Java class that AndroidBridge.cs names), which
 // AndroidBridge reaches through AndroidJavaClass/AndroidJavaObject, written for this project: there is
 // no Kakao account, no store and no network here. Installed as EngineHost.JavaHandler by the first
 // scene. Every request ("Req…") is answered as the plugin answers a refusal, with the matching "Res…"

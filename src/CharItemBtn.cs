@@ -64,7 +64,6 @@ public class CharItemBtn : MonoBehaviour
         selectedImg.enabled = false;
         selectedBtnObj.SetActive(false);
         selectBtnObj.SetActive(true);
-        SetItemInfo();
     }
 
     /// <summary>

@@ -70,7 +70,6 @@ public class FriendShopPanelItemBtn : MonoBehaviour
 		selectBtnObj.SetActive(true);
 		
 		/* 강제로 클릭 상태를 만들어줌 */ Click();
-		SetItemInfo();
 	}
 	
 	public	void UpdateBonusAbility()

@@ -12,10 +12,9 @@ public class ScrollPanel : MonoBehaviour {
 	
 	
 	// Use this for initialization
-	void Awake () 
+	void Start () 
 	{
-		// Built in Awake: the window's PanelInfo hides it in Start, and OnFadeIn follows its opening
-		// in the same frame.
+		// The list is built in Start, so OnFadeIn before Start would find it null or empty.
 		recordList = new List<RecordPanelRecord>();
 		
 		InitInfo();

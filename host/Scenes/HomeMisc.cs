@@ -179,7 +179,7 @@ public static partial class Scenes
 	static GameObject RecordPanel(GameObject missionPanel)
 	{
 		string p = Menu + "/RecordPanel";
-		GameObject go = Panel(Menu, "RecordPanel", EUIPanel.eUIP_Record, typeof(RecordPanel));
+		GameObject go = Window(Menu, "RecordPanel", typeof(RecordPanel));
 		RecordPanel rp = go.GetComponent<RecordPanel>();
 		rp.labelLblList = new UILabel[10];
 		for (int i = 0; i < 10; i++) rp.labelLblList[i] = Label(p + "/Summary/Lbl" + i);

@@ -159,9 +159,7 @@ public static partial class Scenes
 	static GameObject Pickup(string name, string tag, Type script)
 	{
 		GameObject go = Prefab(name, typeof(SphereCollider), typeof(Rigidbody), typeof(AudioSource), script);
-		go.tag = tag;
-		go.GetComponent<SphereCollider>().isTrigger = true;
-		go.GetComponent<Rigidbody>().isKinematic = true;
+		Body(go, tag);
 		script.GetField("model").SetValue(go.GetComponent(script), Child(go, "Model", typeof(Animation)).transform);
 		return go;
 	}
@@ -221,9 +219,7 @@ public static partial class Scenes
 	static GameObject Enemy(string name, Type script)
 	{
 		GameObject go = Prefab(name, typeof(SphereCollider), typeof(Rigidbody), typeof(AudioSource), script);
-		go.tag = "Enemy";
-		go.GetComponent<SphereCollider>().isTrigger = true;
-		go.GetComponent<Rigidbody>().isKinematic = true;
+		Body(go, "Enemy");
 		Component c = go.GetComponent(script);
 		// its own model, for the bosses' summons (EnemyManager.CreateEnemy sets the table's model instead)
 		GameObject model = Child(go, "Model", typeof(Animation));
@@ -250,10 +246,7 @@ public static partial class Scenes
 		for (int i = 0; i < 4; i++)
 		{
 			GameObject f = Prefab("ObstacleFixed0" + (i + 1), typeof(SphereCollider), typeof(Rigidbody), typeof(AudioSource), typeof(ObstacleFixed));
-			f.tag = "Obstacle";
-			f.GetComponent<SphereCollider>().isTrigger = true;
-			f.GetComponent<SphereCollider>().radius = 1f;
-			f.GetComponent<Rigidbody>().isKinematic = true;
+			Body(f, "Obstacle", 1f);
 			ObstacleFixed of = f.GetComponent<ObstacleFixed>();
 			of.model = Child(f, "Model", typeof(Animation));
 			of.sphere = f.GetComponent<SphereCollider>();
@@ -279,10 +272,7 @@ public static partial class Scenes
 		for (int i = 0; i < 4; i++)
 		{
 			GameObject o = Prefab("Obstacle0" + (i + 1), typeof(SphereCollider), typeof(Rigidbody), typeof(AudioSource), typeof(Obstacle));
-			o.tag = "Obstacle";
-			o.GetComponent<SphereCollider>().isTrigger = true;
-			o.GetComponent<SphereCollider>().radius = oi.obstacleHeight;	// a ball on the track, its centre as high as the indicator spawns it
-			o.GetComponent<Rigidbody>().isKinematic = true;
+			Body(o, "Obstacle", oi.obstacleHeight);	// a ball on the track, its centre as high as the indicator spawns it
 			Obstacle ob = o.GetComponent<Obstacle>();
 			ob.model = Child(o, "Model", typeof(Animation)).transform;
 			Fx(ob, "effectHit", "effectDie");
@@ -313,9 +303,7 @@ public static partial class Scenes
 		ev.itemCoinBronze = gm.itemManager.itemCoinBronze;
 		Fx(ev, "enemyDieEffect");
 		GameObject box = Prefab("CoinBox", typeof(SphereCollider), typeof(Rigidbody), typeof(AudioSource), typeof(CoinBox));
-		box.tag = "CoinBox";
-		box.GetComponent<SphereCollider>().isTrigger = true;
-		box.GetComponent<Rigidbody>().isKinematic = true;
+		Body(box, "CoinBox");
 		CoinBox cb = box.GetComponent<CoinBox>();
 		cb.model = Child(box, "Model", typeof(Animation));
 		cb.gaugePanel = Gauge(box);
@@ -343,9 +331,7 @@ public static partial class Scenes
 	static GameObject Boss(string name, Type script, EventManager ev)
 	{
 		GameObject go = Prefab(name, typeof(SphereCollider), typeof(Rigidbody), typeof(AudioSource), script);
-		go.tag = "Boss";
-		go.GetComponent<SphereCollider>().isTrigger = true;
-		go.GetComponent<Rigidbody>().isKinematic = true;
+		Body(go, "Boss");
 		Component c = go.GetComponent(script);
 		script.GetField("model").SetValue(c, Child(go, "Model", typeof(Animation)));
 		foreach (string f in new[] { "effectHit", "effectDie", "appearEffect" })
@@ -398,9 +384,7 @@ public static partial class Scenes
 	static GameObject Bullet(string name)
 	{
 		GameObject go = Prefab(name, typeof(SphereCollider), typeof(Rigidbody), typeof(Bullet));
-		go.tag = "Bullet";
-		go.GetComponent<SphereCollider>().isTrigger = true;
-		go.GetComponent<Rigidbody>().isKinematic = true;
+		Body(go, "Bullet");
 		go.GetComponent<Bullet>().model = Child(go, "Model").transform;
 		return go;
 	}
@@ -410,18 +394,12 @@ public static partial class Scenes
 	static GameObject Dorothy(string name, ePlayerType type, GameObject[] bullets, GameObject indicator)
 	{
 		GameObject go = Prefab(name, typeof(SphereCollider), typeof(Rigidbody), typeof(AudioSource), typeof(Player));
-		go.tag = "Player";
-		go.GetComponent<SphereCollider>().isTrigger = true;
-		go.GetComponent<SphereCollider>().radius = 0.6f;
-		go.GetComponent<Rigidbody>().isKinematic = true;
+		Body(go, "Player", 0.6f);
 		Player p = go.GetComponent<Player>();
 		p.playerType = type;
 		p.model = Child(go, "Model", typeof(Animation)).transform;
 		GameObject gather = Child(go, "CoinGather", typeof(SphereCollider), typeof(Rigidbody), typeof(CoinGather));
-		gather.tag = "CoinGather";
-		gather.GetComponent<SphereCollider>().isTrigger = true;
-		gather.GetComponent<SphereCollider>().radius = GameSceneInfo.CoinGatherSize;
-		gather.GetComponent<Rigidbody>().isKinematic = true;
+		Body(gather, "CoinGather", GameSceneInfo.CoinGatherSize);
 		gather.GetComponent<CoinGather>().magnetEffect = Child(gather, "MagnetEffect").transform;
 		gather.GetComponent<CoinGather>().gatherSphere = gather.GetComponent<SphereCollider>();
 		p.coinGather = gather.transform;

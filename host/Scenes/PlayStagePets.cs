@@ -38,10 +38,7 @@ public static partial class Scenes
 	static GameObject Pet(string name, eFriendType type, Type kind)
 	{
 		GameObject go = Prefab(name, typeof(SphereCollider), typeof(Rigidbody), typeof(AudioSource), kind);
-		go.tag = "Friend";
-		go.GetComponent<SphereCollider>().isTrigger = true;
-		go.GetComponent<SphereCollider>().radius = 0.8f;
-		go.GetComponent<Rigidbody>().isKinematic = true;
+		Body(go, "Friend", 0.8f);
 		Component c = go.GetComponent(kind);
 		GameObject model = Child(go, "Model", typeof(Animation));
 		foreach (string clip in new[] { "idle", "run", "run_attack" })
@@ -65,10 +62,7 @@ public static partial class Scenes
 	static GameObject PetBullet(string name, eFriendBulletType type)
 	{
 		GameObject go = Prefab(name, typeof(SphereCollider), typeof(Rigidbody), typeof(FriendBullet));
-		go.tag = "FriendBullet";
-		go.GetComponent<SphereCollider>().isTrigger = true;
-		go.GetComponent<SphereCollider>().radius = 0.5f;
-		go.GetComponent<Rigidbody>().isKinematic = true;
+		Body(go, "FriendBullet", 0.5f);
 		FriendBullet b = go.GetComponent<FriendBullet>();
 		b.friendBulletType = type;
 		b.model = Child(go, "Model").transform;
@@ -88,10 +82,7 @@ public static partial class Scenes
 	{
 		GameObject f = Child(pet, "CheckField", typeof(SphereCollider), typeof(Rigidbody));
 		foreach (Type t in script) f.AddComponent(t);
-		if (tag != null) f.tag = tag;
-		f.GetComponent<SphereCollider>().isTrigger = true;
-		f.GetComponent<SphereCollider>().radius = 3f;
-		f.GetComponent<Rigidbody>().isKinematic = true;
+		Body(f, tag, 3f);
 		f.transform.localPosition = new Vector3(0, 0, 4);
 		return f;
 	}

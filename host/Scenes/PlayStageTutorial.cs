@@ -27,10 +27,7 @@ public static partial class Scenes
 		gm.enemy = enemy;
 
 		GameObject pet = Prefab("TutorialFriendInGame", typeof(SphereCollider), typeof(Rigidbody), typeof(TutorialFriendInGame));
-		pet.tag = "Friend";
-		pet.GetComponent<SphereCollider>().isTrigger = true;
-		pet.GetComponent<SphereCollider>().radius = 1f;
-		pet.GetComponent<Rigidbody>().isKinematic = true;
+		Body(pet, "Friend", 1f);
 		TutorialFriendInGame f = pet.GetComponent<TutorialFriendInGame>();
 		f.FriendType = eFriendType.RushLion;
 		f.model = Child(pet, "Model", typeof(Animation)).transform;
@@ -41,10 +38,7 @@ public static partial class Scenes
 		gm.tFriend = pet;
 
 		GameObject box = Prefab("TutorialItemBoxInGame", typeof(SphereCollider), typeof(Rigidbody), typeof(TutorialItemBoxInGame));
-		box.tag = "Item";
-		box.GetComponent<SphereCollider>().isTrigger = true;
-		box.GetComponent<SphereCollider>().radius = 1f;
-		box.GetComponent<Rigidbody>().isKinematic = true;
+		Body(box, "Item", 1f);
 		box.GetComponent<TutorialItemBoxInGame>().model = Child(box, "Model").transform;
 		gm.itemBox = box;
 

@@ -117,6 +117,17 @@ public static partial class Scenes
 		return go;
 	}
 
+	/// <summary>A body that meets others by trigger (its SphereCollider and Rigidbody already added): tagged
+	/// (unless TAG is null), a trigger sphere of RADIUS, kinematic (moved by its script, not by gravity).</summary>
+	static void Body(GameObject go, string tag, float radius = 0.5f)
+	{
+		if (tag != null) go.tag = tag;
+		SphereCollider c = go.GetComponent<SphereCollider>();
+		c.isTrigger = true;
+		c.radius = radius;
+		go.GetComponent<Rigidbody>().isKinematic = true;
+	}
+
 	/// <summary>A prefab template (never in the scene) with these components; children via Child.</summary>
 	static GameObject Prefab(string name, params Type[] components)
 	{

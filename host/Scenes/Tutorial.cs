@@ -44,10 +44,7 @@ public static partial class Scenes
 	static TutorialPlayer TutorialPlayer()
 	{
 		GameObject go = Obj("TutorialPlayer", typeof(SphereCollider), typeof(Rigidbody), typeof(TutorialPlayer));
-		go.tag = "Player";
-		go.GetComponent<SphereCollider>().isTrigger = true;
-		go.GetComponent<SphereCollider>().radius = 0.6f;
-		go.GetComponent<Rigidbody>().isKinematic = true;
+		Body(go, "Player", 0.6f);
 		TutorialPlayer p = go.GetComponent<TutorialPlayer>();
 		p.model = Obj("TutorialPlayer/Model", typeof(Animation));
 		p.rushEffect = Obj("TutorialPlayer/RushEffect").transform;
@@ -93,10 +90,7 @@ public static partial class Scenes
 	static GameObject TutorialFriend()
 	{
 		GameObject go = Prefab("TutorialFriend", typeof(SphereCollider), typeof(Rigidbody), typeof(TutorialFriend));
-		go.tag = "Friend";
-		go.GetComponent<SphereCollider>().isTrigger = true;
-		go.GetComponent<SphereCollider>().radius = 1f;
-		go.GetComponent<Rigidbody>().isKinematic = true;
+		Body(go, "Friend", 1f);
 		TutorialFriend f = go.GetComponent<TutorialFriend>();
 		f.FriendType = eFriendType.RushLion;
 		f.model = Child(go, "Model", typeof(Animation)).transform;
@@ -110,10 +104,7 @@ public static partial class Scenes
 	static GameObject TutorialItemBox()
 	{
 		GameObject go = Prefab("TutorialItemBox", typeof(SphereCollider), typeof(Rigidbody), typeof(TutorialItemBox));
-		go.tag = "Item";
-		go.GetComponent<SphereCollider>().isTrigger = true;
-		go.GetComponent<SphereCollider>().radius = 1f;
-		go.GetComponent<Rigidbody>().isKinematic = true;
+		Body(go, "Item", 1f);
 		go.GetComponent<TutorialItemBox>().model = Child(go, "Model").transform;
 		return go;
 	}
@@ -162,10 +153,7 @@ public static partial class Scenes
 	static GameObject ObstaclePrefab(string name, System.Type script)
 	{
 		GameObject go = Prefab(name, typeof(SphereCollider), typeof(Rigidbody), script);
-		go.tag = "Obstacle";
-		go.GetComponent<SphereCollider>().isTrigger = true;
-		go.GetComponent<SphereCollider>().radius = 1f;
-		go.GetComponent<Rigidbody>().isKinematic = true;
+		Body(go, "Obstacle", 1f);
 		Sounds(go.GetComponent(script));
 		return go;
 	}

@@ -88,7 +88,9 @@ help                this list
 	static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 	void Print(string s) { mOut.Append(s).Append('\n'); }
 
-	/// <summary>Runs frames; stops when the game asked to quit.</summary>
+	int mURLs;
+
+	/// <summary>Runs frames, printing the URLs the game opened; stops when the game asked to quit.</summary>
 	public void Frames(int n)
 	{
 		for (int i = 0; i < n && !Quit; i++)
@@ -96,6 +98,7 @@ help                this list
 			EngineHost.Step(Frame);
 			// Online, the game server's replies take real time: frames keep pace with the clock.
 			if (MyInfo.gUseNetwork) System.Threading.Thread.Sleep((int)(Frame * 1000));
+			while (mURLs < EngineHost.OpenedURLs.Count) Print("(the game called Application.OpenURL " + EngineHost.OpenedURLs[mURLs++] + ")");
 			if (EngineHost.QuitRequested) { Print("(the game called Application.Quit)"); Shutdown(); }
 		}
 	}
@@ -279,6 +282,8 @@ help                this list
 		if (s != null && s.enabled && !string.IsNullOrEmpty(s.spriteName)) sb.Append(" <").Append(s.spriteName).Append('>');
 		UICheckbox cb = go.GetComponent<UICheckbox>();
 		if (cb != null) sb.Append(cb.isChecked ? " [x]" : " [ ]");
+		WebViewObject w = go.GetComponent<WebViewObject>();
+		if (w != null && w.visible) sb.Append(" (web view ").Append(w.url).Append(')');
 		Collider c = go.GetComponent<Collider>();
 		if (c != null && c.enabled) sb.Append(" *");
 		return sb.ToString();

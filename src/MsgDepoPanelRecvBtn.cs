@@ -24,6 +24,7 @@ public class MsgDepoPanelRecvBtn : MonoBehaviour {
 		if(!MyInfo.gUseNetwork)
 		{
 			MyInfo.gUserInfo.mInviteFriendCnt+=1;
+			PlayerPrefs.SetInt("mInviteFriendCnt", MyInfo.gUserInfo.mInviteFriendCnt);
 			UIControl.OnPacketEvent("OnUpdateInviteFriendCnt");
 		}
 	}

@@ -10,9 +10,6 @@ public class OptionLogoutBtn : MonoBehaviour {
 	
 	public void OnClick()
 	{
-		// Logout is requested at once, before the confirmation popup is even shown.
-		OnYes();
-	
 		UIControl.OpenPopupPanel(	EUIPanel.eUIP_InforMsg,
 									"注销吗?",
 									EPopupDlgBtnType.ePBT_YesNo, 

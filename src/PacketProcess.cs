@@ -558,8 +558,8 @@ public class PacketProcess : MonoBehaviour
 			PlayerPrefs.SetInt("mCoin", MyInfo.gUserInfo.GetCoin());
 			PlayerPrefs.SetInt("mLevel", MyInfo.gUserInfo.GetLevel());
 			PlayerPrefs.SetInt("mExp", MyInfo.gUserInfo.mExp);
-			PlayerPrefs.SetInt("mTicket", MyInfo.gUpdateGameResultInfo.mTicket);
-			PlayerPrefs.SetInt("mTicketExp", MyInfo.gUpdateGameResultInfo.mTicketExp);
+			PlayerPrefs.SetInt("mTicket", MyInfo.gUserInfo.GetTicket());
+			PlayerPrefs.SetInt("mTicketExp", MyInfo.gUserInfo.mTicketExp);
 			PlayerPrefs.SetInt("mBestRecord", MyInfo.gUserInfo.GetBestRecord());
 			PlayerPrefs.SetInt("mBestDistance", MyInfo.gUserInfo.GetBestDistance());
 			PlayerPrefs.SetInt("mWeekBestRecord", MyInfo.gUserInfo.GetWeekBestRecord());

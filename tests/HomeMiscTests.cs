@@ -141,7 +141,12 @@ public class HomeMiscTests
 	public void LogoutGoesBackToTheTitleForANewLogin()
 	{
 		HostConsole con = Home(Today());
-		con.Run("click OptionBtn", "wait 1.5", "click OptionPanel/LogoutBtn", "frames 30");
+		con.Run("click OptionBtn", "wait 1.5", "click OptionPanel/LogoutBtn", "wait 1.5");
+		Assert.Contains("MsgLbl \"注销吗?\"", con.Run("show InforMsgPanel"));
+		con.Run("click InforMsgPanel/NoBtn", "frames 30");			// No: still logged in at home
+		Assert.Equal(EUIState.eUIS_Rank, UIControl.GetUIState());
+		Assert.Equal(ELoginState.eLS_Completed, HomeSceneMain.loginState);
+		con.Run("click OptionPanel/LogoutBtn", "wait 1.5", "click InforMsgPanel/YesBtn", "frames 30");
 		Assert.Equal(EUIState.eUIS_Title, UIControl.GetUIState());
 		Assert.Equal(ELoginState.eLS_TouchWait, HomeSceneMain.loginState);
 		con.Run("click TitleImg", "frames 10");

@@ -168,6 +168,7 @@ public class RunTests
 		Assert.Equal(level, MyInfo.gUserInfo.GetLevel());
 		Assert.Equal(expNow, MyInfo.gUserInfo.mExp);
 		Assert.Equal(1, MyInfo.gUserInfo.mTotalPlayCnt);
+		Assert.Equal("卡牌点数 10/100", Text("RankPanel/TicketBtn/ticketExpLbl"));	// the card points a fresh start had
 	}
 
 	[Fact]
@@ -262,6 +263,9 @@ public class RunTests
 		Assert.Equal(0, MyInfo.gItemInventory.GetItemCnt(196614));
 		con.Run("click ShopMsgPanel/NoBtn", "frames 2");
 		Assert.False(Shown("ShopMsgPanel"));
+		Assert.True(Shown("ReStartPanel"));				// back to the choice: declining still ends the run
+		con.Run("click DontUseBtn", "frames 2", "click PresentPanel/NoBtn", "wait 4");
+		Assert.Equal("HomeScene", Application.loadedLevelName);
 	}
 
 	// ------------------------------------------------------------------ pets, bosses, bonus, items, obstacles

@@ -336,15 +336,13 @@ public class SocialTests : IDisposable
 	}
 
 	[Fact]
-	public void TheInviteCountIsKeptWithTheRunsProgress()
+	public void TheInviteCountIsKeptAfterARestartWithoutARun()
 	{
 		string data = Data();
 		First(data);
 		mCon.Run("click MsgBtn", "wait 1.5", "click InviteTabBtn", "wait 1.5", "click InviteBtn#1", "wait 1.1", "click InforMsgPanel/YesBtn", "frames 3");
-		mCon.Run("click StartBtn", "frames 5", "click StartBtn", "wait 4.5", "frames 2", "click PresentPanelWhileBoos/NoBtn", "wait 3", "click PauseBtn", "frames 2", "click QuitBtn", "frames 10");
 		mCon.Run("quit");
 		First(data);
-		Assert.Equal(1, MyInfo.gUserInfo.mTotalPlayCnt);	// the run's progress, saved
-		Assert.Equal(1, MyInfo.gUserInfo.mInviteFriendCnt);
+		Assert.Equal(1, MyInfo.gUserInfo.mInviteFriendCnt);	// the first reward is not paid again
 	}
 }

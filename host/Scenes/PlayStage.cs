@@ -620,20 +620,19 @@ public static partial class Scenes
 		return go;
 	}
 
-	/// <summary>The in-run shop notice (no revive item left): buy with cash (ShopBuyInGame) or close.</summary>
+	/// <summary>The in-run shop notice (no revive item left, opened from the revive panel): buy, or No back to
+	/// the revive panel.</summary>
 	static GameObject ShopTipPanel(HUDControl hud)
 	{
 		string p = Hud0 + "/ShopMsgPanel";
 		GameObject go = Obj(p);
-		GameObject buy = Obj(Hud0 + "/ShopBuyInGame", typeof(ShopBuyInGame));
-		buy.SetActive(false);
 		foreach (EHudQuitPanelBtnType t in new[] { EHudQuitPanelBtnType.eHQB_Yes, EHudQuitPanelBtnType.eHQB_No })
 		{
 			string b = p + "/" + (t == EHudQuitPanelBtnType.eHQB_Yes ? "YesBtn" : "NoBtn");
 			ShopMsgPanel m = Button(b, typeof(ShopMsgPanel)).GetComponent<ShopMsgPanel>();
 			m.btnType = t;
 			m.targetPanelObj = go;
-			m.targetPanelObj2 = buy;
+			m.targetPanelObj2 = hud.reStartPanel;
 			m.HUDcontrol = hud;
 			m.label = Label(b + "/Label");
 			m.UIsprite = Get<UISprite>(b + "/Icon");

@@ -11,7 +11,11 @@ public static partial class Scenes
 	{
 		string p = "GameManager";
 		At(p + "/CheckPoint", 0, 0, Behind);
-		for (int i = 0; i < 5; i++) At(p + "/rushPoint0" + (i + 1), sLanes[i], 0, -20);
+		for (int i = 0; i < 5; i++)
+		{
+			At(p + "/rushPoint0" + (i + 1), sLanes[i], 0, -20);
+			At(p + "/rushPoint0" + (i + 1) + "/Target", sLanes[i], 0, -30);	// the pet looks at the point's first child
+		}
 		At(p + "/rushAppear", 0, 5, 15);
 		At(p + "/rushEnd", 0, 0, -90);
 		At(p + "/rushReturn", 2.5f, 0, 2);

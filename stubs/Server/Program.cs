@@ -42,8 +42,12 @@ namespace GameServerStandIn
 			}
 			GameServer server = new GameServer(stateFile, refill);
 			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
-			listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-			listener.Start();
+			try { listener.Start(); }
+			catch (SocketException e)
+			{
+				Console.Error.WriteLine("game server stand-in: cannot listen on 127.0.0.1:" + port + ": " + e.Message);
+				return 1;
+			}
 			Console.WriteLine("game server stand-in on 127.0.0.1:" + port + (stateFile != null ? ", state " + stateFile : ""));
 			new Thread(() => Accept(listener, server)) { IsBackground = true }.Start();
 			string line;

@@ -19,7 +19,7 @@ public class MsgDepoPanelRecvBtn : MonoBehaviour {
 		// pending.
 		inviteFriendPanelFriendItem.inviteBtn.enabled=false;
 		MyInfo.gPlatformBridge.ReqKakaoSendMessageForFriend(inviteFriendPanelFriendItem.localPlatformUserID);
-		// Offline, the count is raised locally and the update event sent, standing in for the
+		// Offline, the count is raised locally and saved, and the update event sent, standing in for the
 		// server reply.
 		if(!MyInfo.gUseNetwork)
 		{

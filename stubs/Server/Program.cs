@@ -40,7 +40,6 @@ namespace GameServerStandIn
 				}
 				else port = int.Parse(args[i]);
 			}
-			GameServer server = new GameServer(stateFile, refill);
 			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
 			try { listener.Start(); }
 			catch (SocketException e)
@@ -48,6 +47,7 @@ namespace GameServerStandIn
 				Console.Error.WriteLine("game server stand-in: cannot listen on 127.0.0.1:" + port + ": " + e.Message);
 				return 1;
 			}
+			GameServer server = new GameServer(stateFile, refill);
 			Console.WriteLine("game server stand-in on 127.0.0.1:" + port + (stateFile != null ? ", state " + stateFile : ""));
 			new Thread(() => Accept(listener, server)) { IsBackground = true }.Start();
 			string line;

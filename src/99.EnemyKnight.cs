@@ -120,6 +120,9 @@ public class EnemyKnight : MonoBehaviour
 	
 	public virtual void OnTriggerEnter( Collider other )
 	{
+		if( isOut )
+			return;
+		
 		if( other.tag == "Bullet" ) {
 			model.animation.CrossFadeQueued( "hit", 0.2f, QueueMode.PlayNow );
 			Instantiate( effectHit, other.transform.position, Quaternion.identity );
@@ -235,7 +238,7 @@ public class EnemyKnight : MonoBehaviour
 		}
 		
 		// This runs after every trigger type, so HP lost to any branch above ends in death here.
-		// Death is scored a second time if a knock-away already scored.
+		// A knight already knocked away returns at the top, so it is not scored again.
 		if( HP <= 0 ) {
 			GameObject gameManager = GameObject.FindGameObjectWithTag( "GameManager" );
 			gameManager.SendMessage( "AddEventCount", 1 );

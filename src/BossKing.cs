@@ -109,8 +109,8 @@ public class BossKing : MonoBehaviour {
 		// after it is dead or the event has ended.
 		if (other.tag == "Bullet" && isAction == a && !isDead && !isUndead) {
 			// The hit animation would cut off the charge wind-up, so it is skipped only while
-			// action00 plays in state 2.
-			if (!model.animation.IsPlaying("action00") || kingState != 2) {
+			// action00 plays in state 1.
+			if (!model.animation.IsPlaying("action00") || kingState != 1) {
 				model.animation.CrossFade("hit", 0.1f);
 			}
 			Instantiate(effectHit, other.transform.position, Quaternion.identity);
@@ -226,9 +226,9 @@ public class BossKing : MonoBehaviour {
 		}
 		else {
 			if (isDead == nq) {
-				// Cleanup waits for the undead clip to stop; eventFinish makes the coins, effect
+				// Cleanup waits for the dead clip to stop; eventFinish makes the coins, effect
 				// and destroy happen once.
-				if (!model.animation.IsPlaying("undead") && !eventFinish) {
+				if (!model.animation.IsPlaying("dead") && !eventFinish) {
 					eventManager.SendMessage("PreFinishEvent");
 					eventManager.SendMessage("SpawnEffect", transform.position);
 					eventFinish = true;

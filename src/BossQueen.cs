@@ -295,6 +295,8 @@ public class BossQueen : MonoBehaviour {
 				if ( model.animation.isPlaying == false )
 					model.animation.CrossFade( "idle" );
 
+				moveTimeNow += Time.deltaTime;
+
 				if ( moveTimeNow > moveChangeTime ) {
 
 					moveTimeNow = 0;

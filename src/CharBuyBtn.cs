@@ -94,22 +94,26 @@ public class CharBuyBtn : MonoBehaviour
         }
         else
         {
-            // Offline, SubtractMoney or SubtractCash both checks and charges, so a failed
-            // subtraction leads to the top-up link. The money check runs before the cash one.
+            // Offline, both balances are checked before anything is charged, and a shortfall
+            // leads to the top-up link. The money check runs before the cash one.
             if (
                 ShopInfo.shopCharList[index].mWeaponPrice[cnt].mPriceMoney != 0 &&
-                MyInfo.gUserInfo.SubtractMoney(ShopInfo.shopCharList[index].mWeaponPrice[cnt].mPriceMoney) == false)
+                MyInfo.gUserInfo.GetMoney() < ShopInfo.shopCharList[index].mWeaponPrice[cnt].mPriceMoney)
             {
                 UIControl.OnLinkMoney();
             }
             else if (
                     ShopInfo.shopCharList[index].mWeaponPrice[cnt].mPriceCash != 0 &&
-                    MyInfo.gUserInfo.SubtractCash(ShopInfo.shopCharList[index].mWeaponPrice[cnt].mPriceCash) == false)
+                    MyInfo.gUserInfo.GetCash() < ShopInfo.shopCharList[index].mWeaponPrice[cnt].mPriceCash)
             {
                 UIControl.OnLinkCash();
             }
             else
             {
+                if (ShopInfo.shopCharList[index].mWeaponPrice[cnt].mPriceMoney != 0)
+                    MyInfo.gUserInfo.SubtractMoney(ShopInfo.shopCharList[index].mWeaponPrice[cnt].mPriceMoney);
+                if (ShopInfo.shopCharList[index].mWeaponPrice[cnt].mPriceCash != 0)
+                    MyInfo.gUserInfo.SubtractCash(ShopInfo.shopCharList[index].mWeaponPrice[cnt].mPriceCash);
 				// Both popups must be present and have InitPopupPanel, because RequireReceiver
 				// logs an error if no receiver exists.
 				GameObject missionDetailPanelObj = GameObject.Find("MissionDetailPanel");

@@ -198,6 +198,8 @@ public class CoinBox : MonoBehaviour
 		coinBoxCount 		= GameSceneInfo.EventCoinBoxCount;
 		coinBoxCountMax		= GameSceneInfo.EventCoinBoxCount;
 		hitAniCheck 		= true;
+		isSpawnCoin			= false;
+		finishEvent			= false;
 	}
 	
 	//-----
@@ -299,8 +301,8 @@ public class CoinBox : MonoBehaviour
 			if(!model.animation.isPlaying) 
 				model.animation.CrossFade("death_idle", 0.1f);
 			
-			// isSpawnCoin is not reset in InitParam, so a re-enabled box will not spill the big
-			// burst again.
+			// isSpawnCoin is reset in InitParam, so a re-enabled box spills the big burst again
+			// on its next death.
 			if(!isSpawnCoin) {
 				isSpawnCoin = true;
 				SpawnCoinAfterHitCrush();

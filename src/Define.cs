@@ -353,6 +353,7 @@ using System.Collections.Generic;
 		        if( type == mEquipedFriendType[j])
 		        {
                     mEquipedFriendType[j] = 0;
+                    PlayerPrefs.SetInt((j == (int)EFriendEquip.eFE_1st)? "EquipedFriendType01" : "EquipedFriendType02", 0);
 		            break;
 		        }
 		    }

@@ -121,6 +121,19 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void APetMovedToTheFirstSlotIsThereAfterARestart()
+	{
+		string data = Profile("PetLevel0", 1, "EquipedFriendType02", 65537);	// the farmer, in slot 2
+		HostConsole con = Home(data);
+		con.Run("click MyStatePanel/FriendBtn0/SelectBtn", "frames 40", "click FriendItem(Clone)/Purchased/SelectBtn", "frames 10");
+		con.Run("quit");
+
+		con = Home(data);
+		Assert.Contains("LobbyPet10001", con.Run("show MyStatePanel/FriendBtn0"));
+		Assert.DoesNotContain("LobbyPet10001", con.Run("show MyStatePanel/FriendBtn1"));
+	}
+
+	[Fact]
 	public void ItemsAreBoughtAndTheGiftBoxOpened()
 	{
 		string data = Profile("ItemCnt18", 1);	// a box won in a run

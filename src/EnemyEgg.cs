@@ -112,7 +112,17 @@ public class EnemyEgg : MonoBehaviour
         if(!model.animation.isPlaying) model.animation.CrossFade("run");
 
         //대기 시간이 지나면 전진
-        if (nowTime > waitTime)
+        if (isOut)
+        {
+            if (!isOutItemSpawn && nowTime > outItemTime)
+            {
+                isOutItemSpawn = true;
+                SpawnItem();
+            }
+            if (nowTime > outTime)
+                Destroy(gameObject);
+        }
+        else if (nowTime > waitTime)
         {
             // Moves only along +z toward the checkpoint. PlaySpeed is stored encrypted and must be
             // decrypted every frame.
@@ -385,6 +395,7 @@ public class EnemyEgg : MonoBehaviour
     public virtual IEnumerator OutAwayDefault()
     {
         isOut = true;
+        nowTime = 0;
         // Turning off the trigger and kinematic flags hands the egg to physics so that the force
         // can fling it. Later contacts then arrive as collisions rather than trigger events.
         this.collider.isTrigger = false;
@@ -399,6 +410,7 @@ public class EnemyEgg : MonoBehaviour
     public virtual IEnumerator OutAway(Vector3 dir)
     {
         isOut = true;
+        nowTime = 0;
         this.collider.isTrigger = false;
         this.rigidbody.isKinematic = false;
         this.rigidbody.AddForce(dir);

@@ -637,7 +637,7 @@ public class EventManager : MonoBehaviour
 		
 			// A wave spawns one enemy every enemyTime seconds until enemyMax are out, then waits
 			// waveTime before the next; stops after waveMax waves.
-			if(nowTime > waveTime && waveNow < waveMax)
+			if(eventIsPre && !eventIsFinish && nowTime > waveTime && waveNow < waveMax)
 			{
 				if(enemyNowTime > enemyTime)
 				{

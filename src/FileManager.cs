@@ -16,6 +16,9 @@ public class FileManager : MonoBehaviour
 	[NonSerialized]
 	public static bool isLoad;
 
+	[NonSerialized]
+	private static bool loadFailed;
+
 	public virtual void Awake()
 	{
 		// Load the file before reading options from it, so saved values override the defaults set
@@ -244,6 +247,7 @@ public class FileManager : MonoBehaviour
 		}
 		catch (Exception)
 		{
+			loadFailed = true;
 		}
 		finally
 		{
@@ -265,6 +269,11 @@ public class FileManager : MonoBehaviour
 	{
 		// An empty table writes nothing, so the old file stays on disk.
 		if (dataTable.Count <= 0)
+		{
+			return;
+		}
+		// A file that could not be read is kept as it is rather than overwritten.
+		if (loadFailed)
 		{
 			return;
 		}

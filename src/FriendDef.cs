@@ -559,6 +559,7 @@ public class FriendDef : MonoBehaviour
 		}
 		// Guard time is measured by pastTime. The caller is expected to have reset it when the
 		// jump started.
+		pastTime += Time.deltaTime;
 		if (pastTime > actionTime)
 		{
 			pastTime = 0;

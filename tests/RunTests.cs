@@ -288,17 +288,26 @@ public class RunTests
 		Assert.Equal(20f, GameObject.FindWithTag("FriendBullet").GetComponent<FriendBullet>().shotDamage);
 		con.Run("quit");
 
-		// the guard and the gatherer (its first call comes once the first boss is down: enemies that
-		// brush it start its 15 s over, and during the boss it waits)
-		con = Home(TestHost.NewDataFolder(), 7, "FirstGame=0", "PlayerLevel0=25", "PetLevel6=1", "PetLevel11=1", "EquipedFriendType01=65543", "EquipedFriendType02=65554");
+		// the guard: in front of the player for its action time (6 s at level 1), then back
+		con = Home(TestHost.NewDataFolder(), 7, "FirstGame=0", "PlayerLevel0=25", "PetLevel6=1", "EquipedFriendType01=65543");
 		StartRun(con);
 		FriendDef guard = Pet<FriendDef>();
-		FriendSub toto = Pet<FriendSub>();
 		GameObject player = GameObject.FindWithTag("Player");
 		Assert.True(Until(con, () => guard.defType == eDefType.Def, 5));
 		con.Run("frames 10");
 		Assert.InRange(guard.transform.position.z, -2f, -1f);			// just in front of the player
 		Assert.InRange(guard.transform.position.x - player.transform.position.x, -1f, 1f);
+		Assert.Equal(6f, guard.actionTime);
+		con.Run("wait 5");
+		Assert.Equal(eDefType.Def, guard.defType);
+		Assert.True(Until(con, () => guard.defType == eDefType.Return, 1));
+		con.Run("quit");
+
+		// the gatherer (its first call comes once the first boss is down: enemies that brush it
+		// start its 15 s over, and during the boss it waits)
+		con = Home(TestHost.NewDataFolder(), 7, "FirstGame=0", "PlayerLevel0=25", "PetLevel11=1", "EquipedFriendType02=65554");
+		StartRun(con);
+		FriendSub toto = Pet<FriendSub>();
 		RecordManager rm = GameObject.Find("RecordManager").GetComponent<RecordManager>();
 		ItemCoin coin = null;
 		Assert.True(Until(con, () => (coin = Array.Find(Array.ConvertAll(GameObject.FindGameObjectsWithTag("Coin"), c => c.GetComponent<ItemCoin>()), c => c.coinState == eItemCoinState.ToFriend)) != null, 90));

@@ -114,9 +114,8 @@ public class FriendShopItemBtn : MonoBehaviour
 		}
 		else if(curItemInfo.mType == MyInfo.gFriendInventory.mEquipedFriendType[1])
 		{
-			// Moves to slot 1 only from slot 0; starting from -1 the slot 1 sprite is never set
-			// here.
-			if(equipedSlotIndex == 0)
+			// Moves to slot 1 from any other slot index, including the initial -1.
+			if(equipedSlotIndex != 1)
 			{
 				equipedSlotIndex = 1;
 				equipedImg.spriteName = "BtnImg13_Selected";

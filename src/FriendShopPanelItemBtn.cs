@@ -146,9 +146,9 @@ public class FriendShopPanelItemBtn : MonoBehaviour
 				equipedImg.spriteName = "BtnImg25_Selected";
 			}
 		} else if (curItemInfo.mType == MyInfo.gFriendInventory.mEquipedFriendType[1]) {
-			// The slot 1 badge is applied only when the cell last showed slot 0; from the initial
-			// -1 it is not applied here.
-			if (equipedSlotIndex == 0) {
+			// The slot 1 badge is applied whenever the cell does not already show slot 1,
+			// including from the initial -1.
+			if (equipedSlotIndex != 1) {
 				equipedSlotIndex = 1;
 				equipedImg.spriteName = "BtnImg17_Selected";
 			}

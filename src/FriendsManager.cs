@@ -264,11 +264,11 @@ public class FriendsManager : MonoBehaviour {
 		}
 
 		// The table row is zero-based while the ability level from the inventory starts at 1, so
-		// level 1 reads level[0]. A level of 0 gives -1, which passes the Length check and then
-		// indexes the array at -1.
+		// level 1 reads level[0]. A level of 0 gives -1, which is reported as out of range.
 		int Level = level - 1;
 
-		if( GameSceneInfo.FriendAbilityInfoTable[pIndex].level == null ||
+		if( Level < 0 ||
+				GameSceneInfo.FriendAbilityInfoTable[pIndex].level == null ||
 				GameSceneInfo.FriendAbilityInfoTable[pIndex].level.Length <= Level ||
 				GameSceneInfo.FriendAbilityInfoTable[pIndex].level[Level] ==  null ) 
 		{
@@ -480,8 +480,8 @@ public class FriendsManager : MonoBehaviour {
 				FriendAttachPartsSub(gameObject, GameSceneInfo.FriendEquipModelTable[modelIndex].partName, bipName);
 			}
 			else if(modelIndex != prevModelIndex) {
-				// The old part is found by its partName. The clone from Instantiate is named with
-				// "(Clone)" added, so this search matches only a child carrying the plain name.
+				// The old part is found by its partName. Attached parts are renamed to their
+				// partName, so this search matches the part attached for the previous level.
 				DeleteFriendPart(gameObject, GameSceneInfo.FriendEquipModelTable[prevModelIndex].partName);
 				FriendAttachPartsSub(gameObject, GameSceneInfo.FriendEquipModelTable[modelIndex].partName, bipName);
 			}
@@ -519,6 +519,7 @@ public class FriendsManager : MonoBehaviour {
 			Debug.LogError("FriendAttachPartsSub:" + parentModel + "," + partName + "," + parentBipName);
 			return;
 		}
+		attachPart.name = partName;
 
 		// If the bone name is not found, the parent becomes null and the part stays at the scene
 		// root.

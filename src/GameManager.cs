@@ -2277,7 +2277,7 @@ public class GameManager : MonoBehaviour
 	{
 		isBoom = false;
 		isRush = true;
-		rushStartSpeed = JTool.DecryptFloat(GameSceneInfo.PlaySpeed);
+		rushStartSpeed = isPause ? pauseSpeed : JTool.DecryptFloat(GameSceneInfo.PlaySpeed);
 		
 		adjustSpeedRush = 0.0f;
 		

@@ -461,6 +461,18 @@ public class RunTests
 	}
 
 	[Fact]
+	public void AStartDashWhileTheGiftOfferIsOpenEndsAtTheRunsSpeed()
+	{
+		HostConsole con = Home(TestHost.NewDataFolder(), 2, "ItemCnt13=1");
+		con.Run("click StartBtn", "frames 5", "click StartBtn", "wait 4.5", "wait 3");	// the dash starts behind the offer
+		con.Run("click PresentPanelWhileBoos/NoBtn");
+		GameManager gm = GameObject.Find("GameManager").GetComponent<GameManager>();
+		Assert.True(gm.CheckState(GameSceneInfo.GST_RUSH));
+		Assert.True(Until(con, () => !gm.CheckState(GameSceneInfo.GST_RUSH), 30));
+		Assert.InRange(JTool.DecryptFloat(GameSceneInfo.PlaySpeed), 20f, 24f);			// the speed it had (24), not 0
+	}
+
+	[Fact]
 	public void ItemBoxesGiveRushPanelOrMagnetInTurn()
 	{
 		HostConsole con = Home(TestHost.NewDataFolder(), 2);

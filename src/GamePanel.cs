@@ -186,6 +186,8 @@ public class GamePanel  : MonoBehaviour {
 		itemBtnObj02.GetComponent<UIImageButton>().enabled = enable;
 		itemBtnObj01.GetComponent<GamePanelItemBtn>().enabled = enable;
 		itemBtnObj02.GetComponent<GamePanelItemBtn>().enabled = enable;
+		itemBtnObj01.GetComponent<Collider>().enabled = enable;
+		itemBtnObj02.GetComponent<Collider>().enabled = enable;
 	}
 	
 	// チュートリアル専用です。
@@ -193,6 +195,7 @@ public class GamePanel  : MonoBehaviour {
 		// In the tutorial only the first item button is toggled, and the second keeps its state.
 		itemBtnObj01.GetComponent<UIImageButton>().enabled = enable;		
 		itemBtnObj01.GetComponent<GamePanelItemBtn>().enabled = enable;
+		itemBtnObj01.GetComponent<Collider>().enabled = enable;
 	}		
 	
 	public virtual void  ClearBonus (){

@@ -253,9 +253,11 @@ public class RunTests
 	[Fact]
 	public void ReviveWithoutTokenOrPaymentGrantsNothing()
 	{
-		HostConsole con = Home(TestHost.NewDataFolder(), 3);
+		HostConsole con = Home(TestHost.NewDataFolder(), 3, "ItemCnt11=1");
 		StartRun(con);
 		UntilDeath(con);
+		con.Run("click MeteoBtn", "frames 2");				// the item buttons are off while the choice is open
+		Assert.Equal(1, GameSceneInfo.MeteoCount);
 		con.Run("click UseRMBBtn", "frames 5");			// billing answers unpaid: the choice stays
 		Assert.True(Shown("ReStartPanel"));
 		con.Run("click UseTokenBtn", "frames 2");			// no token: the shop notice

@@ -13,7 +13,7 @@ public class InforMsgPanelBtn : MonoBehaviour
     public virtual void OnClick()
     {
         if (null != parentGameObj)
-            if (EPopupDlgBtnValue.ePBV_Yes == btnType)
+            if (EPopupDlgBtnValue.ePBV_Ok == btnType)
             {
                 parentGameObj.SendMessage("OnOk", SendMessageOptions.DontRequireReceiver);
                 // In the tutorial, confirming the popup moves the tutorial on to the

@@ -264,6 +264,9 @@ public class InviteFriendPanel : MonoBehaviour {
 	
 	public virtual void InviteFriend ( GameObject gameObject  )
 	{
+		InviteFriendPanelFriendItem frinedItem = gameObject.GetComponent<InviteFriendPanelFriendItem>();
+		if( !frinedItem.inviteBtn.enabled ) { return; }
+		frinedItem.inviteBtn.enabled = false;
 		MyInfo.gUserInfo.AddCoin (1);
 		SystemLog.AddLog("鞋子数量增加");
 	}//InviteFriend()

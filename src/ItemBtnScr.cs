@@ -172,7 +172,7 @@ public class ItemBtn : MonoBehaviour {
 						toturial.SendMessage("GotoTutorial", 22);
 						// During teaching, money equal to the upgrade price is added first, so the
 						// tutorial upgrade ends up free.
-						MyInfo.gUserInfo.AddMoney(ShopInfo.shopCharList [shopItemIndex].mWeaponPrice [1].mPriceMoney);
+						MyInfo.gUserInfo.AddMoney(ShopInfo.shopCharList [ShopInfo.GetCharShopIndex( MyInfo.gCharInventory.GetEquipedItem() )].mWeaponPrice [1].mPriceMoney);
 						//무료로 업그레이드
 					}
 			}

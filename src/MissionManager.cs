@@ -117,9 +117,9 @@ public class MissionManager
 				+ MyInfo.gUpdateGameResultInfo.mEggKill
 				+ MyInfo.gUpdateGameResultInfo.mJokerKill;
 
-			// This compares against the per-game value before accumulating, so a nonzero game
-			// amount always flags a sync even if the sum is unchanged.
-			if(progressInfo.mValue != tempValue)
+			// This checks the per-game amount before accumulating, so a sync is flagged
+			// whenever the sum changes.
+			if(0 != tempValue)
 			{
 				progressInfo.mSyncState = EMissionSyncState.eMSS_Update;
 			}
@@ -150,7 +150,7 @@ public class MissionManager
 			}
 
 
-			if(progressInfo.mValue != tempValue)
+			if(0 != tempValue)
 			{
 				progressInfo.mSyncState = EMissionSyncState.eMSS_Update;
 			}
@@ -164,7 +164,7 @@ public class MissionManager
 
 			break;
 		case (short)EMissionConditionType.eMCT_PlayCnt:
-			if(progressInfo.mValue != MyInfo.gUpdateGameResultInfo.mPlayCnt)
+			if(0 != MyInfo.gUpdateGameResultInfo.mPlayCnt)
 			{
 				progressInfo.mSyncState = EMissionSyncState.eMSS_Update;
 			}
@@ -172,7 +172,7 @@ public class MissionManager
 			
 			break;
 		case (short)EMissionConditionType.eMCT_Gold:
-			if(progressInfo.mValue != MyInfo.gUpdateGameResultInfo.mMoney)
+			if(0 != MyInfo.gUpdateGameResultInfo.mMoney)
 			{
 				progressInfo.mSyncState = EMissionSyncState.eMSS_Update;
 			}

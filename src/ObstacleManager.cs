@@ -35,7 +35,7 @@ public class ObstacleManager : MonoBehaviour
         GameObject pr = GameObject.Find("PlayerRight");
         if ((pl == null) || (pr == null)) Debug.LogError("ObstacleManager::Awake() Do not find PlayerLeft or PlayerRight.");
         leftMax = pl.transform.position.x - 0.5f;						
-        rightMax = pr.transform.position.y - 0.5f;						
+        rightMax = pr.transform.position.x - 0.5f;						
         indicatorPos = transform.Find("IndicatorPos");
         if (indicatorPos == null) Debug.LogError("ObstacleManager::Awake() Do not find Indicator.");
         isSpawn = false;

@@ -21,6 +21,7 @@ public class PicketSoldier : MonoBehaviour
     public float nowTime;
 
     public bool isOut;
+    private bool isDead;
     public float outTime = 0.7f;
     public Vector3 outDir;
     public float outPower;
@@ -209,8 +210,9 @@ public class PicketSoldier : MonoBehaviour
         }
 
         //HPが0になったら消滅
-        if (HP <= 0)
+        if (HP <= 0 && !isDead)
         {
+            isDead = true;
             //消滅エフェクトを生成
             Instantiate(effectDie, other.transform.position, Quaternion.identity);
 

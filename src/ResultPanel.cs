@@ -49,6 +49,8 @@ public class ResultPanel : MonoBehaviour {
 		localMoney = 0;
 		localExp = 0;
 		tempTotalKillCnt = 0;
+		killLbl.text = localKill.ToString("#,#0 킬");
+		bonusLbl.text = localBonus.ToString("#0") + "%";
 		
 		ProcessScore();
 		ComMissionInfo();

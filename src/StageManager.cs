@@ -502,35 +502,39 @@ public class StageManager : MonoBehaviour  {
 	{
 		GameObject go= GameObject.FindGameObjectWithTag("StageFloor");
 		int type= GameSceneInfo.StageType;
-		if (go.GetType().Equals(stageFloor01.GetType()))
+		if (go == null)
+		{
+			return type;
+		}
+		if (go.name.Contains(stageFloor01.name))
 		{
 			type = 1;
 		}
-		else if (go.GetType().Equals(stageFloor02.GetType()))
+		else if (go.name.Contains(stageFloor02.name))
 		{
 			type = 2;
 		}
-		else if (go.GetType().Equals(stageFloor03.GetType()))
+		else if (go.name.Contains(stageFloor03.name))
 		{
 			type = 3;
 		}
-		else if (go.GetType().Equals(stageFloor04.GetType()))
+		else if (go.name.Contains(stageFloor04.name))
 		{
 			type = 4;
 		}
-		else if (go.GetType().Equals(stageFloor05.GetType()))
+		else if (go.name.Contains(stageFloor05.name))
 		{
 			type = 5;
 		}
-		else if (go.GetType().Equals(stageFloor06.GetType()))
+		else if (go.name.Contains(stageFloor06.name))
 		{
 			type = 6;
 		}
-		else if (go.GetType().Equals(stageFloor07.GetType()))
+		else if (go.name.Contains(stageFloor07.name))
 		{
 			type = 7;
 		}
-		else if (go.GetType().Equals(stageFloor08.GetType()))
+		else if (go.name.Contains(stageFloor08.name))
 		{
 			type = 8;
 		}

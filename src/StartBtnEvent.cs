@@ -74,7 +74,8 @@ public class StartBtnEvent : MonoBehaviour {
                     string[] names = new string[2];
                     names[0] = "GameStart";
                     names[1] = "UserStart";
-                    toturial.SendMessage("OnEvent",names);
+                    if( toturial != null )
+                        toturial.SendMessage("OnEvent",names);
                     
                     // FirstTeach 1 means the first game of the tutorial; it moves to 2 so the gift
                     // box roll applies from then on.

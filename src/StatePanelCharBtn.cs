@@ -54,6 +54,9 @@ public class StatePanelCharBtn : MonoBehaviour
 			levelLbl.enabled	= true;
 		}
 		
+		if( !levelLbl.enabled)
+			levelLbl.enabled	= true;
+		
 		//button? 是否显示
 		if( !selectBtn.activeSelf)
 			selectBtn.SetActive(true);

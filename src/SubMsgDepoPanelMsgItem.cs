@@ -61,6 +61,8 @@ public class SubMsgDepoPanelMsgItem : MonoBehaviour {
 		localUserName=userName;
 		
 		msgLbl.text=localUserName+"您已经送出了靴子.";
+		
+		StartCoroutine(LoadWWWImage(localUserPictureUrl));
 	}
 	
 	IEnumerator LoadWWWImage(string url)

@@ -38,10 +38,6 @@ public class SubTransactionInfoPanel : MonoBehaviour
         {
             RequestInfo();
         }
-
-        // Runs on every fade-in, so the list is requested even when the refresh interval has not
-        // passed.
-        RequestInfo();
     }
 
     virtual public void Update()

@@ -319,7 +319,7 @@ public class TutorialEnemy : MonoBehaviour {
    		   
 		// The score is kept encrypted, so it is decrypted, added to and re-encrypted.
 		int temp = JTool.DecryptInt(GameSceneInfo.PlayScore);
-		temp = temp + point;
+		temp = temp + bonusTemp;
 		GameSceneInfo.PlayScore = JTool.EncryptInt(temp);
 	}
 	

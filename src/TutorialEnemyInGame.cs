@@ -337,7 +337,7 @@ public class TutorialEnemyInGame : MonoBehaviour {
         
         int tempScore;
         tempScore = JTool.DecryptInt(GameSceneInfo.PlayScore);
-        tempScore += point;
+        tempScore += t;
         GameSceneInfo.PlayScore = JTool.EncryptInt(tempScore);
     }
     

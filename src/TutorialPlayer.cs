@@ -286,6 +286,10 @@ public class TutorialPlayer : MonoBehaviour {
 						touchRightIndex = nowTouch.fingerId;
 						touchLastIndex = nowTouch.fingerId;
 					}
+					else
+					{
+						touchMoveIndex = nowTouch.fingerId;
+					}
 				}
 				else if(nowTouch.phase == TouchPhase.Stationary)
 				{

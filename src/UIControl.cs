@@ -209,6 +209,7 @@ public class UIControl : MonoBehaviour {
 		MyInfo.gbFirstLogin = true;
 		MyInfo.gNetworkProxy.Disconnect();
         HomeSceneMain.SetNextLoginState(ELoginState.eLS_TouchWait);
+        StartUIState = EUIState.eUIS_Title;
         OpenUIScene(EUIState.eUIS_Title);
 		
 		// OpenUIScene runs first on the UIScript still alive; the scene load afterwards replaces

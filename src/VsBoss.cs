@@ -335,7 +335,7 @@ public class VsBoss : MonoBehaviour {
         
         for( int x = 0; x < count; x++ ) {
             bound.x     = UnityEngine.Random.Range( 0.0f, 10.0f );
-            bound.z     = GameSceneInfo.PlaySpeed * -1.8f - UnityEngine.Random.Range( 0.0f, 10.0f );
+            bound.z     = playSpeed * -1.8f - UnityEngine.Random.Range( 0.0f, 10.0f );
             
             coin        = (GameObject)Instantiate( coinObj, this.transform.position, Quaternion.identity );
             coin.SendMessage( "SetBound", bound );

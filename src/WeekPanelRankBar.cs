@@ -60,6 +60,7 @@ public class WeekPanelRankBar : MonoBehaviour
 			backImg.spriteName = "BackImg54";
 			rankImg.spriteName = "Icon24";
 		}
+		rankLbl.text = rank.ToString("#0");
 		
 		nameLbl.text = userName;
 		levelLbl.text = level.ToString("Lv #0");

@@ -43,6 +43,12 @@ public class WeekResultPanel : MonoBehaviour
 	public void InitInfo()
 	{
 		GameObject addItem = null;
+		for(int k = 0; k < itemList.Count; ++k)
+		{
+			itemList[k].transform.parent = null;
+			Destroy(itemList[k]);
+		}
+		itemList.Clear();
 		myWeekInfo.SetMyInfo((int)MyInfo.gNetworkMyWeekRecordInfo.mRank,
 							MyInfo.gUserInfo.mProfileImageUrl,
 							MyInfo.gUserInfo.mPlatformNickname,

@@ -83,16 +83,20 @@ public class FriendShopBuyBtn : MonoBehaviour
 		    }
 		    else
 		    {
-		        // Offline, SubtractMoney or SubtractCash both checks the balance and deducts; it
-		        // returns false when funds are short.
+		        // Offline, both balances are checked before anything is charged, and a shortfall
+		        // leads to the top-up link.
 		        if(ShopInfo.shopFriendList[index].mWeaponPrice[friendLevel].mPriceMoney != 0 &&
-		           !MyInfo.gUserInfo.SubtractMoney(ShopInfo.shopFriendList[index].mWeaponPrice[friendLevel].mPriceMoney))
+		           MyInfo.gUserInfo.GetMoney() < ShopInfo.shopFriendList[index].mWeaponPrice[friendLevel].mPriceMoney)
 		        	UIControl.OnLinkMoney();
 		        else if(ShopInfo.shopFriendList[index].mWeaponPrice[friendLevel].mPriceCash != 0 &&
-		                !MyInfo.gUserInfo.SubtractCash(ShopInfo.shopFriendList[index].mWeaponPrice[friendLevel].mPriceCash))
+		                MyInfo.gUserInfo.GetCash() < ShopInfo.shopFriendList[index].mWeaponPrice[friendLevel].mPriceCash)
 		        	UIControl.OnLinkCash();
 		        else
 		        {
+		        	if(ShopInfo.shopFriendList[index].mWeaponPrice[friendLevel].mPriceMoney != 0)
+		        		MyInfo.gUserInfo.SubtractMoney(ShopInfo.shopFriendList[index].mWeaponPrice[friendLevel].mPriceMoney);
+		        	if(ShopInfo.shopFriendList[index].mWeaponPrice[friendLevel].mPriceCash != 0)
+		        		MyInfo.gUserInfo.SubtractCash(ShopInfo.shopFriendList[index].mWeaponPrice[friendLevel].mPriceCash);
 					// Both calls use RequireReceiver, so the MissionDetailPanel object must exist
 					// and handle InitPopupPanel, or Unity logs an error.
 					GameObject missionDetailPanelObj = GameObject.Find("MissionDetailPanel");

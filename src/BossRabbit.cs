@@ -632,6 +632,8 @@ public class BossRabbit : MonoBehaviour {
 
 	
 
+					this.moveTimeNow += Time.deltaTime;
+
 					if(this.moveTimeNow > this.moveChangeTime)
 
 					{

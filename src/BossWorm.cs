@@ -338,6 +338,8 @@ public class BossWorm : MonoBehaviour
 				// 보스 현역 상태
 				if(!model.animation.isPlaying)  model.animation.CrossFade("idle");
 
+				moveTimeNow += Time.deltaTime;
+
 				// 이동 방향 초기화 체크
 				if(moveTimeNow > moveChangeTime)
 				{

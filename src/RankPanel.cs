@@ -248,7 +248,7 @@ public class RankPanel : MonoBehaviour {
 			else
 			{
 				rankResetTimeLbl.text = string.Empty;
-				rankResetTimeLbl.enabled = false;
+				rankResetTimeLbl.enabled = true;
 			}
 
 			OnUpdateRankList();

@@ -700,8 +700,8 @@ public class Player : MonoBehaviour
 			{
 				nowTouch = Input.GetTouch (i);
 				
-				// A new touch clears any glide left from releasing a button. Only a touch that
-				// starts inside a button rect becomes that button's finger.
+				// A new touch clears any glide left from releasing a button. A touch that starts
+				// inside a button rect becomes that button's finger, any other the swipe finger.
 				if (nowTouch.phase == TouchPhase.Began) {
 					// 좌우 방향 버튼 정보 변경
 					isLeftMove = false;
@@ -716,6 +716,9 @@ public class Player : MonoBehaviour
 					else if (rightButtonRect.Contains (nowTouch.position) == flag) {
 						touchRightIndex = nowTouch.fingerId;
 						touchLastIndex = nowTouch.fingerId;
+					}
+					else {
+						touchMoveIndex = nowTouch.fingerId;
 					}
 				} else if (nowTouch.phase == TouchPhase.Stationary) {
 					// 왼쪽 버튼을 홀딩 했을 때

@@ -111,6 +111,9 @@ public class RunTests
 		float distance = JTool.DecryptFloat(GameSceneInfo.PlayDistance);
 		Assert.Equal((int)(distance * 0.1f + rm.pointEnemy + rm.pointObstacle), Number("GamePanel/ScoreLbl"));
 		Assert.Equal((int)(rm.moneyCoin + rm.moneyJewel), Number("GamePanel/MoneyLbl"));
+		float x = player.transform.position.x;
+		con.Run("drag 400 300 300 300", "frames 2");			// a swipe above the buttons steers too
+		Assert.True(player.transform.position.x > x);
 	}
 
 	[Fact]

@@ -13,6 +13,7 @@ public class EnemyKnight : MonoBehaviour
 	public Transform 	checkPoint;
 	public float 		moveSpeed = 1.0f;
 	public bool 		isOut;
+	private bool isDead;
 	public float 		outTime = 0.7f;
 	public Vector3 		outDir;
 	public float 		outPower;
@@ -239,7 +240,8 @@ public class EnemyKnight : MonoBehaviour
 		
 		// This runs after every trigger type, so HP lost to any branch above ends in death here.
 		// A knight already knocked away returns at the top, so it is not scored again.
-		if( HP <= 0 ) {
+		if( HP <= 0 && !isDead ) {
+			isDead = true;
 			GameObject gameManager = GameObject.FindGameObjectWithTag( "GameManager" );
 			gameManager.SendMessage( "AddEventCount", 1 );
 

@@ -19,6 +19,7 @@ public class Enemy : MonoBehaviour {
 	public float moveTemp;
 	
 	public bool isOut = false;
+	private bool isDead;
 	public float outTime = 0.7f;
 	public Vector3 outDir;
 	public float outPower;
@@ -246,6 +247,9 @@ public class Enemy : MonoBehaviour {
 	}
 	
 	public  void OnTriggerEnter ( Collider other ) {
+		if(isOut)
+			return;
+
 		var c = true;
 		if(other.tag == "Bullet")
 		{
@@ -401,8 +405,9 @@ public class Enemy : MonoBehaviour {
 		
 		// This runs after every trigger type, so a single hit can finish the enemy here, whatever
 		// hit it last.
-		if(HP <= 0)
+		if(HP <= 0 && !isDead)
 		{
+			isDead = true;
 			GameObject go = GameObject.FindGameObjectWithTag("GameManager");
 			go.SendMessage("AddEventCount", 1);
 			gameManager.SendMessage("AddSuccessCount", 1);

@@ -14,6 +14,7 @@ public class EnemyEgg : MonoBehaviour
     public float moveSpeed = 1.0f;
     public float moveSpeedMax = 4.0f;
     public bool isOut = false;
+    private bool isDead;
     public float outTime = 0.7f;
     public Vector3 outDir;
     public float outPower;
@@ -153,6 +154,9 @@ public class EnemyEgg : MonoBehaviour
     //충돌 시 발생하는 이벤트
     public virtual void OnTriggerEnter(Collider other)
     {
+        if(isOut)
+            return;
+
         //러쉬 상태 비교값
         bool successEvent = true;
 
@@ -305,8 +309,9 @@ public class EnemyEgg : MonoBehaviour
 
         // This runs after every trigger type, so damage from a normal, splash, shockwave or rush
         // hit ends here. Knock-aways leave HP unchanged and are not handled by this block.
-        if (HP <= 0)
+        if (HP <= 0 && !isDead)
         {
+            isDead = true;
             GameObject gm = GameObject.FindGameObjectWithTag("GameManager");
             gm.SendMessage("AddEventCount", 1);
             Instantiate(effectDie, other.transform.position, Quaternion.identity);

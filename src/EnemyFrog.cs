@@ -13,6 +13,7 @@ public class EnemyFrog : MonoBehaviour
 	public Transform checkPoint;
 	public float moveSpeedMulti;
 	public bool isOut;
+	private bool isDead;
 	public float outTime;
 	public Vector3 outDir;
 	public float outPower;
@@ -183,6 +184,9 @@ public class EnemyFrog : MonoBehaviour
 	}
 	public virtual void OnTriggerEnter(Collider other)
 	{
+		if(isOut)
+			return;
+
 		if (other.tag == "Bullet")
 		{
 			Object.Instantiate(this.effectHit, other.transform.position, Quaternion.identity);
@@ -331,8 +335,9 @@ public class EnemyFrog : MonoBehaviour
 		// This check runs after every trigger, whatever its tag, so HP lowered by any earlier hit
 		// kills the frog on the next contact too. The effect is placed at the other collider's
 		// position, not the frog's.
-		if (this.HP <= 0)
+		if (this.HP <= 0 && !isDead)
 		{
+			isDead = true;
 			GameObject gameObject3 = GameObject.FindGameObjectWithTag("GameManager");
 			gameObject3.SendMessage("AddEventCount", 1);
 			Object.Instantiate(this.effectDie, other.transform.position, Quaternion.identity);

@@ -17,6 +17,7 @@ public class EnemyHat : MonoBehaviour {
 	public float moveSpeed = 20.0f;
 	
 	public bool isOut;
+	private bool isDead;
 	public float outTime = 0.7f;
 	public Vector3 outDir;
 	public float outPower;
@@ -176,6 +177,9 @@ public class EnemyHat : MonoBehaviour {
 
 	public virtual void OnTriggerEnter( Collider other )
 	{
+		if( isOut )
+			return;
+
 		// Compared against player.isRush, so only a rushing player knocks the enemy away.
 		bool globalSwitch = true;
 		
@@ -343,8 +347,9 @@ public class EnemyHat : MonoBehaviour {
 	
 		// Runs after every tag branch, so any hit that left HP at or below zero kills here,
 		// including one from an earlier hit that did not die.
-		if( HP <= 0 )
+		if( HP <= 0 && !isDead )
 		{
+			isDead = true;
 			if( (GameSceneInfo.GameSceneType & GameSceneInfo.GST_EVENT) == GameSceneInfo.GST_EVENT )
 			{
 				GameSceneInfo.EventTimeAttackCount -= 1;

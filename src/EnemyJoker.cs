@@ -16,6 +16,7 @@ public class EnemyJoker : MonoBehaviour
 
 	// out away
 	public bool isOut;
+	private bool isDead;
 	public float outTime = 0.7f;
 	public Vector3 outDir;
 	public float outPower;
@@ -213,6 +214,9 @@ public class EnemyJoker : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
+		if(isOut)
+			return;
+
 		bool flag = true;
 
 		GameObject tempObj = null;
@@ -380,8 +384,9 @@ public class EnemyJoker : MonoBehaviour
 
 		// Any branch that left HP at 0 or below ends here, so a kill always adds the event count,
 		// score, item drop and death sound in this order before destruction.
-		if(HP <= 0)
+		if(HP <= 0 && !isDead)
 		{
+			isDead = true;
 			GameObject tempObj2 = GameObject.FindGameObjectWithTag("GameManager");
 			tempObj2.SendMessage("AddEventCount", 1);
 

@@ -137,6 +137,9 @@ public class PicketSoldier : MonoBehaviour
     /// <param id="other"></param>
     void OnTriggerEnter(Collider other)
     {
+        if(isOut)
+            return;
+
         bool isRush = true;
         if (other.tag == "Bullet")
         {

@@ -14,6 +14,7 @@ public class TutorialEnemy : MonoBehaviour {
 	public float moveSpeed = 1;
 	
 	public bool isOut;
+	private bool isDead;
 	public float outTime = 0.7f;
 	public Vector3 outDir;
 	public float outPower = 0;
@@ -148,6 +149,9 @@ public class TutorialEnemy : MonoBehaviour {
 	}
 	
 	public void OnTriggerEnter(Collider other) {
+		if( isOut )
+			return;
+
 		bool condition = true;
 		
 		if( other.tag == "Bullet" ) 	//Player Bullet(Normal)
@@ -265,8 +269,9 @@ public class TutorialEnemy : MonoBehaviour {
 		
 		// This runs after every trigger of any tag. Damage can push HP below zero, and any value
 		// of 0 or less kills.
-		if( HP <= 0 ) 
+		if( HP <= 0 && !isDead ) 
 		{
+			isDead = true;
 			// Success is reported only while isSuccessCheck is set; SetSuccessCheck can turn it
 			// off.
 			if( isSuccessCheck == true ) tutorialManager.SendMessage("AddSuccessCount", 1);

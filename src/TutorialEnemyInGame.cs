@@ -12,6 +12,7 @@ public class TutorialEnemyInGame : MonoBehaviour {
     public  Transform         checkPoint;
     public  float             moveSpeed  = 1;
     public  bool              isOut;
+    private bool isDead;
     public  float             outTime    = 0.7f;
     public  Vector3           outDir;
     public  float             outPower;
@@ -131,6 +132,9 @@ public class TutorialEnemyInGame : MonoBehaviour {
     }
     
     public virtual void OnTriggerEnter ( Collider other  ){
+        if(isOut)
+            return;
+
         if (other.tag == "Bullet")
         {                        
             model.animation.CrossFade("hit");
@@ -286,8 +290,9 @@ public class TutorialEnemyInGame : MonoBehaviour {
         }
         
         // 죽음 체크
-        if (HP <= 0)
+        if (HP <= 0 && !isDead)
         {            
+            isDead = true;
             if (isSuccessCheck == true)
                 gameManager.SendMessage("AddSuccessCount", 1);        
             

@@ -9,6 +9,8 @@ public class MsgDepoPanelRecvBtn : MonoBehaviour {
 	
 	void OnClick()
 	{
+		// A friend already invited, or one that blocks messages, has its button disabled.
+		if(!inviteFriendPanelFriendItem.inviteBtn.enabled) return;
 		UIControl.OpenPopupPanel(EUIPanel.eUIP_InforMsg,"["+inviteFriendPanelFriendItem.nameLbl.text+"]您的邀请信件送到块吗?",
 				EPopupDlgBtnType.ePBT_YesNo,OnYes,PopupDlg.OnDefaultOk);
 	}

@@ -235,6 +235,8 @@ public class SocialTests : IDisposable
 		Assert.Equal(EUIPanelState.eUIPS_Popup, UIControl.GetPanelState((int)EUIPanel.eUIP_AwardPanel));
 		Assert.Equal("流星", Text("AwardPanel/awardDescLbl"));
 		Assert.Equal(meteors + 1, MyInfo.gItemInventory.GetItemCnt(196609));
+		mCon.Run("click InviteBtn#1", "wait 1.1");				// the same friend again: nothing is asked
+		Assert.NotEqual(EUIPanelState.eUIPS_Popup, UIControl.GetPanelState((int)EUIPanel.eUIP_InforMsg));
 	}
 
 	[Fact]

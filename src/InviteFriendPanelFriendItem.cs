@@ -36,6 +36,8 @@ public class InviteFriendPanelFriendItem : MonoBehaviour {
 		//대화방 허용 여부
 		inviteBtn.enabled = !msgBlocked;
 		localPlatformUserID = platformUserID;
+		
+		StartCoroutine(LoadWWWImage(userPictureUrl));
 	}//SetInfo()
 	
 	

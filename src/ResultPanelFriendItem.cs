@@ -45,6 +45,8 @@ public class ResultPanelFriendItem : MonoBehaviour {
 	{
 		localUserID = userID;
 		localPlatformUserID = platformUserID;
+		
+		StartCoroutine(LoadWWWImage(profileImageUrl));
 	}
 	
 	public void SetInfo(RankInfo rankInfo)

@@ -67,6 +67,8 @@ public class WeekPanelRankBar : MonoBehaviour
 		bestRecordLbl.text = bestRecord.ToString("#0");
 		localPlatformUserID = platformUserID;
 		localUserID = userID;
+		
+		StartCoroutine(LoadWWWImage(userPictureUrl));
 	}
 	
 	

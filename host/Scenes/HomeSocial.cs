@@ -99,6 +99,7 @@ public static partial class Scenes
 		GameObject invites = TabList(i, typeof(InviteFriendPanel), false);
 		InviteFriendPanel ip = invites.GetComponent<InviteFriendPanel>();
 		ip.friendListObj = Obj(i + "/List", typeof(UIDraggablePanel));
+		ip.friendListObj.transform.localPosition = Vector3.zero;	// made once its tab waits out of view
 		ip.gridObj = Obj(i + "/List/Grid", typeof(UIGrid));
 		ip.listMsgLbl = Label(i + "/ListMsgLbl");
 		GameObject friend = Prefab("FriendItem", typeof(InviteFriendPanelFriendItem));

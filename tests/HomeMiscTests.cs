@@ -1,4 +1,4 @@
-// Issue 8: missions, the daily gift, the card draw, records, options, notices and the coin refill,
+// Missions, the daily gift, the card draw, records, options, notices and the coin refill,
 // driven with the start's commands on the HomeScene the host builds. The game reads DateTime.Now:
 // a day or a refill interval passing is made by moving the saved timestamps back, as time leaves them.
 using System;
@@ -35,8 +35,8 @@ public class HomeMiscTests
 	[Fact]
 	public void MissionRewardIsClaimedOnceAfterARun()
 	{
-		// The run of issue 7 does not come home yet: the counters as send_CS_R_END_GAME leaves them
-		// after a 600 m run today, with the distance slot rolled to mission 1 (500 m, 1500 gold).
+		// The counters as send_CS_R_END_GAME leaves them after a 600 m run today, with the distance
+		// slot rolled to mission 1 (500 m, 1500 gold).
 		string data = Today();
 		PlayerPrefs.SetInt("mMoney", 1000);
 		PlayerPrefs.SetInt("MissionDistanceNumber", 1);
@@ -79,7 +79,7 @@ public class HomeMiscTests
 	[Fact]
 	public void CardDrawnTwiceTheSecondCostsMore()
 	{
-		// The draw opens once the tutorial is done (issue 9's): its flags as it leaves them.
+		// The draw opens once the tutorial is done: its flags as it leaves them.
 		string data = Today();
 		PlayerPrefs.SetInt("mMoney", 6000);
 		TestHost.PastTutorials();

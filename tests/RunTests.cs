@@ -1,4 +1,4 @@
-// Issue 7, a run: one test a job (start, play, death to the result, pause → quit; pets, bosses, the
+// A run: one test a job (start, play, death to the result, pause → quit; pets, bosses, the
 // bonus event, items, obstacles), driven with the start's commands (HostConsole), then rule tests for
 // scoring, spawning from the tables, the revive branches, boss records, item boxes and pet magic. A
 // player past the in-run tutorial, as GameManager saves it at the tutorial's end (mTutorial 0) with

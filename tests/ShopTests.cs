@@ -1,4 +1,4 @@
-// Issue 6, the home screen's shops and purchases: one test a job, driven with the start's commands
+// The home screen's shops and purchases: one test a job, driven with the start's commands
 // (HostConsole) as `dotnet run --project host` is; then the rules the jobs rest on.
 using System.Globalization;
 using UnityEngine;

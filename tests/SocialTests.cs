@@ -1,4 +1,4 @@
-// Issue 11, friends and social: one test a job (the rank list from the leaderboard stand-in and from the
+// Friends and social: one test a job (the rank list from the leaderboard stand-in and from the
 // game server stand-in, its paging, a gift received, an invite, the block, a boast, a versus run),
 // driven with the start's commands (HostConsole), then rule tests. Online tests start the server
 // stand-in as OnlineTests does (StandIn); the other players there log in over the protocol (Other).

@@ -1,4 +1,4 @@
-// Issue 5, the start: one test a job, driven with the start's commands (HostConsole) on the scenes the
+// The start: one test a job, driven with the start's commands (HostConsole) on the scenes the
 // host builds, as `dotnet run --project host` is driven.
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Issue 9, the tutorials: one test a job (the Tutorial scene to its finish with a failed step retried;
+// The tutorials: one test a job (the Tutorial scene to its finish with a failed step retried;
 // pause → quit and in again; the home guide of a new player with its toast; the run's own tutorial),
 // driven with the start's commands (HostConsole), then rule tests for the branches they rest on.
 // A fresh player as the start makes one: mTutorial on (the run's tutorial to do), NeedTeach and

@@ -1,4 +1,4 @@
-// HomeScene, issue 8: the mission detail and award popups, the daily gift and the roll book, the prize
+// HomeScene: the mission detail and award popups, the daily gift and the roll book, the prize
 // draw (event, card and award panels), the records window, options, notices, the terms panel, and
 // the menu buttons that open them (the level-up popup is HomeRun.cs's; the event panel opens from
 // RankPanel/TicketBtn, HomeSocial.cs's). The popups stay active (the code messages them before they

@@ -1,6 +1,6 @@
 // "HomeScene": the login sequence (HomeSceneMain), the UI state machine (UIControl/UIState) and its
 // panels at the paths of UIState.cs (Anchor/NormalWindows, Anchor/MenuWindows, Anchor/Popup), one
-// method per panel. The panels of later issues are blank placeholders (BlankPanels), so opening them
+// method per panel. The panels no method builds are blank placeholders (BlankPanels), so opening them
 // shows nothing.
 using System.Reflection;
 using UnityEngine;
@@ -217,7 +217,7 @@ public static partial class Scenes
 		return b.gameObject;
 	}
 
-	/// <summary>The panels of later issues: a blank object for each UIState panel field still unset, at
+	/// <summary>The panels no method builds: a blank object for each UIState panel field still unset, at
 	/// UIState's path for it where it names one (e.g. CharShopPanelName), else under Anchor/Popup.</summary>
 	static void BlankPanels(UIState ui)
 	{

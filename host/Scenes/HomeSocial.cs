@@ -1,4 +1,4 @@
-// HomeScene, issue 11: friends and social. The rank list's rows (RankPanel's RankBar prefab: invite
+// HomeScene: friends and social. The rank list's rows (RankPanel's RankBar prefab: invite
 // and its cool-down, block, versus) and its paging scroll bar, the KTPlay button (OpenKTPlay), the
 // mailbox window (MsgDepoPanel: the gift tab SubMsgDepoPanel and the invite tab InviteFriendPanel with
 // InviteEventPanel), the boast buttons of the rank-up and best-record popups (HomeRun.cs builds those),

@@ -1,4 +1,4 @@
-// HomeScene, issue 9: the home guide "ToturialPanel" (its pointer for each step the buttons send,
+// HomeScene: the home guide "ToturialPanel" (its pointer for each step the buttons send,
 // hidden until GotoTutorial, and the toast label), the references to it that the scene wires
 // (UIState.toturial and the buttons' toturial/tutorial fields), and the title's gift window
 // (PresentPanel) that TitlePanelTitleImg opens with InitPresentPanel.

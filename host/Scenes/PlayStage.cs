@@ -2,7 +2,7 @@
 // StageManager, EnemyManager, ObstacleManager, ItemManager, EventManager, FriendsManager,
 // RecordManager), their points, the HUD and the camera, and the prefabs they spawn: built objects
 // carrying the project's components, models and effects blank. One method per part; the pets are in
-// PlayStagePets.cs; the tutorial and versus pieces of later issues go in as one more line each in PlayStage().
+// PlayStagePets.cs, the tutorial and versus pieces in PlayStageTutorial.cs and PlayStageVersus.cs.
 // The track: the player runs at z 0 between PlayerLeft (x 6.5) and PlayerRight (x -6.5); enemies,
 // obstacles and items come from the five lanes at z -80 (x 4, 2, 0, -2, -4) towards +z, and are gone
 // past CheckPoint (z 10); bullets fly to -z. The pets wait beside the track (x 5.5 and -5.5).

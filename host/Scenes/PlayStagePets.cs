@@ -1,4 +1,4 @@
-// "PlayStage", issue 7: FriendsManager's twelve pet prefabs (friendInfo's types, eFriendType), which
+// "PlayStage": FriendsManager's twelve pet prefabs (friendInfo's types, eFriendType), which
 // FriendsInit puts at its slots for the pets equipped. Each is tagged Friend, with a trigger sphere,
 // its script (FriendRush, FriendShot, FriendDef or FriendSub) and its type, a blank model with the
 // bones the parts hang on, the gauge over it, and what the kind needs: the rush points and rush effect,

@@ -1,4 +1,4 @@
-// PlayStage, issue 9: the pieces of the run's own tutorial, which GameManager plays while
+// PlayStage: the pieces of the run's own tutorial, which GameManager plays while
 // MyInfo.gUserInfo.mTutorial is on (a new player): its points under GameManager (CheckPoint, the
 // lanes, the pet's rush points, where the pet and the item box come from), the tutorial enemy, pet
 // and item box it spawns, the queen it calls, the hint over the meteor button, and the touch button

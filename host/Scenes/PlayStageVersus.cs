@@ -1,4 +1,4 @@
-// "PlayStage", issue 11: the versus pieces. GameManager's vsBoss prefab (VsBoss), which GenerateVsBoss
+// "PlayStage": the versus pieces. GameManager's vsBoss prefab (VsBoss), which GenerateVsBoss
 // puts at EventManager/bossAppearPoint once the run's score reaches the rival's best; it walks to
 // vsBossPoint, fires the stage's obstacles from its shot points and drops coins when shot down. The
 // rival's HUD panel (GamePanelVsFriend) is PlayStage.cs's GamePanel/VsFriend; the picket soldier that

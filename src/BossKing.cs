@@ -104,10 +104,9 @@ public class BossKing : MonoBehaviour {
 	}
 
 	public virtual IEnumerator OnTriggerEnter(Collider other) {
-		bool a = true;
 		// Bullets only count once the boss has reached its point and started acting, and never
 		// after it is dead or the event has ended.
-		if (other.tag == "Bullet" && isAction == a && !isDead && !isUndead) {
+		if (other.tag == "Bullet" && isAction && !isDead && !isUndead) {
 			// The hit animation would cut off the charge wind-up, so it is skipped only while
 			// action00 plays in state 1.
 			if (!model.animation.IsPlaying("action00") || kingState != 1) {
@@ -201,8 +200,6 @@ public class BossKing : MonoBehaviour {
 	}
 
 	public virtual void UpdateKing() {
-		bool nq = true;
-		int a;
 		if (!isAction) {
 			// Until the boss reaches bossPoint it advances along z by the play distance delta each
 			// frame, then switches to acting.
@@ -218,14 +215,14 @@ public class BossKing : MonoBehaviour {
 					isAction = true;
 					model.animation.CrossFade("idle");
 					Instantiate(appearEffect, transform.position, Quaternion.identity);
-					if (GameSceneInfo.UseVibrate == nq) {
+					if (GameSceneInfo.UseVibrate) {
 						Handheld.Vibrate();
 					}
 				}
 			}
 		}
 		else {
-			if (isDead == nq) {
+			if (isDead) {
 				// Cleanup waits for the dead clip to stop; eventFinish makes the coins, effect
 				// and destroy happen once.
 				if (!model.animation.IsPlaying("dead") && !eventFinish) {
@@ -236,7 +233,7 @@ public class BossKing : MonoBehaviour {
 					Destroy(gameObject);
 				}
 			}
-			else if (isUndead == nq) {
+			else if (isUndead) {
 				if (!model.animation.IsPlaying("undead") && !eventFinish) {
 					gameManager.SendMessage("EventMsgFail");
 					eventManager.SendMessage("SpawnEffect", transform.position);
@@ -246,8 +243,7 @@ public class BossKing : MonoBehaviour {
 				}
 			}
 			else {
-				a = kingState;
-				if (a == 0) {
+				if (kingState == 0) {
 					{
 						// State 0 faces the boss forward again and locks the sideways target to
 						// the player's current x.
@@ -261,8 +257,8 @@ public class BossKing : MonoBehaviour {
 					targetX = player.transform.position.x;
 					kingState = 1;
 				}
-				else if (a == 1) {
-					if (subFlag == nq) {
+				else if (kingState == 1) {
+					if (subFlag) {
 						if (!model.animation.IsPlaying("action00")) {
 							kingState = 2;
 							subFlag = false;
@@ -297,7 +293,7 @@ public class BossKing : MonoBehaviour {
 						}
 					}
 				}
-				else if (a == 2) {
+				else if (kingState == 2) {
 					// Run is played at double speed once the wind-up clip ends.
 					if (!model.animation.isPlaying) {
 						model.animation["run00"].speed = 2f;
@@ -332,7 +328,7 @@ public class BossKing : MonoBehaviour {
 						model.animation.CrossFade("run00");
 					}
 				}
-				else if (a == 3) {
+				else if (kingState == 3) {
 					if (!model.animation.isPlaying) {
 						model.animation.CrossFade("run00");
 					}

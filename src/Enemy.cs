@@ -250,7 +250,6 @@ public class Enemy : MonoBehaviour {
 		if(isOut)
 			return;
 
-		var c = true;
 		if(other.tag == "Bullet")
 		{
 			model.animation.CrossFade("hit");
@@ -371,7 +370,7 @@ public class Enemy : MonoBehaviour {
 			if(p != null)
 			{
 				// p가 돌진이면?
-				if(p.isRush == c)
+				if(p.isRush)
 				{
 					AddGameScore(Point);
 					StartCoroutine(OutAwayDefault());					// 때릴 때 튕기므로?
@@ -428,8 +427,7 @@ public class Enemy : MonoBehaviour {
 	}
 	
 	public  void OnTriggerExit ( Collider other ) {
-		var c = true;
-		if(other.tag == "SlowField" && isSlow == c)
+		if(other.tag == "SlowField" && isSlow)
 		{
 			isSlow = false;
 			// Undoes the halving from the SlowField trigger. It runs only when isSlow was set, so

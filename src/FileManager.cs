@@ -193,7 +193,6 @@ public class FileManager : MonoBehaviour
 
 	public static void Load()
 	{
-		bool flag = true;
 		if (!CheckFile(dataFileName))
 		{
 			return;
@@ -205,23 +204,22 @@ public class FileManager : MonoBehaviour
 		}
 		// The file holds lines in pairs: an encrypted key, then an encrypted value. When one of
 		// the pair is empty, that pair is skipped. Duplicate keys keep the last value.
-		string[] array = text.Split('\n');
-		int num = array.Length;
-		string text2 = null;
-		string text3 = null;
-		for (int i = 0; i < num; i += 2)
+		string[] lines = text.Split('\n');
+		string key = null;
+		string value = null;
+		for (int i = 0; i < lines.Length; i += 2)
 		{
-			if (array[i] != null && array[i].Length > 0 && array[i + 1] != null && array[i + 1].Length > 0)
+			if (lines[i] != null && lines[i].Length > 0 && lines[i + 1] != null && lines[i + 1].Length > 0)
 			{
-				text2 = SecurityScript.Decrypt(array[i].Trim());
-				text3 = SecurityScript.Decrypt(array[i + 1].Trim());
-				if (dataTable.ContainsKey(text2) == flag)
+				key = SecurityScript.Decrypt(lines[i].Trim());
+				value = SecurityScript.Decrypt(lines[i + 1].Trim());
+				if (dataTable.ContainsKey(key))
 				{
-					dataTable[text2] = text3;
+					dataTable[key] = value;
 				}
 				else
 				{
-					dataTable.Add(text2, text3);
+					dataTable.Add(key, value);
 				}
 			}
 		}

@@ -50,8 +50,6 @@ public class StatePanelCharBtn : MonoBehaviour
 			localLevel			= tempLevel;   
 			// The "#" format prints nothing for level 0, so the label reads just "Lv. ".
 			levelLbl.text		        = "Lv. " + localLevel.ToString( "#");
-				
-			levelLbl.enabled	= true;
 		}
 		
 		if( !levelLbl.enabled)

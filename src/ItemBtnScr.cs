@@ -162,7 +162,8 @@ public class ItemBtn : MonoBehaviour {
 				//캐릭터 레벨업되게끔 한다.
 				GameObject charLevelUpPopup = UIControl.GetUIGameObject(20);
 				CharLevelUpPanel charLevelUpPanelUI = charLevelUpPopup.GetComponent<CharLevelUpPanel>();
-			    charLevelUpPanelUI.SetInfo( ShopInfo.GetCharShopIndex( MyInfo.gCharInventory.GetEquipedItem() ) );
+				int charShopIndex = ShopInfo.GetCharShopIndex( MyInfo.gCharInventory.GetEquipedItem() );
+			    charLevelUpPanelUI.SetInfo( charShopIndex );
 				UIControl.OpenPopupPanel(EUIPanel.eUIP_CharLevelUpPanel);
 				
 				ShowItemInfo ();
@@ -172,7 +173,7 @@ public class ItemBtn : MonoBehaviour {
 						toturial.SendMessage("GotoTutorial", 22);
 						// During teaching, money equal to the upgrade price is added first, so the
 						// tutorial upgrade ends up free.
-						MyInfo.gUserInfo.AddMoney(ShopInfo.shopCharList [ShopInfo.GetCharShopIndex( MyInfo.gCharInventory.GetEquipedItem() )].mWeaponPrice [1].mPriceMoney);
+						MyInfo.gUserInfo.AddMoney(ShopInfo.shopCharList [charShopIndex].mWeaponPrice [1].mPriceMoney);
 						//무료로 업그레이드
 					}
 			}

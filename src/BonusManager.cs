@@ -68,13 +68,13 @@ public class BonusManager : MonoBehaviour
                     continue;
 
                 // The bonus value is a 1-based level, so a value of 1 reads level[0]. It must be
-                // at least 1 and within the table length.
+                // at least 1 and within the table length. The rows run in type order from type 1.
                 int value01 = mInfo.mBonusAbilityValue;
                 if ((int)eFriendAbility.IncScore == mInfo.mBonusAbilityType)
-                    MyInfo.gBonusInfo.mRecordUp = MyInfo.gBonusInfo.mRecordUp + GameSceneInfo.FriendAbilityInfoTable[(int)eFriendAbility.IncScore].level[value01 - 1];
+                    MyInfo.gBonusInfo.mRecordUp = MyInfo.gBonusInfo.mRecordUp + GameSceneInfo.FriendAbilityInfoTable[(int)eFriendAbility.IncScore - 1].level[value01 - 1];
 
                 if ((int)eFriendAbility.IncExp == mInfo.mBonusAbilityType)
-                    MyInfo.gBonusInfo.mExpUp = MyInfo.gBonusInfo.mExpUp + GameSceneInfo.FriendAbilityInfoTable[(int)eFriendAbility.IncScore].level[value01 - 1];
+                    MyInfo.gBonusInfo.mExpUp = MyInfo.gBonusInfo.mExpUp + GameSceneInfo.FriendAbilityInfoTable[(int)eFriendAbility.IncExp - 1].level[value01 - 1];
             }
         }
 

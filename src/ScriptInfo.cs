@@ -795,9 +795,6 @@ public class ScriptInfo : MonoBehaviour
 			if(excludeType == GameSceneInfo.FriendAbilityInfoTable[i].type)
 				continue;
 			
-			// Each row's weight is replaced with its index, so row 0 has weight 0 and can never be
-			// picked. The table is changed in place by this call.
-			GameSceneInfo.FriendAbilityInfoTable[i].randomValue = i;
 			sumAllRate += GameSceneInfo.FriendAbilityInfoTable[i].randomValue;
 		}			
 

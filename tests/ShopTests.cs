@@ -103,6 +103,7 @@ public class ShopTests
 		Assert.Equal(money - 3000, Money());
 		string ability = Text("FriendLevelUpPanel/AfterState/BonusAbilityDescLbl");
 		Assert.NotEqual("没有奖励", ability);
+		Assert.All(GameSceneInfo.FriendAbilityInfoTable, row => Assert.Equal(row.type, row.randomValue));	// the weights as loaded
 		Assert.Contains(ability, con.Run("show InforMsgPanel"));
 		con.Run("click InforMsgPanel/OkBtn", "frames 5", "click FriendLevelUpPanel/CloseBtn", "frames 5");
 

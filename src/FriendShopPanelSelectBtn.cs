@@ -62,12 +62,9 @@ public class FriendShopPanelSelectBtn : MonoBehaviour
 		// Zero means nothing is pending; it is reset after sending so the request goes out once.
 		if (equipPacketSendTime != 0 && false == (equipPacketSendTime > Time.time))
 	    {
-			int selectedEquipSlotIndex = StatePanelFriendBtn.selectedSlotIndex;
-			
-			if (0 == selectedEquipSlotIndex)
-				MyInfo.gPacketProcess.send_CS_R_EQUIP_ITEM(MyInfo.gFriendInventory.mEquipedFriendType[selectedEquipSlotIndex], (byte)eEquipSlotIndex.eESI_Friend01);
-			else if (1 == selectedEquipSlotIndex)
-				MyInfo.gPacketProcess.send_CS_R_EQUIP_ITEM(MyInfo.gFriendInventory.mEquipedFriendType[selectedEquipSlotIndex], (byte)eEquipSlotIndex.eESI_Friend02);
+			// Both slots are sent, as a change to the other slot may still be waiting.
+			MyInfo.gPacketProcess.send_CS_R_EQUIP_ITEM(MyInfo.gFriendInventory.mEquipedFriendType[0], (byte)eEquipSlotIndex.eESI_Friend01);
+			MyInfo.gPacketProcess.send_CS_R_EQUIP_ITEM(MyInfo.gFriendInventory.mEquipedFriendType[1], (byte)eEquipSlotIndex.eESI_Friend02);
 			
 			equipPacketSendTime = 0;
 	    }

@@ -209,6 +209,24 @@ public class OnlineTests : IDisposable
 	}
 
 	[Fact]
+	public void PetsPutInBothSlotsWithinTheSendDelayBothReachTheServer()
+	{
+		LogIn();
+		int first = ShopInfo.shopFriendList[0].mType, second = ShopInfo.shopFriendList[3].mType;
+		Assert.True(mPP.send_CS_R_BUY_ITEM(first, (byte)EItemValueType.eIVT_Cnt, 1, 0, 0, 0, 0));
+		Answered("CS_R_BUY_ITEM");
+		Assert.True(mPP.send_CS_R_BUY_ITEM(second, (byte)EItemValueType.eIVT_Cnt, 1, 0, 0, 0, 0));
+		Answered("CS_R_BUY_ITEM", 2);
+		PlayerPrefs.SetInt("CanPurchase", 1);		// past the first run's start, as StartBtnEvent leaves it
+		mCon.Run("click MyStatePanel/FriendBtn0/SelectBtn", "frames 40", "click FriendItem(Clone)/Purchased/SelectBtn#1", "frames 5",
+			"click MyStatePanel/FriendBtn1/SelectBtn", "frames 5", "click FriendItem(Clone)/Purchased/SelectBtn#2");	// within the 2 s send delay
+		Answered("CS_R_EQUIP_ITEM", 2);
+		JsonElement equip = mServer.Player().GetProperty("Equip");
+		Assert.Equal(first, equip[(int)eEquipSlotIndex.eESI_Friend01].GetInt32());
+		Assert.Equal(second, equip[(int)eEquipSlotIndex.eESI_Friend02].GetInt32());
+	}
+
+	[Fact]
 	public void StartGameUsesItemsAndEndGameAddsTheRun()
 	{
 		LogIn();

@@ -393,8 +393,10 @@ public class OnlineTests : IDisposable
 		Assert.True(Wait(() => HomeSceneMain.IsLoginCompleted() && PacketProcess.packetQueue.Count == 0 && mServer.Count("CS_R_UPDATE_ROLLBOOK") == 1),
 			string.Join("\n", mServer.Lines));
 		Answered("CS_R_USE_ITEM");
+		// (a mission sync may follow: today's mission, which the stand-in picks by the day, may be of a kind
+		// that the login's mission check always sends)
 		Assert.Equal(new[] { "CS_R_LOGIN", "CS_R_USERINFO", "CS_R_ITEMLIST", "CS_R_USE_ITEM", "CS_R_UPDATE_ROLLBOOK" },
-			mServer.Lines.Skip(1).Select(l => l.Split(' ')[0]));
+			mServer.Lines.Skip(1).Select(l => l.Split(' ')[0]).Where(p => p != "CS_R_SYNC_PROGRESSMISSION"));
 		Assert.Equal(item.mCnt - 1, mServer.ItemCnt(item.mType));
 		Assert.Equal(item.mCnt - 1, MyInfo.gItemInventory.GetItemCnt(item.mType));
 	}

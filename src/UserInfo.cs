@@ -175,17 +175,17 @@ using UnityEngine;
 				mLevel = Define.EncryptInt(PlayerPrefs.GetInt("mLevel", 1));						//유저 레벨
 				mExp = PlayerPrefs.GetInt("mExp", 0); // 유저 경험치
 
-				mTicket = PlayerPrefs.GetInt("mTicket", 0);					//티켓 레벨
+				mTicket = Define.EncryptInt(PlayerPrefs.GetInt("mTicket", 0));					//티켓 레벨
 				mTicketExp = PlayerPrefs.GetInt("mTicketExp", 10); // 티켓의 경험치 
 
 				mAttendanceDateTime = new System.DateTime(1970, 1, 1, 0, 0, 0, 0);						//출석체크 업데이트 시간, 마지막 접속이 동일 일자 인지 확인하는 목적으로 마지막 접속한 일자를 저장해둔다.
 				mAttendanceCnt = (byte)0;										//처리하지 않음
 																				
-				mBestRecord = PlayerPrefs.GetInt("mBestRecord", 1);			//최고 점수
-				mBestDistance = PlayerPrefs.GetInt("mBestDistance", 2);		//최고 거리
-				mWeekBestRecord = PlayerPrefs.GetInt("mWeekBestRecord", 4); //처리하지 않음
-				mBeforeBestRecord = PlayerPrefs.GetInt("mBeforeBestRecord", 5);  //처리하지 않음
-				mRecentRecord = PlayerPrefs.GetInt("mRecentRecord", 6); //처리하지 않음
+				mBestRecord = Define.EncryptInt(PlayerPrefs.GetInt("mBestRecord", 1));			//최고 점수
+				mBestDistance = Define.EncryptInt(PlayerPrefs.GetInt("mBestDistance", 2));		//최고 거리
+				mWeekBestRecord = Define.EncryptInt(PlayerPrefs.GetInt("mWeekBestRecord", 4)); //처리하지 않음
+				mBeforeBestRecord = Define.EncryptInt(PlayerPrefs.GetInt("mBeforeBestRecord", 5));  //처리하지 않음
+				mRecentRecord = Define.EncryptInt(PlayerPrefs.GetInt("mRecentRecord", 6)); //처리하지 않음
 
 				// Some offline totals are fixed numbers and not read from PlayerPrefs.
 				mTotalPlayTime = 7;	//처리하기 어려움

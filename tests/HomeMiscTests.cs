@@ -107,8 +107,12 @@ public class HomeMiscTests
 		string data = Today();
 		PlayerPrefs.SetInt("mBestRecord", 12345);
 		PlayerPrefs.SetInt("mTotalPlayCnt", 7);
-		HostConsole con = Home(data);
-		con.Run("wait 1", "click MissionPanel", "wait 1.5", "click RecordBtn", "wait 1.5");
+		PlayerPrefs.SetInt("mTicket", 2);
+		HostConsole con = TestHost.Start(data);
+		con.Run("frames 30");		// at the title, the offline player as it is read before the login
+		Assert.Equal(12345, MyInfo.gUserInfo.GetBestRecord());
+		Assert.Equal(2, MyInfo.gUserInfo.GetTicket());
+		con.Run("click TitleImg", "frames 10", "wait 1", "click MissionPanel", "wait 1.5", "click RecordBtn", "wait 1.5");
 		Assert.Equal(EUIState.eUIS_Record, UIControl.GetUIState());
 		string shown = con.Run("show");
 		Assert.Contains("RecordRow(Clone) | nameLbl \"最高纪录\" | valueLbl \"12,345\" | unitLbl \"分\"", shown);

@@ -37,7 +37,7 @@ public class MissionReceive : MonoBehaviour
                 {
                     MyInfo.gUserInfo.AddMoney(missionInfo.mAward[i].mValue);                    
                 }
-                else
+                else if(missionInfo.mAward[i].mType == (int)EAwardType.eAT_Coin)
                 {
                     MyInfo.gUserInfo.AddCoin(missionInfo.mAward[i].mValue);
                 }

@@ -40,6 +40,10 @@ public class AndroidBridge : UnityEngine.MonoBehaviour {
 		JavaObj.Call(str, param);
 	}
 	
+	public virtual void CallParams(string str, long platformUserID, int msgType, int param01, int param02) {
+		JavaObj.Call(str, platformUserID, msgType, param01, param02);
+	}
+	
 	public virtual void Main() {
 	}
 }

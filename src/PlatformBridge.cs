@@ -239,7 +239,7 @@ public class PlatformBridge : UnityEngine.MonoBehaviour {
 	public virtual void ReqKakaoSendMessage(long platformUserID, int msgType, int param01, int param02) {
 		if (MyInfo.gUseKakao)
 		{
-			this.ABridge.CallParams("ReqKakaoSendMessage", platformUserID);
+			this.ABridge.CallParams("ReqKakaoSendMessage", platformUserID, msgType, param01, param02);
 		}
 	}
 	

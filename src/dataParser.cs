@@ -92,10 +92,10 @@ public class dataParser : UnityEngine.MonoBehaviour {
 				{
 					if ((num == 4))
 					{
-						returnValue = (returnValue | ((bytes[2] << 24) & (-16777216) ));
-						returnValue = (returnValue | ((bytes[3] << 16) & 16711680 ));
-						returnValue = (returnValue | ((bytes[0] << 8 ) & 65280 ));
-						returnValue = (returnValue | ((bytes[1] << 0 ) & 255 ));
+						returnValue = (returnValue | ((bytes[3] << 24) & (-16777216) ));
+						returnValue = (returnValue | ((bytes[2] << 16) & 16711680 ));
+						returnValue = (returnValue | ((bytes[1] << 8 ) & 65280 ));
+						returnValue = (returnValue | ((bytes[0] << 0 ) & 255 ));
 					}
 				}
 			}

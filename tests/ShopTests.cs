@@ -138,7 +138,7 @@ public class ShopTests
 	public void AnEquippedPetsScoreBonusIsItsOwnTypesRow()
 	{
 		// the farmer in slot 1 with the score bonus (13) at 3, which its card shows as 3%
-		HostConsole con = Home(Profile("PetLevel0", 1, "PetAbilityType0", 13, "PetAbilityValue0", 3, "EquipedFriendType01", 65537));
+		Home(Profile("PetLevel0", 1, "PetAbilityType0", 13, "PetAbilityValue0", 3, "EquipedFriendType01", 65537));
 		PlayerLevelInfo level = new PlayerLevelInfo();
 		ShopInfo.GetScriptPlayerLevelInfo(MyInfo.gUserInfo.GetLevel(), level);
 		Assert.Equal(level.mAwardRecordBonus + 3f, MyInfo.gBonusInfo.mRecordUp);
